@@ -1,4 +1,6 @@
 using System;
+using PayPal;
+using Windows.ApplicationModel.Store;
 
 namespace BuyRMBClient
 {
@@ -32,14 +34,39 @@ namespace BuyRMBClient
 		public event Action<string,string,string> BuyPayPalSuccess;
 		public event Action BuyPayPalFail;
 
-		public void BuyWP(string key)
+		/// <summary>
+		/// Buys the store product key; a bought product is reported fulfilled so it can be bought again,
+		/// and its receipt goes to BuyWPSuccess.
+		/// </summary>
+		public async void BuyWP(string key)
 		{
-
+			string receipt = await CurrentApp.RequestProductPurchaseAsync(key, true);
+			if (CurrentApp.LicenseInformation.ProductLicenses[key].IsActive)
+			{
+				CurrentApp.ReportProductFulfillment(key);
+				BuyWPSuccess?.Invoke(receipt);
+			}
+			else
+			{
+				BuyWPFail?.Invoke();
+			}
 		}
 
-		public void BuyPayPal(string ID,int price,string name,string text,string symbol)
+		/// <summary>
+		/// price is in hundredths of the currency named by symbol (the shop shows price / 100).
+		/// </summary>
+		public async void BuyPayPal(string ID,int price,string name,string text,string symbol)
 		{
-
+			Payment payment = new Payment { Amount = price / 100m, Currency = symbol, ItemName = name, Description = text, ItemId = ID };
+			PaymentResult result = await PayPalClient.PayAsync(payment);
+			if (result.Status == PaymentStatus.Completed)
+			{
+				BuyPayPalSuccess?.Invoke(result.TransactionId, result.PayerId, result.Token);
+			}
+			else
+			{
+				BuyPayPalFail?.Invoke();
+			}
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using Microsoft.Phone.Notification;
 
 namespace GameNotification
 {
@@ -19,7 +20,32 @@ namespace GameNotification
 		public static MainClass _mainClass = null;
 		public event Action<string> RegisterNotificationDown = null;
 
+		private const string ChannelName = "GameNotification";
+
+		/// <summary>
+		/// Finds the app's push channel or opens it; its address goes to RegisterNotificationDown now if the
+		/// channel already has one, else when the push service hands it over (and whenever it changes).
+		/// </summary>
 		public void RegisterNotification() {
+			HttpNotificationChannel channel = HttpNotificationChannel.Find(ChannelName);
+			bool found = channel != null;
+			if (!found) {
+				channel = new HttpNotificationChannel(ChannelName);
+			}
+			channel.ChannelUriUpdated -= OnChannelUriUpdated;
+			channel.ChannelUriUpdated += OnChannelUriUpdated;
+			if (found) {
+				OnChannelUriUpdated(channel, new NotificationChannelUriEventArgs(channel.ChannelUri));
+			} else {
+				channel.Open();
+				channel.BindToShellToast();
+			}
+		}
+
+		private void OnChannelUriUpdated(object sender, NotificationChannelUriEventArgs e) {
+			if (RegisterNotificationDown != null) {
+				RegisterNotificationDown(e.ChannelUri.ToString());
+			}
 		}
 	}
 }
