@@ -13,6 +13,9 @@ public class Achieve {
     public byte isGetMoney = 0;       //是否可以领取 0还没达成 1可以领取 2邮件领取
     public int maxNum = 3;        //总等级数
 
+    // 奖章等级, compared with level - 1: level 2 is Great, level 3 Legend (AchieveGame.GetAchieveContCup).
+    public enum Level { Normal = 0, Great = 1, Legend = 2 }
+
     public Achieve() { 
     }
 

@@ -859,7 +859,7 @@ public class Actor
 		this.currentDamageType = "Null";
 	}
 
-	public void UpdateHpUI(int i)
+	public void UpdateHpUI(int i = 0)
 	{
 		if (this.isPlayer)
 		{

@@ -1956,7 +1956,7 @@ public class ActorController : MonoBehaviour
             return false;
     }
 
-    public bool CanHitTheActor(ActorController hiter, bool hitOwner, bool checkY)
+    public bool CanHitTheActor(ActorController hiter, bool hitOwner, bool checkY = false)
     {
         if (hiter.Equals(this) && !hitOwner)
             return false;
@@ -2072,7 +2072,7 @@ public class ActorController : MonoBehaviour
         StartCoroutine(BlurCallBack(blurTime));
     }
 
-    public void PauseCurrentAnimation(float time)
+    public void PauseCurrentAnimation(float time = -1f)
     {
         pauseAnimation = true;
         currentAnimation.speed = 0f;

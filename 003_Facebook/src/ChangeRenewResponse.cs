@@ -54,7 +54,7 @@ public class ChangeRenewResponse : GameResponse
         Parts p1 = Player.Instance.partsDadaManage.addPartsGame1(type, id, level, 0, bufferValues);
         p1.gameId = gameId;
         Player.Instance.partsPlayer.addMyParts(p1);
-        RewardData reward = Player.Instance.rewardData;
+        RewardPartsData reward = Player.Instance.rewardData;
         reward.newpart = p1;
         // Logic runs only after the part has been stored, so RenewUI sees the new part when its
         // flag flips.

@@ -98,4 +98,40 @@ public class Constant
 		public static int maxPersonNum = 25;
 
 		public static int leagueShowTime = 5;
+
+		// 成就计数下标: ACHIEVE_n is slot n of AchieveNum.achieveNumList; ACHIEVE_0/ACHIEVE_1 also stand
+		// for a false/true war result byte.
+		public const int ACHIEVE_0 = 0, ACHIEVE_1 = 1, ACHIEVE_6 = 6, ACHIEVE_13 = 13, ACHIEVE_14 = 14, ACHIEVE_15 = 15,
+				ACHIEVE_16 = 16, ACHIEVE_17 = 17, ACHIEVE_18 = 18, ACHIEVE_19 = 19, ACHIEVE_20 = 20, ACHIEVE_21 = 21,
+				ACHIEVE_22 = 22, ACHIEVE_27 = 27, ACHIEVE_28 = 28, ACHIEVE_29 = 29, ACHIEVE_30 = 30, ACHIEVE_31 = 31,
+				ACHIEVE_32 = 32, ACHIEVE_34 = 34, ACHIEVE_35 = 35, ACHIEVE_36 = 36, ACHIEVE_37 = 37, ACHIEVE_38 = 38,
+				ACHIEVE_39 = 39, ACHIEVE_40 = 40, ACHIEVE_45 = 45;
+
+		// 任务动作: JOB_n is the action type n sent by CheckWarMessage.sendJobAction (3 carries the robot).
+		public const int JOB_2 = 2, JOB_3 = 3, JOB_6 = 6, JOB_7 = 7, JOB_8 = 8, JOB_9 = 9;
+
+		// 生涯任务类型 (TaskManage.currentAddLogic): 19 = fuse a secret module up to a level.
+		public const int T_19 = 19;
+
+		// 秘密模块类型: 0 atk, 1 def, 2 crit, 3 hp (Robot.initBergNum)
+		public const int BERG_TYPE_0 = 0, BERG_TYPE_1 = 1, BERG_TYPE_2 = 2, BERG_TYPE_3 = 3;
+
+		public enum BergType : int
+		{
+				ATK = 0,
+				DEF = 1,
+				CRIT = 2,
+				HP = 3
+		}
+
+		// 商品类型 of the shard packages (GoodsData.type, below 100 = package tab)
+		public enum GoodsType : int
+		{
+				BERG = 17,
+				BLUE_BERG = 18
+		}
+
+		// HomeRobotManager.type: 1 own home (Home), 2 another player's base (OtherPlayer)
+		public const int TYPE_HOME = 1;
+		public const int TYPE_OTHER = 2;
 }

@@ -67,7 +67,7 @@ public abstract class CourseBase {
         enemy.CreateRobots(defRobots, isBoss);
     }
 
-    public void NextPlayer(bool startFight) {
+    public void NextPlayer(bool startFight = true) {
         GameTool.GC();
         ActorController ac = player.NextFightRobot();
 
@@ -79,7 +79,7 @@ public abstract class CourseBase {
         CameraMoveNew.instance.GetComponent<MotionBlur>().enabled = false;
     }
 
-    public void NextNpc(bool startFight) {
+    public void NextNpc(bool startFight = true) {
         if (GameSetting.LD)
             GameTool.GC();
         ActorController ac = enemy.NextFightRobot();

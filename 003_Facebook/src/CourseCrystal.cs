@@ -100,15 +100,15 @@ public class CourseCrystal : CourseBase
 				{
 					// Advances only when all parts are loaded and at least ten seconds have
 					// passed, which keeps the win panel on screen for a minimum time.
-					if(PartSkinLoader.instance.AllPartsLoaded && FightTimeManager.instance.GetTimePass("loadingStart") > 10f)
+					if(PartSkinLoader.instance.AllPartsLoaded && FightTimeManager.instance.GetTimePass("loadingStart", this) > 10f)
 					{
 						DoNextRound();
 					}
-					else if(FightTimeManager.instance.GetTimePass("loadingStart") > 30f)
+					else if(FightTimeManager.instance.GetTimePass("loadingStart", this) > 30f)
 					{
 						PartSkinLoader.instance.AllClear();
 						
-						FightTimeManager.instance.SetStartTime("loadingStart");
+						FightTimeManager.instance.SetStartTime("loadingStart", false, this);
 						
 						foreach(Parts parts in CrystalManager.bossRobot.getPartsMap().Values)
 						{
@@ -121,7 +121,7 @@ public class CourseCrystal : CourseBase
 			{
 				// After the last round, the win panel stays up for ten seconds before the summary
 				// is shown.
-				if(FightTimeManager.instance.GetTimePass("loadingStart") > 10f)
+				if(FightTimeManager.instance.GetTimePass("loadingStart", this) > 10f)
 				{
 					ui.warUI.crystalPanel.CloseWinPanel();
 					CrystalSummary();

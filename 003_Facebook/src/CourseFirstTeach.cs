@@ -178,7 +178,7 @@ public class CourseFirstTeach : CourseBase
 		// passed.
 		if(waitingNextStep)
 		{
-			if(FightTimeManager.instance.GetTimePass("waitingStart") > waitTime)
+			if(FightTimeManager.instance.GetTimePass("waitingStart", this) > waitTime)
 			{
 				waitingNextStep = false;
 				FightTeach.instance.NextStep();
@@ -327,11 +327,11 @@ public class CourseFirstTeach : CourseBase
 		{
 			FightSceneManager.instance.firstSuper = true;
 			
-			if(FightTimeManager.instance.GetTimePass("teachStepStartTime") < 1f)
+			if(FightTimeManager.instance.GetTimePass("teachStepStartTime", FightTeach.instance) < 1f)
 			{
 				// Fills MP in proportion to the step's elapsed time over one second: at 0.5s with
 				// totalMp 100 this gives 50.
-				player.currentFightRobot.actor.MpChange((int)(player.currentFightRobot.actor.totalMp*FightTimeManager.instance.GetTimePass("teachStepStartTime")/1f));
+				player.currentFightRobot.actor.MpChange((int)(player.currentFightRobot.actor.totalMp*FightTimeManager.instance.GetTimePass("teachStepStartTime", FightTeach.instance)/1f));
 			}
 			else
 			{

@@ -79,7 +79,7 @@ public class CoursePVP : CourseBase
 			if(passedSeconds > GameResources.fightDataBase.pvpRoundTime) { // 时间到判负
 				GameOver(false);
 			}else if(FightTimeManager.instance.GetTimePass("roundStart", this)> passedSeconds){
-				ui.warUI.SetTime(GameResources.fightDataBase.pvpRoundTime-passedSeconds, GameResources.fightDataBase.pvpAlertTime);
+				ui.warUI.SetTime(GameResources.fightDataBase.pvpRoundTime-passedSeconds, GameResources.fightDataBase.pvpAlertTime, false);
         passedSeconds++; ;
 				
 			}
@@ -168,13 +168,13 @@ public class CoursePVP : CourseBase
 		ui.warUI.SetWinMarks(playerWinTimes, npcWinTimes);
 		if (playerWin)
 		{  
-      ui.warUI.OpenSuccessLabel("");//加胜利图片
+      ui.warUI.OpenSuccessLabel();//加胜利图片
 			
 			CheckWarMessage.INSTANCE.checkWar(1);
 		}
 		else
 		{
-			ui.warUI.OpenLossLabel("");
+			ui.warUI.OpenLossLabel();
 		}
 	}
 	

@@ -141,14 +141,14 @@ public class CourseUnionWarPVE : CourseBase
     if (playerWin)
     {
       AudioManager.PlayMusic("Music10");
-      ui.warUI.OpenSuccessLabel("");//加胜利图片
+      ui.warUI.OpenSuccessLabel();//加胜利图片
 
       CheckWarMessage.INSTANCE.checkWar(1);
     }
     else
     {
       AudioManager.PlayMusic("Music11");
-      ui.warUI.OpenLossLabel("");
+      ui.warUI.OpenLossLabel();
     }
   }
 

@@ -84,7 +84,7 @@ public class DownLoadPartsResponse : GameResponse {
             // Entries with a count of 0 or less are read and then dropped.
             if (p.partNum > 0)
             {
-                p.type =(short) Constant.PartsTYPE.SAME;
+                p.type =(short) Constant.PartsTYPE.SAMEPART;
                 samelist.Add(p);
             }
         }

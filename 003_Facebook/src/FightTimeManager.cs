@@ -98,7 +98,7 @@ public class FightTimeManager : MonoBehaviour
         Time.timeScale = timeScale;
     }
 
-    public void SetStartTime(string key, bool isFight, object o)
+    public void SetStartTime(string key, bool isFight = true, object o = null)
     {
         // Appending the owner's hash code lets the same key name be timed separately for each
         // object.
@@ -116,7 +116,7 @@ public class FightTimeManager : MonoBehaviour
         startTimeTypes[key] = isFight;
     }
 
-    public float GetTimePass(string key, object o)
+    public float GetTimePass(string key, object o = null)
     {
         if (o != null)
             key += o.GetHashCode().ToString();

@@ -21,7 +21,7 @@ public class HeadResponse : GameResponse
         int id = input.GetInt();
         // A gameId of -1 means there is no part to add, but Logic still runs.
         if(gameId!=-1)
-            Player.Instance.partsPlayer.addParts(gameId, 0, id, 1);
+            Player.Instance.partsPlayer.addParts(gameId, 0, id, 1, null);
         Logic();
     }
     protected override void Logic()

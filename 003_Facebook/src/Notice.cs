@@ -45,31 +45,31 @@ public class Notice
                 else if (singleAward[0].Equals("head"))
                 {
                     // Builds a Parts object only to read its display name.
-                    Parts parts=Player.Instance.partsDadaManage.addPartsGame1(PartsType.HEAD,int.Parse(singleAward[1]),1,0,null);
+                    Parts parts=Player.Instance.partsDadaManage.addPartsGame1((int)Constant.PartsTYPE.HEAD,int.Parse(singleAward[1]),1,0,null);
                     string partsName=parts.getPartsName();
                     tempCont+= partsName+"x1,[-]\n[-]";
                 }
                 else if (singleAward[0].Equals("body"))
                 {
-                    Parts parts = Player.Instance.partsDadaManage.addPartsGame1(PartsType.BODY, int.Parse(singleAward[1]), 1, 0, null);
+                    Parts parts = Player.Instance.partsDadaManage.addPartsGame1((int)Constant.PartsTYPE.BODY, int.Parse(singleAward[1]), 1, 0, null);
                     string partsName = parts.getPartsName();
                     tempCont += partsName + "x1,[-]\n[-]";
                 }
                 else if (singleAward[0].Equals("arm"))
                 {
-                    Parts parts = Player.Instance.partsDadaManage.addPartsGame1(PartsType.ARM, int.Parse(singleAward[1]), 1, 0, null);
+                    Parts parts = Player.Instance.partsDadaManage.addPartsGame1((int)Constant.PartsTYPE.ARM, int.Parse(singleAward[1]), 1, 0, null);
                     string partsName = parts.getPartsName();
                     tempCont += partsName + "x1,[-]\n[-]";
                 }
                 else if (singleAward[0].Equals("leg"))
                 {
-                    Parts parts = Player.Instance.partsDadaManage.addPartsGame1(PartsType.LEG, int.Parse(singleAward[1]), 1, 0, null);
+                    Parts parts = Player.Instance.partsDadaManage.addPartsGame1((int)Constant.PartsTYPE.LEG, int.Parse(singleAward[1]), 1, 0, null);
                     string partsName = parts.getPartsName();
                     tempCont += partsName + "x1,[-]\n[-]";
                 }
                 else if (singleAward[0].Equals("weapon"))
                 {
-                    Parts parts = Player.Instance.partsDadaManage.addPartsGame1(PartsType.WEAPON, int.Parse(singleAward[1]), 1, 0, null);
+                    Parts parts = Player.Instance.partsDadaManage.addPartsGame1((int)Constant.PartsTYPE.WEAPON, int.Parse(singleAward[1]), 1, 0, null);
                     string partsName = parts.getPartsName();
                     tempCont += partsName + "x1,[-]\n[-]";
                 }
@@ -79,7 +79,7 @@ public class Notice
                 }
                 else if (singleAward[0].Equals("unpart"))
                 {
-                    Parts parts = Player.Instance.partsDadaManage.addPartsGame1(PartsType.UNIQUE, int.Parse(singleAward[1]), 1, 0, null);
+                    Parts parts = Player.Instance.partsDadaManage.addPartsGame1((int)Constant.PartsTYPE.SAMEPART, int.Parse(singleAward[1]), 1, 0, null);
                     string partsName = parts.getPartsName();
 					// The count for unique parts is taken from the third field; the second field
 					// is the part id.

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Constant;
+using static Constant;
 
 /// <summary>
 /// Persistent singleton that downloads part skins as asset bundles, caches them and attaches them
@@ -205,7 +205,7 @@ public class PartSkinLoader : MonoBehaviour
 	/// ROBOT_SYNC and LOAD_PLAYER requests queue and load one by one; the other types start right
 	/// away and may overlap.
 	/// </summary>
-	public void LoadPartSkin(UseType type, GameObject parentObject, Robot robot, Parts part, string layers, IconTrans iconTrans)
+	public void LoadPartSkin(UseType type, GameObject parentObject, Robot robot, Parts part, string layers = null, IconTrans iconTrans = null)
 	{
 		if(type==UseType.ROBOT_SYNC||type==UseType.LOAD_PLAYER){
 			loadRequests.Add(new LoadRequest(type, parentObject, robot, part, layers, iconTrans));

@@ -189,7 +189,7 @@ public class RadarManage : MonoBehaviour
 	/// Resets the load state for the next radar screen, returning count to 0 and isSendMessage to
 	/// false.
 	/// </summary>
-	public static void init(string name,bool myIsLoad)
+	public static void init(string name,bool myIsLoad = false)
 	{
         UITool.isScreenStartOk = false;
 		if (name.Equals("otherPlayer")) {

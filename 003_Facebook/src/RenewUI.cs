@@ -45,7 +45,7 @@ public class RenewUI : MonoBehaviour {
         // The part's skin is built into partO; while partO has no children, the loading icon is
         // shown.
         cr.CreateSkin(myPart,"NGUI",m);
-        if (myPart.type == Constant.PartsTYPE.PERSONALITY){
+        if (myPart.type == Constant.PartsTYPE.HEAD){
             sp.spriteName = "8";
         }
         else if (myPart.type == Constant.PartsTYPE.BODY)

@@ -115,13 +115,13 @@ public class RewardResponse : GameResponse
                 if (RewardParts.type == 2)
                 {
                     // Only the id and type of each part feed the robot. The level is fixed at 1.
-                    pList.Add(new PartsLoadData(0, (long)id, (long)type, (short)1, 0, 0, null));
+                    pList.Add(new PartsLoadData(0, (short)id, (short)type, (short)1, 0, 0, null));
                 }
             }
             else if (ff == 1)   //硬币
             {
                 id = input.GetShort();
-                Parts p = manage.addPartsGame1(5, id, 1);
+                Parts p = manage.addPartsGame1(5, id, 1, 0, null);
 
                 rData.type = 1;
                 rData.partsIndex = i;

@@ -337,7 +337,7 @@ public class Robot
 	    /// part sums, same-quality scaling, modules, weapon type, same-name bonus, pair buffs, then
 	    /// base buffs. Changing this order changes the results.
 	    /// </summary>
-	    public void initData(int type)
+	    public void initData(int type = 0)
 	    {
             BufferDataManage bufferDataManage = Player.Instance.bufferDataManage;
 
@@ -1048,7 +1048,7 @@ public class Robot
         /// </summary>
         public bool isBergNoIdol()
         {
-            int index = Player.Instance.getBergSum();
+            int index = getOpenBergIndex();
 
             for (int i = 0; i < index; i++)
             {

@@ -16,7 +16,7 @@ public class RoleMessageUIEnemy : RoleMessageUI {
 	}
 	public override void InitChild ()
 	{
-		if(GameState.fightMode == GameState.FightMode.MOOD_CHALLENGE || GameState.fightMode == GameState.FightMode.UNION_WAR_PVP){
+		if(GameState.fightMode == GameState.FightMode.PVP || GameState.fightMode == GameState.FightMode.UNION_WAR_PVP){
 			roleName.text = Player.Instance.otherData.name;
 		}else
 			UITool.CloseUI(roleName.gameObject);

@@ -246,7 +246,7 @@ public class TaskManage
     /// <summary>
     /// 当前id加的条件
     /// </summary>
-    public void currentAddLogic(int type, int c, string s)
+    public void currentAddLogic(int type, int c, string s = null)
     {
         // Unlike accumAddLogic this does not check isEnd; it only needs a current task to exist.
         if (getCurrentMap() == null)

@@ -212,7 +212,7 @@ public class TeachUI : MonoBehaviour
     /// picks position and outline color: 0 and 2 sit low, 1 high, 3 slightly above 0. Other values
     /// leave the position unchanged.
     /// </summary>
-    public void SetCenterLabel(string type, int p)
+    public void SetCenterLabel(string type, int p = 0)
     {
         if (type == null)
         {

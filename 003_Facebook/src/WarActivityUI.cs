@@ -77,7 +77,7 @@ public class WarActivityUI : MonoBehaviour
             {
                 rmbNum += warList[i].repairRmbNum;
             }
-            else if(warList[i].getRobotState()!=RobotState.Stop)
+            else if(warList[i].getRobotState()!=Constant.RobotState.NORMAL)
             {
                 warList[i].requairRmb();
                 rmbNum += warList[robotList[i].id].repairRmbNum;

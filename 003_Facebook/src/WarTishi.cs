@@ -115,7 +115,7 @@ public class WarTishi : MonoBehaviour
             {
                 rmbNum += warList[i].repairRmbNum;
             }
-            else if(warList[i].getRobotState()!=RobotState.Stop)
+            else if(warList[i].getRobotState()!=Constant.RobotState.NORMAL)
             {
                 warList[i].requairRmb();
                 // The price is computed on warList[i] but read at the robot's id, so both must

@@ -88,7 +88,7 @@ public class WearTishi : MonoBehaviour {
             if (list[i].isRepair) {
                 rmbNum = rmbNum + list[i].repairRmbNum;
             } else {
-                if (list[i].getRobotState() != RobotState.DEAD) {
+                if (list[i].getRobotState() != Constant.RobotState.NORMAL) {
                     list[i].requairRmb();
                     rmbNum = rmbNum + list[robotList[i].id].repairRmbNum;
                 }

@@ -127,7 +127,7 @@ public class WorldGuildManage: MonoBehaviour
 		Player.Instance.myunion.otherList.Clear();
 		searchState=0;
 		OpenLoading();
-		Player.Instance.myunion.searchUnion(0);
+		Player.Instance.myunion.searchUnion(0, null);
 		for(int i=0;i<iconInt.Length;i++)
 		{
 			// Range is max-exclusive for ints, so each icon index starts between 1 and 5, the same

@@ -428,7 +428,7 @@ public class Load:MonoBehaviour{
 	/// Chooses the actual scene name and resets the static state machine. myIsLoad true skips the
 	/// request steps and loads the scene at once.
 	/// </summary>
-	public static void init(string name,bool myIsLoad){
+	public static void init(string name,bool myIsLoad = false){
 		waitPartsLoad = true;
 		UITool.isScreenStartOk = false;
 		if(name.Equals("home")){

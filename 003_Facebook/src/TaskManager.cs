@@ -1,0 +1,14 @@
+namespace GameData.Task
+{
+	/// <summary>
+	/// Career task condition types passed to TaskManage.currentAddLogic from the fight.
+	/// </summary>
+	public class TaskManager
+	{
+		public static class BattleType
+		{
+			// 战斗中换人: a robot changed in during a fight (CareerTask.addValue10).
+			public const int Change = 10;
+		}
+	}
+}

@@ -1,0 +1,27 @@
+// Stands in for NGUI (UI library): UIAtlas with its sprite list, and UIFont. The art itself is not here.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UISpriteData
+{
+	public string name;
+	public int x, y, width, height;
+}
+
+public class UIAtlas : MonoBehaviour
+{
+	public List<UISpriteData> spriteList = new List<UISpriteData>();
+
+	public UISpriteData GetSprite(string name)
+	{
+		foreach (UISpriteData sp in spriteList) if (sp.name == name) return sp;
+		return null;
+	}
+}
+
+public class UIFont : MonoBehaviour
+{
+	public Font dynamicFont;
+	public int defaultSize = 16;
+	public bool isDynamic { get { return dynamicFont != null; } }
+}

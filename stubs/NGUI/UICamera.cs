@@ -1,0 +1,59 @@
+// Stands in for NGUI (UI library): UICamera (the event source) and UIEventListener.
+// No touches are read here; whoever clicks (the start) calls UICamera.Notify with OnPress/OnClick/OnDrag/OnDrop.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	static public List<UICamera> list = new List<UICamera>();
+
+	static public UICamera current;
+	static public Camera currentCamera;
+	static public int currentTouchID = -1;
+	static public Vector2 lastTouchPosition = Vector2.zero;
+	static public RaycastHit lastHit;
+
+	public bool stickyPress = true;
+
+	public Camera cachedCamera { get { return GetComponent<Camera>(); } }
+
+	// The camera of the first UICamera.
+	static public Camera mainCamera { get { return list.Count > 0 ? list[0].cachedCamera : null; } }
+
+	void Awake () { list.Add(this); }
+	void OnDestroy () { list.Remove(this); }
+
+	// Sends the event as a message; the event comes through the first UICamera, when there is one.
+	static public void Notify (GameObject go, string funcName, object obj)
+	{
+		if (go == null) return;
+		if (current == null && list.Count > 0) current = list[0];
+		currentCamera = current != null ? current.cachedCamera : null;
+		go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+	}
+}
+
+public class UIEventListener : MonoBehaviour
+{
+	public delegate void VoidDelegate (GameObject go);
+	public delegate void BoolDelegate (GameObject go, bool state);
+	public delegate void VectorDelegate (GameObject go, Vector2 delta);
+	public delegate void ObjectDelegate (GameObject go, GameObject draggedObject);
+
+	public VoidDelegate onClick;
+	public BoolDelegate onPress;
+	public VectorDelegate onDrag;
+	public ObjectDelegate onDrop;
+
+	void OnClick () { if (onClick != null) onClick(gameObject); }
+	void OnPress (bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
+	void OnDrag (Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
+	void OnDrop (GameObject go) { if (onDrop != null) onDrop(gameObject, go); }
+
+	static public UIEventListener Get (GameObject go)
+	{
+		UIEventListener listener = go.GetComponent<UIEventListener>();
+		if (listener == null) listener = go.AddComponent<UIEventListener>();
+		return listener;
+	}
+}

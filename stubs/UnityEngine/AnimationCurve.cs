@@ -1,0 +1,66 @@
+// Stands in for UnityEngine.AnimationCurve, Keyframe and WrapMode (Unity engine): a curve of keys, evaluated for real
+// (cubic Hermite between keys using their tangents; held at the first/last value outside the keys).
+using System;
+
+namespace UnityEngine
+{
+	public enum WrapMode
+	{
+		Default = 0,
+		Once = 1,
+		Clamp = 1,
+		Loop = 2,
+		PingPong = 4,
+		ClampForever = 8
+	}
+
+	public struct Keyframe
+	{
+		public float time;
+		public float value;
+		public float inTangent;
+		public float outTangent;
+
+		public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = 0f; outTangent = 0f; }
+		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
+	}
+
+	public class AnimationCurve
+	{
+		Keyframe[] m_Keys;
+
+		public AnimationCurve(params Keyframe[] keys)
+		{
+			m_Keys = keys == null ? new Keyframe[0] : (Keyframe[])keys.Clone();
+			Array.Sort(m_Keys, (p, q) => p.time.CompareTo(q.time));
+		}
+
+		public Keyframe[] keys { get { return (Keyframe[])m_Keys.Clone(); } }
+
+		public int length { get { return m_Keys.Length; } }
+
+		public float Evaluate(float time)
+		{
+			int n = m_Keys.Length;
+			if (n == 0)
+				return 0f;
+			if (time <= m_Keys[0].time)
+				return m_Keys[0].value;
+			if (time >= m_Keys[n - 1].time)
+				return m_Keys[n - 1].value;
+			int i = 1;
+			while (m_Keys[i].time < time)
+				i++;
+			Keyframe k0 = m_Keys[i - 1], k1 = m_Keys[i];
+			float dt = k1.time - k0.time;
+			if (dt <= 0f)
+				return k1.value;
+			float t = (time - k0.time) / dt;
+			float t2 = t * t, t3 = t2 * t;
+			return (2f * t3 - 3f * t2 + 1f) * k0.value
+				+ (t3 - 2f * t2 + t) * dt * k0.outTangent
+				+ (-2f * t3 + 3f * t2) * k1.value
+				+ (t3 - t2) * dt * k1.inTangent;
+		}
+	}
+}

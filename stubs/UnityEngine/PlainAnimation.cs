@@ -1,0 +1,90 @@
+// Stands in for Unity's animation (Unity engine): Animation, AnimationState, AnimationClip, Animator.
+// Plain: clips are blank (no frames, length 0) and nothing is sampled. Every clip name exists; Play/Stop record
+// which state plays, and a blank clip is at its end (normalizedTime 1) as soon as it is played.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class AnimationClip : Object
+	{
+		public float length { get { return 0f; } }
+	}
+
+	public class AnimationState
+	{
+		public AnimationClip clip { get; internal set; }
+		public string name { get; set; }
+		public bool enabled { get; set; }
+		public float speed { get; set; } = 1f;
+		public float normalizedTime { get; set; }
+		public WrapMode wrapMode { get; set; }
+		public float length { get { return clip.length; } }
+	}
+
+	public class Animation : Behaviour, IEnumerable
+	{
+		readonly List<AnimationState> states = new List<AnimationState>();
+
+		public AnimationClip clip { get; set; }
+
+		// The state of the named clip; a blank clip of that name when none was added.
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState s = states.Find(x => x.name == name);
+				if (s == null)
+				{
+					AnimationClip c = new AnimationClip();
+					c.name = name;
+					AddClip(c, name);
+					s = states[states.Count - 1];
+				}
+				return s;
+			}
+		}
+
+		public void AddClip(AnimationClip clip, string newName)
+		{
+			states.RemoveAll(x => x.name == newName);
+			states.Add(new AnimationState { clip = clip, name = newName });
+		}
+
+		public bool Play() { return clip != null && Play(clip.name); }
+
+		public bool Play(string animation)
+		{
+			AnimationState played = this[animation];
+			foreach (AnimationState s in states)
+				s.enabled = s == played;
+			played.normalizedTime = 1f;
+			return true;
+		}
+
+		public bool IsPlaying(string name) { AnimationState s = states.Find(x => x.name == name); return s != null && s.enabled; }
+		public void Stop() { foreach (AnimationState s in states) { s.enabled = false; s.normalizedTime = 0f; } }
+		public void Rewind() { foreach (AnimationState s in states) s.normalizedTime = 0f; }
+		public void Sample() { }
+
+		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
+	}
+
+	public struct AnimatorStateInfo
+	{
+		internal string stateName;
+
+		public bool IsName(string name) { return name == stateName; }
+	}
+
+	public class Animator : Behaviour
+	{
+		AnimatorStateInfo current;
+
+		public void Play(string stateName) { current = new AnimatorStateInfo { stateName = stateName }; }
+		// states are known here by name only
+		public void Play(int stateNameHash) { current = new AnimatorStateInfo(); }
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return current; }
+	}
+}

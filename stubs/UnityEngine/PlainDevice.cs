@@ -1,0 +1,78 @@
+// Stands in for Unity's device side (Unity engine): Screen, Input and KeyCode, SystemInfo, QualitySettings, Caching,
+// Handheld. Screen and Input are set by the player's commands; device facts come from settings (environment
+// variables) or from .NET; the rest is plain.
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace UnityEngine
+{
+	public static class Screen
+	{
+		public static int width { get; set; } = 1280;
+		public static int height { get; set; } = 720;
+		public static int sleepTimeout { get; set; }
+	}
+
+	public enum KeyCode
+	{
+		None = 0, Escape = 27,
+		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+	}
+
+	public static class Input
+	{
+		static readonly Dictionary<KeyCode, int> downFrame = new Dictionary<KeyCode, int>();
+
+		// True during the frame in which the key went down.
+		public static bool GetKeyDown(KeyCode key) { int f; return downFrame.TryGetValue(key, out f) && f == Time.frameCount; }
+
+		// Fed by the start: the key goes down in the next frame.
+		public static void PressKey(KeyCode key) { downFrame[key] = Time.frameCount + 1; }
+	}
+
+	public static class SystemInfo
+	{
+		// setting DEVICE_MODEL, else the operating system .NET runs on
+		public static string deviceModel { get { return Environment.GetEnvironmentVariable("DEVICE_MODEL") ?? RuntimeInformation.OSDescription; } }
+
+		// megabytes of memory .NET may use
+		public static int systemMemorySize { get { return (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024)); } }
+
+		// setting DEVICE_ID, else a hash of the machine and user names (stable on one machine)
+		public static string deviceUniqueIdentifier
+		{
+			get
+			{
+				string id = Environment.GetEnvironmentVariable("DEVICE_ID");
+				if (id != null)
+					return id;
+				byte[] hash = SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName));
+				return Convert.ToHexString(hash).ToLowerInvariant();
+			}
+		}
+	}
+
+	public static class QualitySettings
+	{
+		// nothing is drawn, so the level changes nothing
+		public static void SetQualityLevel(int index) { }
+	}
+
+	public static class Caching
+	{
+		// Nothing is kept in a cache here, so there is nothing to clean.
+		public static bool CleanCache() { return true; }
+		public static bool CleanNamedCache(string name) { return true; }
+	}
+
+	public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }
+
+	public static class Handheld
+	{
+		// No movie is shown; the call returns at once, as when the player skips it.
+		public static void PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) { }
+	}
+}
