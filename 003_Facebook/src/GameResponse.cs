@@ -84,8 +84,7 @@ public abstract class GameResponse : IGameMessage
     {
         ma1 = input.GetByte();
         ma2 = input.GetByte();
-        // Rejects only when both magic bytes differ; a single wrong byte still passes.
-        if (ma1 != 35 && ma2 != 36)
+        if (ma1 != 35 || ma2 != 36)
         {
             NetError.netError = 13;
             Debug.Log("neterror:maerro");

@@ -39,8 +39,8 @@ public class GameServer
 	public int Port { get; private set; }
 	public string GameUrl { get { return "http://127.0.0.1:" + Port + "/robot"; } }
 	public string DownloadUrl { get { return "http://127.0.0.1:" + Port + "/download"; } }
-	/// <summary>The command ids of the requests received, in order.</summary>
-	public readonly List<short> Received = new List<short>();
+	/// <summary>The requests received, in order.</summary>
+	public readonly List<byte[]> Received = new List<byte[]>();
 
 	public GameServer(GameServerSettings settings)
 	{
@@ -126,7 +126,7 @@ public class GameServer
 			return Frame(1, 0, new byte[0]);
 		short cmd = BinaryPrimitives.ReadInt16BigEndian(request.AsSpan(6));
 		lock (Received)
-			Received.Add(cmd);
+			Received.Add(request);
 		if (cmd != CMD_VERSION)
 			return Frame(cmd, RC_UNKNOWN_ERROR, new byte[0]);
 		MemoryStream body = new MemoryStream();

@@ -1,0 +1,90 @@
+using System;
+using System.Buffers.Binary;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+// The game keeps its state in statics (NetError, GameSetting, the player), so its tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	public class GameStartTests
+	{
+		static GameServer StartServer(short bigVersion)
+		{
+			GameServerSettings settings = GameServerSettings.Read(Path.Combine(AppContext.BaseDirectory, "settings.json"));
+			settings.port = 0;
+			settings.bigVersion = bigVersion;
+			GameServer server = new GameServer(settings);
+			server.Start();
+			string data = Path.Combine(Path.GetTempPath(), "robot-game-test-" + Guid.NewGuid());
+			GameStart.Configure(new[] { "--server", server.GameUrl, "--data", data });
+			GameStart.RegisterScenes();
+			UnityPlayer.RealTime = false;
+			UnityPlayer.LoadScene("logo");
+			return server;
+		}
+
+		static void RunUntil(Func<bool> done)
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while (!done() && watch.Elapsed.TotalSeconds < 20)
+			{
+				UnityPlayer.Frame();
+				System.Threading.Thread.Sleep(5);
+			}
+		}
+
+		[Fact]
+		public void LogoAsksTheServerForTheVersionThenStopsAtTheTableDownloadWithError16()
+		{
+			GameServer server = StartServer(1);
+			RunUntil(() => NetError.netError != 0);
+			server.Stop();
+
+			byte[] request = server.Received[0];
+			Assert.Equal(new byte[] { 0x23, 0x24 }, request[..2]);
+			Assert.Equal(request.Length - 6, BinaryPrimitives.ReadInt32BigEndian(request.AsSpan(2)));
+			Assert.Equal(CmdID.CMD_VERSION, BinaryPrimitives.ReadInt16BigEndian(request.AsSpan(6)));
+			int at = 12;
+			Assert.Equal("-1", ReadString(request, ref at));
+			Assert.Equal(-1L, BinaryPrimitives.ReadInt64BigEndian(request.AsSpan(at)));
+			at += 8;
+			Assert.Equal(GameSetting.getSystemLanguage(), ReadString(request, ref at));
+			Assert.Equal(GameSetting.BigVersion, BinaryPrimitives.ReadInt32BigEndian(request.AsSpan(at)));
+			at += 4;
+			Assert.Equal("Android_GooglePlay_" + GameSetting.VERSION, ReadString(request, ref at));
+
+			Assert.Equal(server.DownloadUrl, GameSetting.downloadUrl);
+			Assert.Equal(16, NetError.netError);
+			Assert.Equal("GamePrice_1", NetError.message);
+			UnityPlayer.Frame();
+			Assert.Contains("netError16", UnityPlayer.Describe());
+		}
+
+		[Fact]
+		public void AServerVersionNewerThanTheClientsOpensTheUpdateDialog()
+		{
+			GameServer server = StartServer((short)(GameSetting.BigVersion + 1));
+			GameObject dialog = ResourceLoader.instance.versonTishi;
+			dialog.SetActive(false);
+			RunUntil(() => dialog.activeSelf);
+			server.Stop();
+
+			Assert.True(dialog.activeSelf);
+			Assert.Equal("http://127.0.0.1:9010/download/update", GameSetting.newVersionUrl);
+			Assert.Single(server.Received);
+			Assert.Equal(0, NetError.netError);
+		}
+
+		static string ReadString(byte[] data, ref int at)
+		{
+			int length = BinaryPrimitives.ReadInt32BigEndian(data.AsSpan(at));
+			at += 4 + length;
+			return Encoding.UTF8.GetString(data, at - length, length);
+		}
+	}
+}
