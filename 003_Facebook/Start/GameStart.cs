@@ -28,7 +28,7 @@ public static class GameStart
 			UnityPlayer.RegisterScene(other, new SceneObject("OtherPlayer", typeof(OtherPlayer)));
 		Scene("assemble", typeof(Logic));
 		Scene("storage", typeof(Storage));
-		Scene("let", typeof(Let));
+		Scene("let", typeof(LetLogic));
 		Scene("gameguild", typeof(GuildRoot));
 		Scene("gameactivity", typeof(GameActivityUI));
 		Scene("PartRewardGame", typeof(PartsRewardLogic));
@@ -45,7 +45,8 @@ public static class GameStart
 			foreach (string name in new[] { fight, fight + "ld" })
 				UnityPlayer.RegisterScene(name,
 					new SceneObject("FightSceneManager", typeof(FightSceneManager)),
-					new SceneObject("WarUI", typeof(WarUI)));
+					new SceneObject("WarUI", typeof(WarUI)),
+					new SceneObject("PlayerInput", typeof(PlayerInput)));
 	}
 
 	static void Scene(string name, Type root)

@@ -35,14 +35,12 @@ public class UITool {
 	}
 
 	/// <summary>
-	/// The loaders ("load", also asked for as "Load", and "radar") and the first scene "logo" are
-	/// loaded as named; any other scene goes through the load screen, which runs its steps first.
-	/// "logo" is loaded directly because it is the way back after an error, which would stop Load.
+	/// The loaders ("load" and "radar") and the first scene "logo" are loaded as named; any other
+	/// scene goes through the load screen, which runs its steps first. "logo" is loaded directly
+	/// because it is the way back after an error, which would stop Load.
 	/// </summary>
 	public static void loadScreen(string name) {
-		if (name.Equals("load", StringComparison.OrdinalIgnoreCase)) {
-			Application.LoadLevel("load");
-		} else if (name.Equals("logo") || name.Equals("radar")) {
+		if (name.Equals("load") || name.Equals("logo") || name.Equals("radar")) {
 			Application.LoadLevel(name);
 		} else {
 			Load.init(name, false);

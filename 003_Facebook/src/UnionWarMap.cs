@@ -970,7 +970,7 @@ public class UnionWarMap : MonoBehaviour {
 
 		Load.init("gameguild",false);
 
-		UITool.loadScreen("Load");
+		UITool.loadScreen("load");
 
 	}
 
