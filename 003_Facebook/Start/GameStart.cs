@@ -102,6 +102,8 @@ public static class GameStart
 				UnityPlayer.RunFrames(words.Length > 1 ? int.Parse(words[1]) : 1);
 				break;
 			case "click":
+				// a touch hits the object's collider (NGUI buttons carry one)
+				UICamera.lastHit = new RaycastHit { collider = target.GetComponent<Collider>() ?? target.AddComponent<BoxCollider>() };
 				UICamera.Notify(target, "OnPress", true);
 				UICamera.Notify(target, "OnPress", false);
 				UICamera.Notify(target, "OnClick", null);

@@ -6,20 +6,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class AnimationClip : Object
-	{
-		public float length { get { return 0f; } }
-	}
+	public class AnimationClip : Object { }
 
 	public class AnimationState
 	{
-		public AnimationClip clip { get; internal set; }
 		public string name { get; set; }
 		public bool enabled { get; set; }
 		public float speed { get; set; } = 1f;
 		public float normalizedTime { get; set; }
 		public WrapMode wrapMode { get; set; }
-		public float length { get { return clip.length; } }
 	}
 
 	public class Animation : Behaviour, IEnumerable
@@ -48,7 +43,7 @@ namespace UnityEngine
 		public void AddClip(AnimationClip clip, string newName)
 		{
 			states.RemoveAll(x => x.name == newName);
-			states.Add(new AnimationState { clip = clip, name = newName });
+			states.Add(new AnimationState { name = newName });
 		}
 
 		public bool Play() { return clip != null && Play(clip.name); }

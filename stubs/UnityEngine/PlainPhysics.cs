@@ -26,6 +26,6 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		public Collider collider { get; internal set; } // no ray hits anything here, so it stays null
+		public Collider collider { get; set; } // no ray hits anything here; the start's click sets the clicked collider
 	}
 }

@@ -1,5 +1,5 @@
-// Stands in for Unity's rendering (Unity engine): Renderer and its kinds, Material, Shader, Texture, Mesh, Light.
-// Plain: nothing is drawn; these keep the values set on them, and renderers carry one blank material.
+// Stands in for Unity's rendering (Unity engine): Renderer and its kinds, Material, Shader, Texture/Texture2D, Mesh, Light,
+// LayerMask. Plain: nothing is drawn; these keep the values set on them, and renderers carry one blank material.
 using System;
 using System.Buffers.Binary;
 using System.Collections.Generic;
@@ -13,7 +13,6 @@ namespace UnityEngine
 	{
 		Material[] m_Materials = { new Material((Shader)null) };
 
-		public bool enabled { get; set; } = true;
 		public bool receiveShadows { get; set; }
 		public bool castShadows { get; set; }
 
@@ -53,18 +52,10 @@ namespace UnityEngine
 		readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
 
 		public Material(Shader shader) { this.shader = shader; renderQueue = 2000; }
-		public Material(Material source)
-		{
-			shader = source.shader;
-			renderQueue = source.renderQueue;
-			colors = new Dictionary<string, Color>(source.colors);
-			textures = new Dictionary<string, Texture>(source.textures);
-		}
 
 		public Shader shader { get; set; }
 		public int renderQueue { get; set; }
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-		public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
 		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
 		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }
@@ -74,8 +65,8 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
+		public int width { get; set; }
+		public int height { get; set; }
 	}
 
 	// A texture's size is real; its pixels are not decoded (blank). LoadImage reads the size from a PNG or JPEG file.

@@ -126,7 +126,6 @@ namespace UnityEngine
 		}
 
 		public void SetLookRotation(Vector3 view) { this = LookRotation(view); }
-		public void SetLookRotation(Vector3 view, Vector3 up) { this = LookRotation(view, up); }
 
 		// shortest turn taking unit vector a onto unit vector b
 		static Quaternion FromTo(Vector3 a, Vector3 b)

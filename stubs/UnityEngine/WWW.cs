@@ -1,6 +1,6 @@
 // Stands in for UnityEngine.WWW (Unity engine): downloads over .NET's HttpClient for http(s) (the result lands on
 // the loop thread through UnityPlayer.Post) and reads file:// and jar:file://<dataPath>!/... paths from disk.
-// A downloaded asset bundle is a blank AssetBundle; a texture is a blank Texture2D.
+// A downloaded asset bundle is a blank AssetBundle; a texture is a blank Texture2D of the image's size.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -68,7 +68,7 @@ namespace UnityEngine
 		public string error { get { return failure; } }
 		public byte[] bytes { get { return data ?? new byte[0]; } }
 		public string text { get { return data == null ? "" : Encoding.UTF8.GetString(data).TrimStart('\uFEFF'); } }
-		public Texture2D texture { get { return new Texture2D(8, 8); } }
+		public Texture2D texture { get { Texture2D t = new Texture2D(8, 8); t.LoadImage(bytes); return t; } }
 
 		public AssetBundle assetBundle
 		{
