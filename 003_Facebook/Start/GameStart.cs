@@ -7,7 +7,10 @@ using UnityEngine;
 
 public static class GameStart
 {
-	/// <summary>The scene table: each scene's root objects and the game scripts they carry.</summary>
+	/// <summary>
+	/// The scene table: each scene's objects ("Root/Child" under a root listed before it), named as the
+	/// game's code finds them, and the game scripts they carry.
+	/// </summary>
 	public static void RegisterScenes()
 	{
 		UnityPlayer.RegisterScene("logo",
@@ -19,29 +22,51 @@ public static class GameStart
 		UnityPlayer.RegisterScene("startGame2", new SceneObject("StartLogic", typeof(StartLogic)));
 		foreach (string home in new[] { "home", "homeNoon", "homeNight" })
 			UnityPlayer.RegisterScene(home,
-				new SceneObject("Home", typeof(Home), typeof(HomeLogic)),
-				new SceneObject("HomeRobotManager", typeof(HomeRobotManager)),
-				new SceneObject("HomeTotalLogic", typeof(HomeTotalLogic)),
-				new SceneObject("StartBj", typeof(StartBj)));
+				new SceneObject("myHome", typeof(Home)),
+				new SceneObject("homeMain2D", typeof(HomeLogic)),
+				new SceneObject("Home3D", typeof(HomeRobotManager)),
+				new SceneObject("repairMan", typeof(RepairManager)),
+				new SceneObject("bjScreenPanel", typeof(StartBj)),
+				new SceneObject("HomeTotalLogic", typeof(HomeTotalLogic)));
 		UnityPlayer.RegisterScene("radar", new SceneObject("RadarManage", typeof(RadarManage)));
 		foreach (string other in new[] { "otherPlayer", "otherPlayerNoon", "otherPlayerNight" })
 			UnityPlayer.RegisterScene(other, new SceneObject("OtherPlayer", typeof(OtherPlayer)));
-		Scene("assemble", typeof(Logic));
+		UnityPlayer.RegisterScene("assemble",
+			new SceneObject("Logic", typeof(Logic)),
+			new SceneObject("UI"),
+			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)));
 		Scene("storage", typeof(Storage));
 		Scene("let", typeof(LetLogic));
-		Scene("gameguild", typeof(GuildRoot));
-		Scene("gameactivity", typeof(GameActivityUI));
-		Scene("PartRewardGame", typeof(PartsRewardLogic));
+		UnityPlayer.RegisterScene("gameguild",
+			new SceneObject("guild", typeof(GuildRoot)),
+			new SceneObject("WorldPanel", typeof(WorldGuildManage)),
+			new SceneObject("MyGuildPanel", typeof(MyGuildManage)));
+		UnityPlayer.RegisterScene("gameactivity",
+			new SceneObject("GameActivityRoot", typeof(GameActivityRoot)),
+			new SceneObject("GameActivityRoot/GameActivityUI", typeof(GameActivityUI)),
+			new SceneObject("GameActivityRoot/ChipsMission", typeof(ChipMissonNew)),
+			new SceneObject("GameActivityRoot/CrystalMission", typeof(CrystalManager)),
+			new SceneObject("GameActivityRoot/TreasureIsLand", typeof(TreasureLandManager)));
+		UnityPlayer.RegisterScene("PartRewardGame",
+			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)),
+			new SceneObject("PartsRewardLogic/reward3D", typeof(PrintConcol)),
+			new SceneObject("PartReward2D", typeof(PartRewardUI)));
 		Scene("unionWar", typeof(UnionWarMap));
 		Scene("showRobot", typeof(ShowRobotScene));
-		Scene("donateScene", typeof(Donate));
-		Scene("Berg", typeof(BergUI));
+		UnityPlayer.RegisterScene("donateScene", new SceneObject("Logic", typeof(Donate)), new SceneObject("UI"));
+		UnityPlayer.RegisterScene("Berg",
+			new SceneObject("BergUI", typeof(BergUI)),
+			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)));
 		Scene("pveMisson", typeof(PveMission));
-		Scene("eggWar", typeof(Egg2DUI));
+		UnityPlayer.RegisterScene("eggWar",
+			new SceneObject("egg2D", typeof(Egg2DUI)),
+			new SceneObject("edd3D", typeof(Egg3D)),
+			new SceneObject("eggConcel", typeof(EggConcel)),
+			new SceneObject("drag"));
 		Scene("illustrations", typeof(Illustration));
-		Scene("secretmill", typeof(SecretMill));
+		Scene("secretmill", typeof(SecretMill), "SecretMillRoot");
 		// Fight scenes are named by GameResources.backgroundName (+"ld" on low-detail devices).
-		foreach (string fight in new[] { "vo", "pvp", "ic", "de", "fo" })
+		foreach (string fight in new[] { "vo", "pvp", "ic", "de", "fo", "st", "pl", "tu" })
 			foreach (string name in new[] { fight, fight + "ld" })
 				UnityPlayer.RegisterScene(name,
 					new SceneObject("FightSceneManager", typeof(FightSceneManager)),
@@ -49,9 +74,9 @@ public static class GameStart
 					new SceneObject("PlayerInput", typeof(PlayerInput)));
 	}
 
-	static void Scene(string name, Type root)
+	static void Scene(string name, Type root, string objectName = null)
 	{
-		UnityPlayer.RegisterScene(name, new SceneObject(root.Name, root));
+		UnityPlayer.RegisterScene(name, new SceneObject(objectName ?? root.Name, root));
 	}
 
 	/// <summary>

@@ -220,7 +220,7 @@ public class BergUI : MonoBehaviour
         {
             Mill.MillIndex = 1;
             openShop();   
-            shop.SendMessage("SetBergShop");
+            shop.SendMessage("SetPackageShop");
         }
         else
         {

@@ -964,6 +964,7 @@ public class MyUnion
 		// Timing and fight fields are present only when the war is not CLOSE.
 		if (GameUnionWarManager.instance.warState != GameUnionWarManager.UNION_WAR_STATE.CLOSE) {
 			GameUnionWarManager.instance.stateTime = input.GetInt ();
+			GameUnionWarManager.instance.startTime = Time.realtimeSinceStartup;
 			GameUnionWarManager.instance.totalFightTimes = input.GetInt ();
 			GameUnionWarManager.instance.currentFightTimes = input.GetInt ();
 				GameUnionWarManager.instance.playerStars = input.GetInt ();

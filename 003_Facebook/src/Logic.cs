@@ -1977,10 +1977,10 @@ public class Logic : MonoBehaviour
         if(IsHaveColorPackage())
         {
             //用调色盘的水壶标签页打开mall
-            Mill.MillIndex = 2;
+            Mill.MillIndex = 1;
             OpenMill();
             myMill.SendMessage("init");
-            myMill.SendMessage("SetColorShop");
+            myMill.SendMessage("SetPackageShop");
         }else 
         {
             if(TipsLogic.getTipsLogic() != null)
@@ -2011,7 +2011,7 @@ public class Logic : MonoBehaviour
         // myMill must already exist here, because these two shop methods don't create it the way
         // OpenMill does.
         UITool.OpenUI(myMill);
-        myMill.SendMessage("SetEvolveShop");
+        myMill.SendMessage("SetGoldShop");
     }
 
     public void ShowBuyMoodShop()

@@ -167,7 +167,7 @@ using UnityEngine;
 			{
 				if(pList[i].type != 6)
 				{
-                    Player.Instance.partsPlayer.addParts(pList[i].gameId, pList[i].type, pList[i].id, pList[i].level, bufferValues);
+                    Player.Instance.partsPlayer.addParts(pList[i].gameId, pList[i].type, pList[i].id, pList[i].level, pList[i].weaponBufferValues);
 				}
 				else 
 				{

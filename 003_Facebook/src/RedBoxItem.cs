@@ -15,11 +15,11 @@ public class RedBoxItem : MonoBehaviour
         redRmb = red;
         name.text = red.name;
         job.text = ChangeJobToStr(red.job);
-        // State 3 means expired; otherwise the time left is endtime minus seconds since startup,
-        // so endtime has to be on that same clock.
+        // State 3 means expired; otherwise the time left is endtime minus Time.time, the clock
+        // endtime is set on.
         if (red.state != 3)//红包没有过期
         {
-            time.text = Localization.instance.Get("unionleft")+UITool.TimeToString((int)(red.endtime - Time.realtimeSinceStartup));
+            time.text = Localization.instance.Get("unionleft")+UITool.TimeToString((int)(red.endtime - Time.time));
             time.color = Color.white;
         }
         else

@@ -55,6 +55,11 @@ public class TipsLogic : MonoBehaviour {
 		label.text = str;
 		label.color = color;
 		tips.Add(tip);
+		// The fade waits for Tips.ScaleEnd to start it; when it ends the tip takes itself away.
+		TweenAlpha fade = tip.GetComponent<TweenAlpha>();
+		fade.enabled = false;
+		fade.eventReceiver = tip;
+		fade.callWhenFinished = "end";
 		tip.GetComponent<Tips>().startScale(gameObject);
 	}
 }

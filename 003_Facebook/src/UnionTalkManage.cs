@@ -311,7 +311,7 @@ public class UnionTalkManage : MonoBehaviour {
 
     public void OpenPowerGrid() {
         UITool.OpenUI(powerStoreObj);
-        nextTime = Player.Instance.myunion.getNextElectricTime();
+        nextTime = Player.Instance.myunion.nextElectricTime;
         initGetPowerBtn(nextTime);
         this.initPowerGrid();
     }

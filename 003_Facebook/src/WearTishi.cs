@@ -72,8 +72,8 @@ public class WearTishi : MonoBehaviour {
     }
 
     /// <summary>
-    /// Sums the repair cost of at most the first three war positions. A dead robot that is not
-    /// already under repair adds nothing.
+    /// Sums the repair cost of at most the first three war positions. A robot at full wear that is
+    /// not already under repair adds nothing.
     /// </summary>
     private void initRmbLabel() {
         rmbNum = 0;

@@ -330,7 +330,7 @@ public class Storage : MonoBehaviour {
 				ClickItem(num);
 				float y = num*70 + panelY0;
 				isChanging = true;
-				iTween.MoveTo(itemPanel.gameObject, iTween.Hash("position",new Vector3(panelX0,y,0),"easetype", iTween.EaseType.easeOutQuad, "time", 0.8f, "islocal", true,"oncomplete","ChangingComplete")); 
+				iTween.MoveTo(itemPanel.gameObject, iTween.Hash("position",new Vector3(panelX0,y,0),"easetype", iTween.EaseType.easeOutQuad, "time", 0.8f, "islocal", true,"oncomplete","ChangingComplete","oncompletetarget",gameObject)); 
 				break;
 			}
 			num ++;

@@ -31,7 +31,6 @@ namespace Facebook
 	public class FacebookSession
 	{
 		public string AccessToken { get; internal set; }
-		public string FacebookId { get; internal set; }
 	}
 
 	public class FacebookSessionClient
@@ -45,7 +44,7 @@ namespace Facebook
 				return Task.FromException<FacebookSession>(new FacebookOAuthException("sign-in refused: no account is set (FACEBOOK_USER_ID)"));
 			}
 			Console.WriteLine("[Facebook] signed in " + id + " (" + permissions + ")");
-			return Task.FromResult(new FacebookSession { AccessToken = id + "|" + Guid.NewGuid().ToString("N"), FacebookId = id });
+			return Task.FromResult(new FacebookSession { AccessToken = id + "|" + Guid.NewGuid().ToString("N") });
 		}
 	}
 

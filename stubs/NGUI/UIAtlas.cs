@@ -5,7 +5,7 @@ using UnityEngine;
 public class UISpriteData
 {
 	public string name;
-	public int x, y, width, height;
+	public int width, height;
 }
 
 public class UIAtlas : MonoBehaviour

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
+	public enum Arrangement { Horizontal }
 
 	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine = 0;
@@ -42,7 +42,7 @@ public class UIGrid : MonoBehaviour
 // Cells are as wide and high as the largest widget of their column and row, plus padding on each side.
 public class UITable : MonoBehaviour
 {
-	public enum Direction { Down, Up }
+	public enum Direction { Down }
 
 	public int columns = 0;
 	public Direction direction = Direction.Down;

@@ -34,8 +34,6 @@ public abstract class UITweener : MonoBehaviour
 		}
 	}
 
-	public float tweenFactor { get { return mFactor; } }
-
 	void Update ()
 	{
 		float delta = ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime;
@@ -128,15 +126,6 @@ public class TweenPosition : UITweener
 	public Vector3 position { get { return transform.localPosition; } set { transform.localPosition = value; } }
 
 	protected override void OnUpdate (float factor, bool isFinished) { position = from * (1f - factor) + to * factor; }
-
-	static public TweenPosition Begin (GameObject go, float duration, Vector3 pos)
-	{
-		TweenPosition comp = UITweener.Begin<TweenPosition>(go, duration);
-		comp.from = comp.position;
-		comp.to = pos;
-		if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
-		return comp;
-	}
 }
 
 public class TweenScale : UITweener

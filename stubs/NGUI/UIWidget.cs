@@ -17,7 +17,7 @@ public class UIWidget : MonoBehaviour
 
 public class UISprite : UIWidget
 {
-	public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+	public enum FillDirection { Horizontal, Radial360 }
 
 	public UIAtlas atlas;
 	public string spriteName;
@@ -39,12 +39,10 @@ public class UISprite : UIWidget
 
 public class UILabel : UIWidget
 {
-	public enum Effect { None, Shadow, Outline }
+	public enum Effect { }
 
 	string mText = "";
-	public UIFont font;
 	public int fontSize = 16;
-	public Effect effectStyle = Effect.None;
 	public Color effectColor = Color.black;
 
 	public string text { get { return mText; } set { mText = value ?? ""; } }

@@ -11,7 +11,7 @@ public sealed class FB
 	}
 }
 
-public enum IfNotExist { AddNew, ReturnNull }
+public enum IfNotExist { AddNew }
 
 /// <summary>Keeps the SDK's components on one object that survives scene loads.</summary>
 public static class FBComponentFactory

@@ -6,12 +6,7 @@ namespace UnityEngine
 {
 	public enum WrapMode
 	{
-		Default = 0,
-		Once = 1,
-		Clamp = 1,
-		Loop = 2,
-		PingPong = 4,
-		ClampForever = 8
+		Loop = 2
 	}
 
 	public struct Keyframe
@@ -22,7 +17,6 @@ namespace UnityEngine
 		public float outTangent;
 
 		public Keyframe(float time, float value) { this.time = time; this.value = value; inTangent = 0f; outTangent = 0f; }
-		public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
 	}
 
 	public class AnimationCurve

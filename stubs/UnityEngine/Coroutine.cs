@@ -1,5 +1,5 @@
 // Stands in for the Unity engine's coroutine types (YieldInstruction, WaitForSeconds, WaitForEndOfFrame,
-// WaitForFixedUpdate, Coroutine, AsyncOperation); the player loop (UnityPlayer) resumes coroutines on them.
+// Coroutine, AsyncOperation); the player loop (UnityPlayer) resumes coroutines on them.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -15,13 +15,9 @@ namespace UnityEngine
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
-		internal string methodName;
-		internal IEnumerator root;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object wait;
 		internal int yieldFrame, yieldSeq;

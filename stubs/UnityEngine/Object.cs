@@ -1,5 +1,5 @@
 // Stands in for UnityEngine.Object (Unity engine): the base of engine objects; name, "destroyed equals null",
-// Instantiate (clones the object tree), Destroy at frame end, DontDestroyOnLoad, FindObjectOfType(s).
+// Instantiate (clones the object tree), Destroy at frame end, DontDestroyOnLoad, FindObjectsOfType.
 using System;
 using System.Collections.Generic;
 
@@ -34,15 +34,12 @@ namespace UnityEngine
 
 		public static bool operator !=(Object x, Object y) { return !(x == y); }
 
-		public static Object Instantiate(Object original) { return UnityPlayer.Clone(original, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return UnityPlayer.Clone(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)UnityPlayer.Clone(original, null, null); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)UnityPlayer.Clone(original, position, rotation); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (!IsNull(obj)) UnityPlayer.DestroyLater(obj, t); }
 		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 		public static void DestroyImmediate(Object obj) { if (!IsNull(obj)) UnityPlayer.DestroyNow(obj); }
 		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { DestroyImmediate(obj); }
 
@@ -51,14 +48,6 @@ namespace UnityEngine
 			GameObject go = target as GameObject ?? (target is Component ? ((Component)target).gameObject : null);
 			if (go != null) go.transform.root.gameObject.keepOnLoad = true;
 		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			foreach (Component c in UnityPlayer.SceneComponents(false)) if (type.IsInstanceOfType(c)) return c;
-			return null;
-		}
-
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
 		public static Object[] FindObjectsOfType(Type type)
 		{

@@ -15,7 +15,6 @@ namespace UnityEngine
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
 		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) { return Answer<T>(methodName); }
 		public void CallStatic(string methodName, params object[] args) { }
 		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(methodName); }
 

@@ -1,5 +1,5 @@
-// Stands in for Unity's script attributes (Unity engine): editor and inspector markers. They carry their arguments
-// and change nothing at run time, except that RequireComponent names the component that goes along.
+// Stands in for Unity's script attributes (Unity engine): editor and inspector markers. They change nothing at run
+// time, except that RequireComponent names the component that goes along.
 using System;
 
 namespace UnityEngine
@@ -16,8 +16,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class AddComponentMenu : Attribute
 	{
-		public AddComponentMenu(string menuName) { componentMenu = menuName; }
-		public string componentMenu { get; private set; }
+		public AddComponentMenu(string menuName) { }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

@@ -1,8 +1,7 @@
 // Stands in for Unity's device side (Unity engine): Screen, Input and KeyCode, SystemInfo, QualitySettings, Caching,
-// Handheld. Screen and Input are set by the player's commands; device facts come from settings (environment
-// variables) or from .NET; the rest is plain.
+// Handheld. Device facts come from settings (environment variables) or from .NET; the rest is plain (Screen keeps
+// the size set on it, no key is ever pressed).
 using System;
-using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
 using System.Text;
@@ -18,19 +17,14 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Escape = 27,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z
+		Escape = 27,
+		A = 97, B, D = 100, E, I = 105, J, K, L, M, O = 111, P, Q, R, S, T, U, Y = 121
 	}
 
 	public static class Input
 	{
-		static readonly Dictionary<KeyCode, int> downFrame = new Dictionary<KeyCode, int>();
-
-		// True during the frame in which the key went down.
-		public static bool GetKeyDown(KeyCode key) { int f; return downFrame.TryGetValue(key, out f) && f == Time.frameCount; }
-
-		// Fed by the start: the key goes down in the next frame.
-		public static void PressKey(KeyCode key) { downFrame[key] = Time.frameCount + 1; }
+		// No key is ever pressed here.
+		public static bool GetKeyDown(KeyCode key) { return false; }
 	}
 
 	public static class SystemInfo
@@ -68,7 +62,7 @@ namespace UnityEngine
 		public static bool CleanNamedCache(string name) { return true; }
 	}
 
-	public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }
+	public enum FullScreenMovieControlMode { CancelOnInput = 2 }
 
 	public static class Handheld
 	{

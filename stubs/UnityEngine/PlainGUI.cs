@@ -31,5 +31,5 @@ namespace UnityEngine
 
 	public class Font : Object { }
 
-	public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
+	public enum FontStyle { }
 }

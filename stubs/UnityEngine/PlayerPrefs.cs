@@ -54,7 +54,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string v = Get(key) as string; return v ?? defaultValue; }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
-		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { object v = Get(key); return v is int ? (int)v : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value); }
 		public static bool HasKey(string key) { return Get(key) != null; }

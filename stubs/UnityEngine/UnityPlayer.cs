@@ -14,7 +14,8 @@ using System.Threading;
 
 namespace UnityEngine
 {
-	// a root object of a registered scene: its name and the components it carries
+	// an object of a registered scene: its name ("Root/Child" puts it under a root listed before it) and the
+	// components it carries
 	public sealed class SceneObject
 	{
 		public readonly string Name;
@@ -94,11 +95,15 @@ namespace UnityEngine
 			{
 				foreach (SceneObject so in scenes[scene])
 				{
-					GameObject go = new GameObject(so.Name, so.Components);
+					int cut = so.Name.LastIndexOf('/');
+					GameObject go = new GameObject(so.Name.Substring(cut + 1), so.Components);
 					if (so.Disabled) foreach (Behaviour b in go.GetComponents<Behaviour>()) b.enabled = false;
-					made.Add(go);
+					if (cut < 0) made.Add(go);
+					else go.transform.SetParent(FindIn(made, so.Name.Substring(0, cut)).transform, false);
 				}
-				foreach (GameObject go in made) foreach (Component c in go.components.ToArray()) Wire(c, made, new HashSet<Type> { c.GetType() });
+				foreach (GameObject go in made)
+					foreach (Transform t in new List<Transform>(go.transform.Tree()))
+						foreach (Component c in t.gameObject.components.ToArray()) Wire(c, made, new HashSet<Type> { c.GetType() });
 			}
 			finally { building--; }
 			foreach (GameObject go in made) { EnterScene(go); roots.Add(go); }
@@ -107,8 +112,8 @@ namespace UnityEngine
 			loadOps.Clear();
 		}
 
-		// inspector wiring: null serialized fields of GameObject/component type point at a carrier in the pool,
-		// or get a blank child named after the field; arrays and lists become empty; strings ""
+		// inspector wiring: null serialized fields of GameObject/component type point at the child named after the
+		// field, or a carrier in the pool, or get a blank child named after the field; arrays and lists become empty; strings ""
 		internal static void Wire(Component c, List<GameObject> pool, HashSet<Type> wiring)
 		{
 			foreach (FieldInfo f in Fields(c.GetType(), false))
@@ -122,8 +127,9 @@ namespace UnityEngine
 				else if (ft == typeof(Transform)) f.SetValue(c, Blank(c, f.Name));
 				else if (typeof(Component).IsAssignableFrom(ft))
 				{
-					Component found = null;
-					foreach (GameObject go in pool)
+					Transform named = c.transform.Find(f.Name);
+					Component found = named != null ? named.gameObject.GetComponent(ft) : null;
+					if (found == null) foreach (GameObject go in pool)
 						foreach (Transform t in go.transform.Tree())
 							foreach (Component k in t.gameObject.components) if (found == null && k != c && ft.IsInstanceOfType(k)) found = k;
 					if (found == null && !ft.IsAbstract && !wiring.Contains(ft))
@@ -136,8 +142,11 @@ namespace UnityEngine
 			}
 		}
 
+		// a child named after the field (from a view file) is used before a blank one is made
 		static Transform Blank(Component c, string name)
 		{
+			Transform named = c.transform.Find(name);
+			if (named != null) return named;
 			GameObject go = new GameObject(name);
 			go.transform.SetParent(c.transform, false);
 			return go.transform;
@@ -236,7 +245,7 @@ namespace UnityEngine
 			try
 			{
 				IEnumerator routine = m.Invoke(mb, null) as IEnumerator;
-				if (routine != null) StartRoutine(mb, routine, method);
+				if (routine != null) StartRoutine(mb, routine);
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
 		}
@@ -338,7 +347,7 @@ namespace UnityEngine
 
 		// ---- coroutines ----
 
-		internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator routine, string name)
+		internal static Coroutine StartRoutine(MonoBehaviour mb, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (mb.owner != null && mb.owner.inScene && !mb.owner.activeInHierarchy)
@@ -346,21 +355,12 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
-			Coroutine co = new Coroutine { owner = mb, methodName = name, root = routine };
+			Coroutine co = new Coroutine { owner = mb };
 			co.stack.Push(routine);
 			mb.routines.Add(co);
 			coroutines.Add(co);
 			Step(co);
 			return co;
-		}
-
-		internal static IEnumerator CallRoutine(MonoBehaviour mb, string name, object value)
-		{
-			MethodInfo m = Method(mb.GetType(), name, value == null ? 0 : 1) ?? Method(mb.GetType(), name, 1);
-			if (m == null) return null;
-			object[] args = m.GetParameters().Length == 0 ? null : new object[] { value };
-			try { return m.Invoke(mb, args) as IEnumerator; }
-			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); return null; }
 		}
 
 		// runs the coroutine to its next yield; a yielded IEnumerator runs nested at once
@@ -438,7 +438,7 @@ namespace UnityEngine
 				try
 				{
 					IEnumerator routine = m.Invoke(mb, args) as IEnumerator;
-					if (routine != null) StartRoutine(mb, routine, methodName);
+					if (routine != null) StartRoutine(mb, routine);
 				}
 				catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
 				catch (ArgumentException e) { Debug.LogError("SendMessage " + methodName + ": " + e.Message); }
@@ -489,11 +489,13 @@ namespace UnityEngine
 		}
 
 		// "Root/Child/Grandchild" among the scene's roots, inactive ones included
-		public static GameObject FindPath(string path)
+		public static GameObject FindPath(string path) { return FindIn(roots, path); }
+
+		static GameObject FindIn(List<GameObject> among, string path)
 		{
 			int slash = path.IndexOf('/');
 			string first = slash < 0 ? path : path.Substring(0, slash);
-			foreach (GameObject root in roots.ToArray())
+			foreach (GameObject root in among.ToArray())
 			{
 				if (root.name != first || root.destroyed) continue;
 				Transform t = slash < 0 ? root.transform : root.transform.Find(path.Substring(slash + 1));

@@ -29,7 +29,6 @@ namespace Microsoft.Phone.Notification
 
 		public string ChannelName { get; private set; }
 		public Uri ChannelUri { get; private set; }
-		public bool IsShellToastBound { get; private set; }
 		public event EventHandler<NotificationChannelUriEventArgs> ChannelUriUpdated;
 
 		/// <summary>The channel opened earlier under this name, or null.</summary>
@@ -56,10 +55,9 @@ namespace Microsoft.Phone.Notification
 			}
 		}
 
-		/// <summary>Lets the service show toast pushes for this channel in the phone's shell.</summary>
+		/// <summary>Lets the service show toast pushes for this channel in the phone's shell; none arrive here.</summary>
 		public void BindToShellToast()
 		{
-			IsShellToastBound = true;
 		}
 	}
 }

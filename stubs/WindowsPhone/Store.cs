@@ -9,7 +9,6 @@ namespace Windows.ApplicationModel.Store
 {
 	public class ProductLicense
 	{
-		public string ProductId { get; internal set; }
 		public bool IsActive { get; internal set; }
 	}
 
@@ -25,7 +24,7 @@ namespace Windows.ApplicationModel.Store
 			ProductLicense license;
 			if (!productLicenses.TryGetValue(productId, out license))
 			{
-				license = new ProductLicense { ProductId = productId };
+				license = new ProductLicense();
 				productLicenses[productId] = license;
 			}
 			return license;
