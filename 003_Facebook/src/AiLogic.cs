@@ -1,3 +1,4 @@
+global using AiState = AiLogic.AIState;
 using System;
 using System.Collections.Generic;
 using Random = UnityEngine.Random;
@@ -44,7 +45,7 @@ public class AiLogic : MonoBehaviour
         public string data = string.Empty;
     }
 
-    private enum AIState
+    public enum AIState
     {
         EDGE = -10,
         THINK=-1,
