@@ -9,7 +9,7 @@ public static class GameStart
 {
 	/// <summary>
 	/// The scene table: each scene's objects ("Root/Child" under a root listed before it), named as the
-	/// game's code finds them, and the game scripts they carry.
+	/// game's code finds them, the game scripts they carry, and the fields that point at other objects.
 	/// </summary>
 	public static void RegisterScenes()
 	{
@@ -22,8 +22,8 @@ public static class GameStart
 		UnityPlayer.RegisterScene("startGame2", new SceneObject("StartLogic", typeof(StartLogic)));
 		foreach (string home in new[] { "home", "homeNoon", "homeNight" })
 			UnityPlayer.RegisterScene(home,
-				new SceneObject("myHome", typeof(Home)),
-				new SceneObject("homeMain2D", typeof(HomeLogic)),
+				new SceneObject("myHome", typeof(Home)) { Links = { ["homeLogic"] = "homeMain2D" } },
+				new SceneObject("homeMain2D", typeof(HomeLogic)) { Links = { ["Home"] = "myHome" } },
 				new SceneObject("Home3D", typeof(HomeRobotManager)),
 				new SceneObject("repairMan", typeof(RepairManager)),
 				new SceneObject("bjScreenPanel", typeof(StartBj)),
@@ -38,9 +38,9 @@ public static class GameStart
 		Scene("storage", typeof(Storage));
 		Scene("let", typeof(LetLogic));
 		UnityPlayer.RegisterScene("gameguild",
-			new SceneObject("guild", typeof(GuildRoot)),
-			new SceneObject("WorldPanel", typeof(WorldGuildManage)),
-			new SceneObject("MyGuildPanel", typeof(MyGuildManage)));
+			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel" } },
+			new SceneObject("WorldPanel", typeof(WorldGuildManage)) { Links = { ["gRoot"] = "guild" } },
+			new SceneObject("MyGuildPanel", typeof(MyGuildManage)) { Links = { ["guildRoot"] = "guild", ["world"] = "WorldPanel" } });
 		UnityPlayer.RegisterScene("gameactivity",
 			new SceneObject("GameActivityRoot", typeof(GameActivityRoot)),
 			new SceneObject("GameActivityRoot/GameActivityUI", typeof(GameActivityUI)),
@@ -48,7 +48,7 @@ public static class GameStart
 			new SceneObject("GameActivityRoot/CrystalMission", typeof(CrystalManager)),
 			new SceneObject("GameActivityRoot/TreasureIsLand", typeof(TreasureLandManager)));
 		UnityPlayer.RegisterScene("PartRewardGame",
-			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)),
+			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)) { Links = { ["reward2D"] = "PartReward2D" } },
 			new SceneObject("PartsRewardLogic/reward3D", typeof(PrintConcol)),
 			new SceneObject("PartReward2D", typeof(PartRewardUI)));
 		Scene("unionWar", typeof(UnionWarMap));

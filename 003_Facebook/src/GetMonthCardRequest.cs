@@ -43,15 +43,13 @@ public class GetMonthCardResponse : GameResponse
 
     protected override void DecodeBody(IGameInput input)
     {
-        // The time is stored as received, while GoodsListResponse stores leftTime plus
-        // realtimeSinceStartup into the same nextTimeSec.
         nextTime = input.GetInt();
         Logic();
     }
 
     protected override void Logic()
     {
-        Player.Instance.promotionManage.nextTimeSec = nextTime;
+        Player.Instance.promotionManage.nextTimeSec = nextTime + Time.realtimeSinceStartup;
         Player.Instance.promotionManage.isReturnTime = true;
     }
 }

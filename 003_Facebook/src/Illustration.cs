@@ -404,7 +404,8 @@ public class Illustration : MonoBehaviour
 		    "easetype", iTween.EaseType.easeOutQuad,   
 		    "time", .8f,   
 			"islocal",true,
-			"oncomplete","ChangingComplete"
+			"oncomplete","ChangingComplete",
+			"oncompletetarget",gameObject
 		));
 
 	}

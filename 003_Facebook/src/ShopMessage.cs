@@ -85,12 +85,14 @@ public class ShopMessage {
 		// An empty stored string splits into a single empty element, so indexing [1] and [2]
 		// relies on the first check failing first.
 		string[] orderArr = System.Text.RegularExpressions.Regex.Split (orderdata, OrderSeparator);
-		// Only the "Winstore" and "Paypal" channels are resent; any other stored value sends
-		// nothing.
+		// The "Winstore", "Paypal" and "GooglePlay" channels (the ones BuyManage stores) are resent;
+		// any other stored value sends nothing.
 		if (orderArr[0] == "Winstore") {
 			SendPayWinstore(orderArr[1], orderArr[2]);
 		} else if (orderArr[0] == "Paypal") {
 			SendPayPaypal(orderArr[1], orderArr[2]);
+		} else if (orderArr[0] == "GooglePlay") {
+			SendPayAndroid(orderArr[1], orderArr[2]);
 		}
 		
 	}

@@ -1,6 +1,6 @@
 // Stands in for Unity's Android bridge (Unity engine): AndroidJavaClass / AndroidJavaObject.
 // There is no Java here. The device calls the game makes are answered from settings (environment variables) or
-// from .NET; any other call does nothing and gives the type's default.
+// from .NET; the store's Pay answers unpaid; any other call does nothing and gives the type's default.
 using System;
 using System.Globalization;
 using System.Reflection;
@@ -14,7 +14,12 @@ namespace UnityEngine
 
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
-		public void Call(string methodName, params object[] args) { }
+		// Billing: the Android plugin's Pay answers the game's "BuyManage" object; here it is always unpaid.
+		public void Call(string methodName, params object[] args)
+		{
+			if (methodName == "Pay")
+				UnityPlayer.Post(() => { GameObject buy = GameObject.Find("BuyManage"); if (buy != null) buy.SendMessage("BuyAndroidFail", "unpaid"); });
+		}
 		public void CallStatic(string methodName, params object[] args) { }
 		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(methodName); }
 

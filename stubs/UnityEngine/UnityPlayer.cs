@@ -14,13 +14,14 @@ using System.Threading;
 
 namespace UnityEngine
 {
-	// an object of a registered scene: its name ("Root/Child" puts it under a root listed before it) and the
-	// components it carries
+	// an object of a registered scene: its name ("Root/Child" puts it under a root listed before it), the
+	// components it carries, and links: a field of its components set to another object of the scene (field → path)
 	public sealed class SceneObject
 	{
 		public readonly string Name;
 		public readonly Type[] Components;
 		public bool Disabled { get; set; }
+		public Dictionary<string, string> Links { get; } = new Dictionary<string, string>();
 
 		public SceneObject(string name, params Type[] components) { Name = name; Components = components; }
 	}
@@ -101,6 +102,16 @@ namespace UnityEngine
 					if (cut < 0) made.Add(go);
 					else go.transform.SetParent(FindIn(made, so.Name.Substring(0, cut)).transform, false);
 				}
+				foreach (SceneObject so in scenes[scene])
+					foreach (KeyValuePair<string, string> link in so.Links)
+					{
+						GameObject target = FindIn(made, link.Value);
+						foreach (Component c in FindIn(made, so.Name).components)
+						{
+							FieldInfo f = c.GetType().GetField(link.Key, All);
+							if (f != null) f.SetValue(c, f.FieldType == typeof(GameObject) ? target : target.GetComponent(f.FieldType));
+						}
+					}
 				foreach (GameObject go in made)
 					foreach (Transform t in new List<Transform>(go.transform.Tree()))
 						foreach (Component c in t.gameObject.components.ToArray()) Wire(c, made, new HashSet<Type> { c.GetType() });
