@@ -112,9 +112,10 @@ namespace Tests
 		}
 
 		[Fact]
-		public void DeviceNameIsTheMachineName()
+		public void TotalMemoryFromDotNetIsShownInMegabytes()
 		{
-			Assert.Equal(Environment.MachineName, MainClass.GetDeviceName());
+			long bytes = GC.GetGCMemoryInfo().TotalAvailableMemoryBytes;
+			Assert.Equal((bytes / 1024.0 / 1024.0).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + "MB", MainClass.GetTotalMemory());
 		}
 	}
 }

@@ -27,7 +27,8 @@ namespace FacebookWP8Client
         #region Eventis
         /// <summary>
         /// Subscribers are the only way to get results. Each is raised when its call has finished
-        /// well; of the failures only a failed Login is told (LoginFailDown).
+        /// well; of the failures only a failed Login (LoginFailDown) and a refused token
+        /// (CheckAccessTokenDown with false) are told.
         /// </summary>
         public event Action<UserPerson> GetUserInfoDown;
 

@@ -53,7 +53,10 @@ public static class GameStart
 			new SceneObject("PartReward2D", typeof(PartRewardUI)));
 		Scene("unionWar", typeof(UnionWarMap));
 		Scene("showRobot", typeof(ShowRobotScene));
-		UnityPlayer.RegisterScene("donateScene", new SceneObject("Logic", typeof(Donate)), new SceneObject("UI"));
+		UnityPlayer.RegisterScene("donateScene",
+			new SceneObject("Logic", typeof(Donate)),
+			new SceneObject("Logic/addUI", typeof(AddNumLogic)),
+			new SceneObject("UI"));
 		UnityPlayer.RegisterScene("Berg",
 			new SceneObject("BergUI", typeof(BergUI)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)));

@@ -41,12 +41,6 @@ public class AddNumLogic : MonoBehaviour
 		}
 	}
 
-	public void maxClick ()
-	{
-		num = maxNum;
-		initLabel ();
-	}
-
 	public void okClick ()
 	{
 		SendMessageUpwards ("AddNumObjectOk", num, SendMessageOptions.DontRequireReceiver);

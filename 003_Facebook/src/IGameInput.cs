@@ -1,5 +1,3 @@
-using System;
-
 /**
  * 消息读取接口: reads a message body in the order it was written; MemoryStreamGameInput reads it
  * big-endian from a byte array.
@@ -19,6 +17,4 @@ public interface IGameInput
 	string GetString();
 
 	byte[] GetBytes();
-
-	DateTime GetDateTime();
 }

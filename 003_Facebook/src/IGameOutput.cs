@@ -1,8 +1,7 @@
 using System;
 
 /**
- * 消息写入接口: writes a message body; MemoryStreamGameOutput writes it big-endian and hands back
- * the bytes with ToByteArray.
+ * 消息写入接口: writes a message body; MemoryStreamGameOutput writes it big-endian.
  */
 public interface IGameOutput
 {
@@ -19,8 +18,4 @@ public interface IGameOutput
 	void PutString(String val);
 
 	void PutBytes(byte[] val);
-
-	void PutDateTime(DateTime val);
-
-	byte[] ToByteArray();
 }

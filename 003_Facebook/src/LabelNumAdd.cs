@@ -16,11 +16,6 @@ public class LabelNumAdd : MonoBehaviour
 	private float startTime;
 	private bool isRun = false;
 
-	public void init (int start, int end)
-	{
-		init ((long)start, (long)end);
-	}
-
 	public void init (long start, long end)
 	{
 		begin (start, end, false);

@@ -71,7 +71,7 @@ public class WarActivityUI : MonoBehaviour
          
         for (int i = 0; i < count; i++)
         {
-            // A slot already repairing adds its stored price; a slot not stopped has its price
+            // A slot already repairing adds its stored price; a slot not at full wear has its price
             // worked out first.
             if (warList[i].isRepair)
             {

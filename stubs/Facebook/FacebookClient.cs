@@ -113,7 +113,6 @@ namespace Facebook
 					string file = Path.GetFullPath(Path.Combine(Environment.GetEnvironmentVariable("FACEBOOK_PICTURES") ?? "", id + ".jpg"));
 					dynamic picture = new ExpandoObject();
 					picture.url = new Uri(file).AbsoluteUri;
-					picture.is_silhouette = !File.Exists(file);
 					dynamic result = new ExpandoObject();
 					result.data = picture;
 					return Task.FromResult<object>(result);

@@ -20,7 +20,6 @@ namespace PayPal
 	{
 		Completed,
 		Cancelled,
-		Failed,
 	}
 
 	public class PaymentResult
@@ -42,17 +41,13 @@ namespace PayPal
 		}
 
 		/// <summary>
-		/// Every payment gets a token; a payment with no amount or currency fails, an unpaid one is cancelled,
-		/// a paid one is completed with a new transaction id and the payer's id.
+		/// Every payment gets a token; an unpaid one is cancelled, a paid one is completed with a new transaction
+		/// id and the payer's id.
 		/// </summary>
 		public static Task<PaymentResult> PayAsync(Payment payment)
 		{
 			PaymentResult result = new PaymentResult { Token = "EC-" + NewId(17) };
-			if (payment.Amount <= 0 || string.IsNullOrEmpty(payment.Currency))
-			{
-				result.Status = PaymentStatus.Failed;
-			}
-			else if (!paid.Remove(payment.ItemId))
+			if (!paid.Remove(payment.ItemId))
 			{
 				result.Status = PaymentStatus.Cancelled;
 			}
