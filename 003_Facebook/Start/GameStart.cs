@@ -111,15 +111,16 @@ public static class GameStart
 		Configure(args);
 		RegisterScenes();
 		UnityPlayer.LoadScene("logo");
-		Console.WriteLine("logo loaded. Commands: run N | click PATH | type PATH TEXT | call PATH METHOD [ARG] | screen | quit");
+		Console.WriteLine("logo loaded. Commands: run N | click PATH | type PATH TEXT | call PATH METHOD [ARG] | key NAME | screen | quit");
 		string line;
 		while (!UnityPlayer.HasQuit && (line = Console.ReadLine()) != null)
 		{
 			string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0)
 				continue;
-			GameObject target = words.Length > 1 && words[0] != "run" ? UnityPlayer.FindPath(words[1]) : null;
-			if (words.Length > 1 && words[0] != "run" && target == null)
+			bool onObject = words.Length > 1 && words[0] != "run" && words[0] != "key";
+			GameObject target = onObject ? UnityPlayer.FindPath(words[1]) : null;
+			if (onObject && target == null)
 			{
 				Console.WriteLine("no active object at " + words[1]);
 				continue;
@@ -146,6 +147,10 @@ public static class GameStart
 					target.SendMessage(call[0], call[1]);
 				else
 					target.SendMessage(call[0]);
+				UnityPlayer.Frame();
+				break;
+			case "key":
+				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
 				UnityPlayer.Frame();
 				break;
 			case "screen":

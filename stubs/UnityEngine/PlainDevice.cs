@@ -23,8 +23,13 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		// No key is ever pressed here.
-		public static bool GetKeyDown(KeyCode key) { return false; }
+		static KeyCode pressed;
+		static int pressedFrame = -1;
+
+		// The player's key command: the key is down during the next frame.
+		public static void PressKey(KeyCode key) { pressed = key; pressedFrame = Time.frameCount + 1; }
+
+		public static bool GetKeyDown(KeyCode key) { return key == pressed && Time.frameCount == pressedFrame; }
 	}
 
 	public static class SystemInfo
