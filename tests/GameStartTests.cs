@@ -13,7 +13,7 @@ namespace Tests
 {
 	public class GameStartTests
 	{
-		static GameServer StartServer(short bigVersion)
+		static GameServer StartServer(short bigVersion, string host = "127.0.0.1")
 		{
 			GameServerSettings settings = GameServerSettings.Read(Path.Combine(AppContext.BaseDirectory, "settings.json"));
 			settings.port = 0;
@@ -21,7 +21,7 @@ namespace Tests
 			GameServer server = new GameServer(settings);
 			server.Start();
 			string data = Path.Combine(Path.GetTempPath(), "robot-game-test-" + Guid.NewGuid());
-			GameStart.Configure(new[] { "--server", server.GameUrl, "--data", data });
+			GameStart.Configure(new[] { "--server", server.GameUrl.Replace("127.0.0.1", host), "--data", data });
 			GameStart.RegisterScenes();
 			UnityPlayer.RealTime = false;
 			UnityPlayer.LoadScene("logo");
@@ -78,6 +78,18 @@ namespace Tests
 			Assert.Equal("http://127.0.0.1:9010/download/update", GameSetting.newVersionUrl);
 			Assert.Single(server.Received);
 			Assert.Equal(0, NetError.netError);
+		}
+
+		[Fact]
+		public void AProductionServerNamingAnotherGameAddressGetsTheVersionRequestAgainThere()
+		{
+			GameServer server = StartServer(1, "localhost");
+			RunUntil(() => NetError.netError != 0);
+			server.Stop();
+
+			Assert.Equal(new Uri(server.GameUrl), GameSetting.uri);
+			Assert.Equal(2, server.Received.FindAll(r => BinaryPrimitives.ReadInt16BigEndian(r.AsSpan(6)) == CmdID.CMD_VERSION).Count);
+			Assert.Equal(16, NetError.netError);
 		}
 
 		static string ReadString(byte[] data, ref int at)

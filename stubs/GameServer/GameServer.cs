@@ -60,6 +60,7 @@ public class GameServer
 		}
 		listener = new HttpListener();
 		listener.Prefixes.Add("http://127.0.0.1:" + Port + "/");
+		listener.Prefixes.Add("http://localhost:" + Port + "/");
 		listener.Start();
 		listener.BeginGetContext(OnContext, null);
 	}
