@@ -23,6 +23,9 @@ public static class GameStart
 		foreach (string home in new[] { "home", "homeNoon", "homeNight" })
 			UnityPlayer.RegisterScene(home,
 				new SceneObject("myHome", typeof(Home)) { Links = { ["homeLogic"] = "homeMain2D" } },
+				new SceneObject("myHome/rankShow", typeof(ShowDhRank)),
+				new SceneObject("myHome/rankShow/leagueNum", typeof(UILabel), typeof(TweenScale)),
+				new SceneObject("myHome/taskTishi", typeof(TweenScale)),
 				new SceneObject("homeMain2D", typeof(HomeLogic)) { Links = { ["Home"] = "myHome" } },
 				new SceneObject("Home3D", typeof(HomeRobotManager)),
 				new SceneObject("repairMan", typeof(RepairManager)),
@@ -66,8 +69,15 @@ public static class GameStart
 			new SceneObject("edd3D", typeof(Egg3D)),
 			new SceneObject("eggConcel", typeof(EggConcel)),
 			new SceneObject("drag"));
-		Scene("illustrations", typeof(Illustration));
-		Scene("secretmill", typeof(SecretMill), "SecretMillRoot");
+		UnityPlayer.RegisterScene("illustrations",
+			new SceneObject("Illustration", typeof(Illustration)),
+			new SceneObject("Illustration/moneyNum", typeof(UILabel), typeof(LabelNumAdd)));
+		UnityPlayer.RegisterScene("secretmill",
+			new SceneObject("SecretMillRoot", typeof(SecretMill)),
+			new SceneObject("SecretMillRoot/dragPanel", typeof(UIPanel)),
+			new SceneObject("SecretMillRoot/goodsSource", typeof(InitSecretGood)),
+			new SceneObject("SecretMillRoot/buyTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("UI"));
 		// Fight scenes are named by GameResources.backgroundName (+"ld" on low-detail devices).
 		foreach (string fight in new[] { "vo", "pvp", "ic", "de", "fo", "st", "pl", "tu" })
 			foreach (string name in new[] { fight, fight + "ld" })
@@ -77,9 +87,9 @@ public static class GameStart
 					new SceneObject("PlayerInput", typeof(PlayerInput)));
 	}
 
-	static void Scene(string name, Type root, string objectName = null)
+	static void Scene(string name, Type root)
 	{
-		UnityPlayer.RegisterScene(name, new SceneObject(objectName ?? root.Name, root));
+		UnityPlayer.RegisterScene(name, new SceneObject(root.Name, root));
 	}
 
 	/// <summary>
