@@ -30,6 +30,7 @@ public static class GameStart
 				new SceneObject("Home3D", typeof(HomeRobotManager)),
 				new SceneObject("repairMan", typeof(RepairManager)),
 				new SceneObject("bjScreenPanel", typeof(StartBj)),
+				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 				new SceneObject("HomeTotalLogic", typeof(HomeTotalLogic)));
 		UnityPlayer.RegisterScene("radar", new SceneObject("RadarManage", typeof(RadarManage)));
 		foreach (string other in new[] { "otherPlayer", "otherPlayerNoon", "otherPlayerNight" })
