@@ -18,8 +18,11 @@ public class TipsLogic : MonoBehaviour {
 	private float tipsHeight = 60f;
 	private Color tips1Color = new Color(0.07f, 0.96f, 0.26f);
 
+	// The first one, netTotalLogic's, stays the one found: a scene's own TipsLogic does not take over.
 	void Awake() {
-		instance = this;
+		if (instance == null) {
+			instance = this;
+		}
 	}
 
 	void OnDestroy() {

@@ -93,7 +93,7 @@ public class UITool {
 	/// <summary>
 	/// Run every frame by TotalLogicUI: any error other than 1000 (the saved-game panel holds the
 	/// screen) shows the error view with the text of "netError" + code, followed by
-	/// NetError.message when there is one; no error hides it.
+	/// NetError.message when there is one; no error hides it and drops the message.
 	/// </summary>
 	public static void errorLogic(GameObject errorTishi) {
 		int error = NetError.netError;
@@ -104,8 +104,11 @@ public class UITool {
 			}
 			OpenUI(errorTishi);
 			errorTishi.GetComponent<ErrorTishi>().initLabel(str);
-		} else if (NGUITools.GetActive(errorTishi)) {
-			CloseUI(errorTishi);
+		} else {
+			NetError.message = string.Empty;
+			if (NGUITools.GetActive(errorTishi)) {
+				CloseUI(errorTishi);
+			}
 		}
 	}
 
