@@ -2,7 +2,9 @@
 // root scripts (scenes are not written), points the game at its server through a setting, loads the
 // first scene "logo" and runs the player loop on commands typed on standard input.
 using System;
+using System.Globalization;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 
 public static class GameStart
@@ -21,17 +23,20 @@ public static class GameStart
 		UnityPlayer.RegisterScene("load", new SceneObject("Load", typeof(Load)));
 		UnityPlayer.RegisterScene("startGame2", new SceneObject("StartLogic", typeof(StartLogic)));
 		foreach (string home in new[] { "home", "homeNoon", "homeNight" })
-			UnityPlayer.RegisterScene(home,
+			UnityPlayer.RegisterScene(home, [
 				new SceneObject("myHome", typeof(Home)) { Links = { ["homeLogic"] = "homeMain2D" } },
+				.. Entries("myHome/newList", 10),
+				.. Entries("myHome/changeLabelList", 3, typeof(UILabel)),
 				new SceneObject("myHome/rankShow", typeof(ShowDhRank)),
 				new SceneObject("myHome/rankShow/leagueNum", typeof(UILabel), typeof(TweenScale)),
 				new SceneObject("myHome/taskTishi", typeof(TweenScale)),
 				new SceneObject("homeMain2D", typeof(HomeLogic)) { Links = { ["Home"] = "myHome" } },
 				new SceneObject("Home3D", typeof(HomeRobotManager)),
+				.. Entries("Home3D/handDhList", 2),
 				new SceneObject("repairMan", typeof(RepairManager)),
 				new SceneObject("bjScreenPanel", typeof(StartBj)),
 				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
-				new SceneObject("HomeTotalLogic", typeof(HomeTotalLogic)));
+				new SceneObject("HomeTotalLogic", typeof(HomeTotalLogic))]);
 		UnityPlayer.RegisterScene("radar", new SceneObject("RadarManage", typeof(RadarManage)));
 		foreach (string other in new[] { "otherPlayer", "otherPlayerNoon", "otherPlayerNight" })
 			UnityPlayer.RegisterScene(other, new SceneObject("OtherPlayer", typeof(OtherPlayer)));
@@ -88,6 +93,16 @@ public static class GameStart
 					new SceneObject("PlayerInput", typeof(PlayerInput)));
 	}
 
+	// the entries of a list or array field: the holder named after the field and its numbered children
+	static SceneObject[] Entries(string list, int count, params Type[] components)
+	{
+		SceneObject[] entries = new SceneObject[count + 1];
+		entries[0] = new SceneObject(list);
+		for (int i = 0; i < count; i++)
+			entries[i + 1] = new SceneObject(list + "/" + i, components);
+		return entries;
+	}
+
 	static void Scene(string name, Type root)
 	{
 		UnityPlayer.RegisterScene(name, new SceneObject(root.Name, root));
@@ -117,12 +132,27 @@ public static class GameStart
 		UnityPlayer.ResourcesFolder = Path.Combine(AppContext.BaseDirectory, "Resources");
 	}
 
+	// a typed argument as the handler's parameter type: a number, bool or enum, an object path for a GameObject
+	static object Argument(GameObject target, string method, string text)
+	{
+		foreach (MonoBehaviour mb in target.GetComponents<MonoBehaviour>())
+			foreach (MethodInfo m in mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+			{
+				if (m.Name != method || m.GetParameters().Length != 1) continue;
+				Type type = m.GetParameters()[0].ParameterType;
+				if (type == typeof(GameObject)) return UnityPlayer.FindPath(text);
+				if (type.IsEnum) return Enum.Parse(type, text);
+				return Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+			}
+		return text;
+	}
+
 	public static void Main(string[] args)
 	{
 		Configure(args);
 		RegisterScenes();
 		UnityPlayer.LoadScene("logo");
-		Console.WriteLine("logo loaded. Commands: run N | click PATH | type PATH TEXT | call PATH METHOD [ARG] | key NAME | screen | quit");
+		Console.WriteLine("logo loaded. Commands: run N | click PATH | type PATH TEXT | call PATH METHOD [ARG] | drag PATH TARGET | key NAME | screen | quit");
 		string line;
 		while (!UnityPlayer.HasQuit && (line = Console.ReadLine()) != null)
 		{
@@ -155,9 +185,19 @@ public static class GameStart
 			case "call":
 				string[] call = (words.Length > 2 ? words[2] : "").Split(' ', 2);
 				if (call.Length > 1)
-					target.SendMessage(call[0], call[1]);
+					target.SendMessage(call[0], Argument(target, call[0], call[1]));
 				else
 					target.SendMessage(call[0]);
+				UnityPlayer.Frame();
+				break;
+			case "drag":
+				// as NGUI delivers a drag: press, drag, then on release the drop on the object under the touch
+				GameObject onto = UnityPlayer.FindPath(words.Length > 2 ? words[2] : "");
+				UICamera.Notify(target, "OnPress", true);
+				UICamera.Notify(target, "OnDrag", Vector2.zero);
+				UICamera.lastHit = new RaycastHit { collider = onto == null ? null : onto.GetComponent<Collider>() ?? onto.AddComponent<BoxCollider>() };
+				UICamera.Notify(onto, "OnDrop", target);
+				UICamera.Notify(target, "OnPress", false);
 				UnityPlayer.Frame();
 				break;
 			case "key":

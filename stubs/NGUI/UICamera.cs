@@ -1,5 +1,5 @@
 // Stands in for NGUI (UI library): UICamera (the event source) and UIEventListener.
-// No touches are read here; whoever clicks (the start) calls UICamera.Notify with OnPress/OnClick/OnDrag/OnDrop.
+// No touches are read here: the start's click sends OnPress/OnClick, its drag OnPress/OnDrag/OnDrop, through UICamera.Notify.
 using System.Collections.Generic;
 using UnityEngine;
 

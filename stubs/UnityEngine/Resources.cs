@@ -1,6 +1,8 @@
 // Stands in for UnityEngine.Resources (Unity engine). A prefab path reads the view file
 // <UnityPlayer.ResourcesFolder>/<path>.txt: "#" starts a comment; "Type, Type" lists the root's components;
-// "child/path: Type, Type" makes that child path carrying those components. The prefab is a template outside the
+// "child/path: Type, Type" makes that child path carrying those components; "child/path: field = target/path" (or
+// "field = target/path" for the root) points a field of that object's components at another object of the view
+// ("." is the root); "list/0: Type" is an entry of the list or array field "list" (UnityPlayer.Wire). The prefab is a template outside the
 // scene, wired once (UnityPlayer.Wire); Instantiate clones it into the scene. A path with no file gives a blank
 // placeholder of the asked type (a blank GameObject for a prefab, an empty TextAsset, a blank Texture ...).
 using System;
@@ -47,6 +49,7 @@ namespace UnityEngine
 					if (typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && type != typeof(Transform)) root.AddComponent(type);
 					return root;
 				}
+				List<(GameObject, string, string)> links = new List<(GameObject, string, string)>();
 				foreach (string raw in File.ReadAllLines(file))
 				{
 					string line = raw.Split('#')[0].Trim();
@@ -63,6 +66,8 @@ namespace UnityEngine
 						}
 						line = line.Substring(colon + 1);
 					}
+					string[] link = line.Split('=');
+					if (link.Length == 2) { links.Add((at.gameObject, link[0].Trim(), link[1].Trim())); continue; }
 					foreach (string name in line.Split(','))
 					{
 						if (name.Trim().Length == 0) continue;
@@ -71,6 +76,8 @@ namespace UnityEngine
 						else if (t != typeof(Transform)) at.gameObject.AddComponent(t);
 					}
 				}
+				foreach ((GameObject obj, string field, string target) in links)
+					UnityPlayer.Link(obj, field, target == "." ? root : root.transform.Find(target).gameObject);
 				List<GameObject> pool = new List<GameObject> { root };
 				foreach (Transform t in root.transform.Tree())
 					foreach (Component c in t.gameObject.components.ToArray()) UnityPlayer.Wire(c, pool, new HashSet<Type> { c.GetType() });

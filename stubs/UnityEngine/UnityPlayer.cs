@@ -15,12 +15,13 @@ using System.Threading;
 namespace UnityEngine
 {
 	// an object of a registered scene: its name ("Root/Child" puts it under a root listed before it), the
-	// components it carries, and links: a field of its components set to another object of the scene (field → path)
+	// components it carries, its tag, and links: a field of its components set to another object of the scene (field → path)
 	public sealed class SceneObject
 	{
 		public readonly string Name;
 		public readonly Type[] Components;
 		public bool Disabled { get; set; }
+		public string Tag { get; set; }
 		public Dictionary<string, string> Links { get; } = new Dictionary<string, string>();
 
 		public SceneObject(string name, params Type[] components) { Name = name; Components = components; }
@@ -99,19 +100,12 @@ namespace UnityEngine
 					int cut = so.Name.LastIndexOf('/');
 					GameObject go = new GameObject(so.Name.Substring(cut + 1), so.Components);
 					if (so.Disabled) foreach (Behaviour b in go.GetComponents<Behaviour>()) b.enabled = false;
+					if (so.Tag != null) go.tag = so.Tag;
 					if (cut < 0) made.Add(go);
 					else go.transform.SetParent(FindIn(made, so.Name.Substring(0, cut)).transform, false);
 				}
 				foreach (SceneObject so in scenes[scene])
-					foreach (KeyValuePair<string, string> link in so.Links)
-					{
-						GameObject target = FindIn(made, link.Value);
-						foreach (Component c in FindIn(made, so.Name).components)
-						{
-							FieldInfo f = c.GetType().GetField(link.Key, All);
-							if (f != null) f.SetValue(c, f.FieldType == typeof(GameObject) ? target : target.GetComponent(f.FieldType));
-						}
-					}
+					foreach (KeyValuePair<string, string> link in so.Links) Link(FindIn(made, so.Name), link.Key, FindIn(made, link.Value));
 				foreach (GameObject go in made)
 					foreach (Transform t in new List<Transform>(go.transform.Tree()))
 						foreach (Component c in t.gameObject.components.ToArray()) Wire(c, made, new HashSet<Type> { c.GetType() });
@@ -123,17 +117,28 @@ namespace UnityEngine
 			loadOps.Clear();
 		}
 
+		// a field of obj's components set to target (a GameObject, its Transform or its component of the field's type)
+		internal static void Link(GameObject obj, string field, GameObject target)
+		{
+			foreach (Component c in obj.components)
+			{
+				FieldInfo f = c.GetType().GetField(field, All);
+				if (f != null) f.SetValue(c, f.FieldType == typeof(GameObject) ? target : target.GetComponent(f.FieldType));
+			}
+		}
+
 		// inspector wiring: null serialized fields of GameObject/component type point at the child named after the
-		// field, or a carrier in the pool, or get a blank child named after the field; arrays and lists become empty; strings ""
+		// field, or a carrier in the pool, or get a blank child named after the field; arrays and lists get their
+		// entries (below); strings ""
 		internal static void Wire(Component c, List<GameObject> pool, HashSet<Type> wiring)
 		{
 			foreach (FieldInfo f in Fields(c.GetType(), false))
 			{
-				if (f.GetValue(c) is object) continue;
 				Type ft = f.FieldType;
-				if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
-				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(ft));
-				else if (ft == typeof(string)) f.SetValue(c, "");
+				bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
+				if (ft.IsArray || list) { f.SetValue(c, Entries(c, f.Name, ft, (IList)f.GetValue(c), pool, wiring)); continue; }
+				if (f.GetValue(c) is object) continue;
+				if (ft == typeof(string)) f.SetValue(c, "");
 				else if (ft == typeof(GameObject)) f.SetValue(c, Blank(c, f.Name).gameObject);
 				else if (ft == typeof(Transform)) f.SetValue(c, Blank(c, f.Name));
 				else if (typeof(Component).IsAssignableFrom(ft))
@@ -153,13 +158,50 @@ namespace UnityEngine
 			}
 		}
 
-		// a child named after the field (from a view file) is used before a blank one is made
-		static Transform Blank(Component c, string name)
+		// A list or array of objects gets as entries the children of the child named after the field ("list/0",
+		// "list/1" ...), each as the element type (a blank one of that type added when the child lacks it); a
+		// code-sized array's empty slots point at those children the same way, made blank when missing.
+		static IList Entries(Component c, string name, Type ft, IList given, List<GameObject> pool, HashSet<Type> wiring)
 		{
-			Transform named = c.transform.Find(name);
+			Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+			if (et != typeof(GameObject) && !typeof(Component).IsAssignableFrom(et)) return given ?? (IList)Activator.CreateInstance(ft, ft.IsArray ? new object[] { 0 } : null);
+			if (ft.IsArray && given != null && given.Count > 0)
+			{
+				for (int i = 0; i < given.Count; i++)
+					if (given[i] == null) given[i] = Entry(Blank(Blank(c.transform, name), i.ToString()), et, pool, wiring);
+				return given;
+			}
+			Transform holder = c.transform.Find(name);
+			List<object> found = new List<object>();
+			if (holder != null) foreach (Transform t in holder.children.ToArray()) found.Add(Entry(t, et, pool, wiring));
+			IList entries = given != null && !ft.IsArray ? given : (IList)Activator.CreateInstance(ft, ft.IsArray ? new object[] { found.Count } : null);
+			for (int i = 0; i < found.Count; i++)
+				if (ft.IsArray) entries[i] = found[i]; else entries.Add(found[i]);
+			return entries;
+		}
+
+		static object Entry(Transform t, Type et, List<GameObject> pool, HashSet<Type> wiring)
+		{
+			if (et == typeof(GameObject)) return t.gameObject;
+			if (et == typeof(Transform)) return t;
+			Component k = t.gameObject.GetComponent(et);
+			if (k == null && !et.IsAbstract && !wiring.Contains(et))
+			{
+				k = t.gameObject.AddComponent(et);
+				if (k != null) { wiring.Add(et); Wire(k, pool, wiring); wiring.Remove(et); }
+			}
+			return k;
+		}
+
+		static Transform Blank(Component c, string name) { return Blank(c.transform, name); }
+
+		// a child named after the field (from a view file) is used before a blank one is made
+		static Transform Blank(Transform parent, string name)
+		{
+			Transform named = parent.Find(name);
 			if (named != null) return named;
 			GameObject go = new GameObject(name);
-			go.transform.SetParent(c.transform, false);
+			go.transform.SetParent(parent, false);
 			return go.transform;
 		}
 
