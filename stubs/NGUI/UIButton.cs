@@ -1,28 +1,15 @@
-// Stands in for NGUI (UI library): UIButton (colours its target on press and when disabled) and UIImageButton.
+// Stands in for NGUI (UI library): UIButton (darkens the widget on it or below it while pressed, greys it while
+// disabled) and UIImageButton.
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
-	public GameObject tweenTarget;
-	public Color pressed = new Color(183f / 255f, 163f / 255f, 123f / 255f, 1f);
-	public Color disabledColor = Color.grey;
-	public float duration = 0.2f;
-	Color mColor;
-	bool mInit;
+	UIWidget widget;
+	Color normal;
 
-	void Init ()
-	{
-		if (mInit) return;
-		mInit = true;
-		if (tweenTarget == null) tweenTarget = gameObject;
-		UIWidget w = tweenTarget.GetComponent<UIWidget>();
-		mColor = w != null ? w.color : Color.white;
-	}
-
-	// Enabled means its collider takes clicks.
+	// Whether its collider takes clicks; the widget greys when not.
 	public bool isEnabled
 	{
-		get { Collider c = GetComponent<Collider>(); return enabled && c != null && c.enabled; }
 		set
 		{
 			Collider c = GetComponent<Collider>();
@@ -31,19 +18,26 @@ public class UIButton : MonoBehaviour
 		}
 	}
 
+	// Finds the widget the first time and keeps its colour then as the button's own.
+	bool HasWidget ()
+	{
+		if (widget == null && (widget = GetComponentInChildren<UIWidget>()) != null) normal = widget.color;
+		return widget != null;
+	}
+
+	// Its own colour when enabled, grey when not; at once, or over a fifth of a second.
 	public void UpdateColor (bool shouldBeEnabled, bool immediate)
 	{
-		Init();
-		Color c = shouldBeEnabled ? mColor : disabledColor;
-		TweenColor tc = TweenColor.Begin(tweenTarget, 0.15f, c);
-		if (immediate) { tc.color = c; tc.enabled = false; }
+		if (!HasWidget()) return;
+		Color c = shouldBeEnabled ? normal : Color.grey;
+		TweenColor tc = TweenColor.Begin(widget.gameObject, 0.2f, c);
+		if (immediate) { tc.enabled = false; widget.color = c; }
 	}
 
 	public void OnPress (bool isPressed)
 	{
-		if (!enabled) return;
-		Init();
-		TweenColor.Begin(tweenTarget, duration, isPressed ? pressed : mColor);
+		if (enabled && HasWidget())
+			TweenColor.Begin(widget.gameObject, 0.2f, isPressed ? new Color(normal.r * 0.7f, normal.g * 0.7f, normal.b * 0.7f, normal.a) : normal);
 	}
 }
 

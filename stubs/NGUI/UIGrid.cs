@@ -5,9 +5,6 @@ using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
@@ -23,29 +20,26 @@ public class UIGrid : MonoBehaviour
 		if (repositionNow) { repositionNow = false; Reposition(); }
 	}
 
+	// Rows of cells from the top left: each child one cellWidth right of the last, and after maxPerLine of them
+	// (all in one row when 0) a new row one cellHeight lower. A child keeps its z.
 	public void Reposition ()
 	{
 		if (!mStarted) { repositionNow = true; return; }
-		List<Transform> list = NGUITools.Children(transform, hideInactive, sorted);
-		int x = 0, y = 0;
-		foreach (Transform t in list)
+		int n = 0;
+		foreach (Transform t in NGUITools.Children(transform, hideInactive, sorted))
 		{
-			float z = t.localPosition.z;
-			t.localPosition = (arrangement == Arrangement.Horizontal) ?
-				new Vector3(cellWidth * x, -cellHeight * y, z) :
-				new Vector3(cellWidth * y, -cellHeight * x, z);
-			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
+			int row = maxPerLine > 0 ? n / maxPerLine : 0;
+			t.localPosition = new Vector3(cellWidth * (n - row * maxPerLine), -cellHeight * row, t.localPosition.z);
+			++n;
 		}
 	}
 }
 
-// Cells are as wide and high as the largest widget of their column and row, plus padding on each side.
+// Rows run down from the top. Cells are as wide and high as the largest widget of their column and row, plus
+// padding on each side.
 public class UITable : MonoBehaviour
 {
-	public enum Direction { Down }
-
 	public int columns = 0;
-	public Direction direction = Direction.Down;
 	public Vector2 padding = Vector2.zero;
 	public bool sorted = false;
 	public bool hideInactive = true;
@@ -80,7 +74,7 @@ public class UITable : MonoBehaviour
 			for (int c = 0; c < i % cols; ++c) x += colW[c] + padding.x * 2f;
 			for (int r = 0; r < i / cols; ++r) y += rowH[r] + padding.y * 2f;
 			Transform t = list[i];
-			t.localPosition = new Vector3(x, direction == Direction.Down ? -y : y, t.localPosition.z);
+			t.localPosition = new Vector3(x, -y, t.localPosition.z);
 		}
 	}
 }

@@ -1,108 +1,58 @@
 // Stands in for NGUI (UI library): UITweener and the tweens the game uses (TweenPosition, TweenScale,
-// TweenAlpha, TweenRotation, TweenColor), plus UIPlayTween. The value moves each frame by the frame's
-// time; at the end onFinished and eventReceiver.callWhenFinished are called. Easing is linear.
+// TweenAlpha, TweenRotation, TweenColor), plus UIPlayTween. After its delay a tween moves its value in a
+// straight line from `from` to `to` (or back) over `duration` seconds of real time, then stops and sends
+// callWhenFinished to eventReceiver.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
-	public delegate void OnFinished (UITweener tween);
-
-	public Style style = Style.Once;
-	public bool ignoreTimeScale = true;
 	public float delay = 0f;
 	public float duration = 1f;
 	public int tweenGroup = 0;
-	public OnFinished onFinished;
 	public GameObject eventReceiver;
 	public string callWhenFinished;
 
-	bool mStarted;
-	float mStartTime, mDuration, mFactor;
-	float mAmountPerDelta = 1000f;
-
-	public float amountPerDelta
-	{
-		get
-		{
-			if (mDuration != duration)
-			{
-				mDuration = duration;
-				mAmountPerDelta = Mathf.Abs(duration > 0f ? 1f / duration : 1000f) * Mathf.Sign(mAmountPerDelta);
-			}
-			return mAmountPerDelta;
-		}
-	}
+	// How far the value is along its way (0 at `from`, 1 at `to`), whether it heads back to `from`, and the
+	// real time the move begins (-1 until the first update after a start works it out).
+	float share;
+	bool back;
+	float startAt = -1f;
 
 	void Update ()
 	{
-		float delta = ignoreTimeScale ? RealTime.deltaTime : Time.deltaTime;
-		float time = ignoreTimeScale ? RealTime.time : Time.time;
-		if (!mStarted) { mStarted = true; mStartTime = time + delay; }
-		if (time < mStartTime) return;
-
-		mFactor += amountPerDelta * delta;
-		if (style == Style.Loop)
-		{
-			if (mFactor > 1f) mFactor -= Mathf.Floor(mFactor);
-		}
-		else if (style == Style.PingPong)
-		{
-			if (mFactor > 1f) { mFactor = 1f - (mFactor - Mathf.Floor(mFactor)); mAmountPerDelta = -mAmountPerDelta; }
-			else if (mFactor < 0f) { mFactor = -mFactor; mFactor -= Mathf.Floor(mFactor); mAmountPerDelta = -mAmountPerDelta; }
-		}
-
-		if (style == Style.Once && (duration == 0f || mFactor > 1f || mFactor < 0f))
-		{
-			mFactor = Mathf.Clamp01(mFactor);
-			OnUpdate(mFactor, true);
-			if (duration == 0f || (mFactor == 1f && mAmountPerDelta > 0f) || (mFactor == 0f && mAmountPerDelta < 0f))
-				enabled = false;
-			if (onFinished != null) onFinished(this);
-			if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
-				eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
-		}
-		else OnUpdate(mFactor, false);
+		if (startAt < 0f) startAt = RealTime.time + delay;
+		if (RealTime.time < startAt) return;
+		float step = duration > 0f ? RealTime.deltaTime / duration : 1f;
+		share = Mathf.Clamp01(back ? share - step : share + step);
+		OnUpdate(share);
+		if (share != (back ? 0f : 1f)) return;
+		enabled = false;
+		if (eventReceiver != null && !string.IsNullOrEmpty(callWhenFinished))
+			eventReceiver.SendMessage(callWhenFinished, this, SendMessageOptions.DontRequireReceiver);
 	}
 
-	public void Sample (float factor, bool isFinished) { OnUpdate(Mathf.Clamp01(factor), isFinished); }
+	public void Sample (float factor, bool isFinished) { OnUpdate(Mathf.Clamp01(factor)); }
 
-	abstract protected void OnUpdate (float factor, bool isFinished);
+	abstract protected void OnUpdate (float factor);
 
 	public void Play () { Play(true); }
 	public void PlayForward () { Play(true); }
 	public void PlayReverse () { Play(false); }
 
+	// Moves on from where the value is, towards `to` (forward) or `from`.
 	public void Play (bool forward)
 	{
-		mAmountPerDelta = Mathf.Abs(amountPerDelta);
-		if (!forward) mAmountPerDelta = -mAmountPerDelta;
+		back = !forward;
 		enabled = true;
-		Update();
 	}
 
-	// Back to the start of the current direction, without playing.
+	// Puts the value where its way begins (`from`, or `to` when heading back) and waits out the delay again;
+	// does not play.
 	public void Reset ()
 	{
-		mStarted = false;
-		mFactor = (mAmountPerDelta < 0f) ? 1f : 0f;
-		Sample(mFactor, false);
-	}
-
-	static public T Begin<T> (GameObject go, float duration) where T : UITweener
-	{
-		T comp = go.GetComponent<T>();
-		if (comp == null) comp = go.AddComponent<T>();
-		comp.mStarted = false;
-		comp.duration = duration;
-		comp.mFactor = 0f;
-		comp.mAmountPerDelta = Mathf.Abs(comp.mAmountPerDelta);
-		comp.style = Style.Once;
-		comp.onFinished = null;
-		comp.eventReceiver = null;
-		comp.callWhenFinished = null;
-		comp.enabled = true;
-		return comp;
+		share = back ? 1f : 0f;
+		startAt = -1f;
+		Sample(share, false);
 	}
 
 	// The game's own addition: plays the tween forward again from its start; a delay of zero or more
@@ -110,7 +60,7 @@ public abstract class UITweener : MonoBehaviour
 	static public void MyStart (UITweener tween, float delay = -1f)
 	{
 		if (delay >= 0f) tween.delay = delay;
-		tween.mAmountPerDelta = Mathf.Abs(tween.amountPerDelta);
+		tween.back = false;
 		tween.Reset();
 		tween.enabled = true;
 	}
@@ -125,7 +75,7 @@ public class TweenPosition : UITweener
 
 	public Vector3 position { get { return transform.localPosition; } set { transform.localPosition = value; } }
 
-	protected override void OnUpdate (float factor, bool isFinished) { position = from * (1f - factor) + to * factor; }
+	protected override void OnUpdate (float factor) { position = from * (1f - factor) + to * factor; }
 }
 
 public class TweenScale : UITweener
@@ -134,15 +84,18 @@ public class TweenScale : UITweener
 
 	public Vector3 scale { get { return transform.localScale; } set { transform.localScale = value; } }
 
-	protected override void OnUpdate (float factor, bool isFinished) { scale = from * (1f - factor) + to * factor; }
+	protected override void OnUpdate (float factor) { scale = from * (1f - factor) + to * factor; }
 
+	// The scale tween on go (added when missing), started from the scale go has now to the given one.
 	static public TweenScale Begin (GameObject go, float duration, Vector3 scale)
 	{
-		TweenScale comp = UITweener.Begin<TweenScale>(go, duration);
-		comp.from = comp.scale;
-		comp.to = scale;
-		if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
-		return comp;
+		TweenScale tween = go.GetComponent<TweenScale>();
+		if (tween == null) tween = go.AddComponent<TweenScale>();
+		tween.from = tween.scale;
+		tween.to = scale;
+		tween.duration = duration;
+		MyStart(tween);
+		return tween;
 	}
 }
 
@@ -169,14 +122,14 @@ public class TweenAlpha : UITweener
 		}
 	}
 
-	protected override void OnUpdate (float factor, bool isFinished) { alpha = Mathf.Lerp(from, to, factor); }
+	protected override void OnUpdate (float factor) { alpha = Mathf.Lerp(from, to, factor); }
 }
 
 public class TweenRotation : UITweener
 {
 	public Vector3 from, to;
 
-	protected override void OnUpdate (float factor, bool isFinished)
+	protected override void OnUpdate (float factor)
 	{
 		transform.localRotation = Quaternion.Slerp(Quaternion.Euler(from), Quaternion.Euler(to), factor);
 	}
@@ -192,35 +145,31 @@ public class TweenColor : UITweener
 		set { UIWidget w = GetComponent<UIWidget>(); if (w != null) w.color = value; }
 	}
 
-	protected override void OnUpdate (float factor, bool isFinished) { color = Color.Lerp(from, to, factor); }
+	protected override void OnUpdate (float factor) { color = Color.Lerp(from, to, factor); }
 
+	// The colour tween on go (added when missing), started from the colour go has now to the given one.
 	static public TweenColor Begin (GameObject go, float duration, Color color)
 	{
-		TweenColor comp = UITweener.Begin<TweenColor>(go, duration);
-		comp.from = comp.color;
-		comp.to = color;
-		if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
-		return comp;
+		TweenColor tween = go.GetComponent<TweenColor>();
+		if (tween == null) tween = go.AddComponent<TweenColor>();
+		tween.from = tween.color;
+		tween.to = color;
+		tween.duration = duration;
+		MyStart(tween);
+		return tween;
 	}
 }
 
-// Plays the tweens of one group on the target object (and its children when includeChildren is set).
+// Plays the tweens of one group on the target object.
 public class UIPlayTween : MonoBehaviour
 {
 	public GameObject tweenTarget;
 	public int tweenGroup = 0;
-	public bool includeChildren = false;
-	public bool resetOnPlay = false;
 
 	public void Play (bool forward)
 	{
 		GameObject go = (tweenTarget == null) ? gameObject : tweenTarget;
-		UITweener[] tweens = includeChildren ? go.GetComponentsInChildren<UITweener>() : go.GetComponents<UITweener>();
-		foreach (UITweener tw in tweens)
-		{
-			if (tw.tweenGroup != tweenGroup) continue;
-			if (resetOnPlay) tw.Reset();
-			tw.Play(forward);
-		}
+		foreach (UITweener tw in go.GetComponents<UITweener>())
+			if (tw.tweenGroup == tweenGroup) tw.Play(forward);
 	}
 }

@@ -15,11 +15,6 @@ public static class Vungle
 {
 	public static event Action<AdFinishedEventArgs> onAdFinishedEvent;
 
-	public static void init(string androidAppId, string iosAppId, string windowsAppId)
-	{
-		Debug.Log("Vungle init; no ads are served here");
-	}
-
 	public static void playAdWithOptions(Dictionary<string, object> options)
 	{
 		UnityPlayer.Post(() =>

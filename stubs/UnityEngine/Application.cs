@@ -26,7 +26,7 @@ namespace UnityEngine
 		public static string streamingAssetsPath { get; set; } = Path.Combine(home, "Data", "StreamingAssets");
 		public static int targetFrameRate { get; set; } = -1;
 
-		public static SystemLanguage systemLanguage { get; set; } = Language(CultureInfo.CurrentUICulture);
+		public static SystemLanguage systemLanguage { get; } = Language(CultureInfo.CurrentUICulture);
 
 		static SystemLanguage Language(CultureInfo c)
 		{

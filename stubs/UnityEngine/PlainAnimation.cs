@@ -1,6 +1,7 @@
 // Stands in for Unity's animation (Unity engine): Animation, AnimationState, AnimationClip, Animator.
-// Plain: clips are blank (no frames, length 0) and nothing is sampled. Every clip name exists; Play/Stop record
-// which state plays, and a blank clip is at its end (normalizedTime 1) as soon as it is played.
+// Plain: clips are blank (no frames, length 0) and nothing is sampled. Every clip name exists; a played clip is at
+// its end (normalizedTime 1) at once, yet IsPlaying stays true for it until Stop or another Play. There is no
+// default clip, so Play() with no name plays nothing.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -20,8 +21,6 @@ namespace UnityEngine
 	public class Animation : Behaviour, IEnumerable
 	{
 		readonly List<AnimationState> states = new List<AnimationState>();
-
-		public AnimationClip clip { get; set; }
 
 		// The state of the named clip; a blank clip of that name when none was added.
 		public AnimationState this[string name]
@@ -46,7 +45,7 @@ namespace UnityEngine
 			states.Add(new AnimationState { name = newName });
 		}
 
-		public bool Play() { return clip != null && Play(clip.name); }
+		public bool Play() { return false; }
 
 		public bool Play(string animation)
 		{

@@ -1,5 +1,5 @@
 // Stands in for UnityEngine.Camera (Unity engine): nothing is drawn; the point conversions are plain maths from the
-// camera's transform, field of view (or orthographic size) and the screen size.
+// camera's transform, a perspective view 60 degrees high and the screen size.
 using System;
 
 namespace UnityEngine
@@ -10,9 +10,7 @@ namespace UnityEngine
 	{
 		public int cullingMask { get; set; } = -1;
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
-		public float fieldOfView { get; set; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
 
 		public float pixelWidth { get { return Screen.width; } }
@@ -32,7 +30,7 @@ namespace UnityEngine
 		}
 
 		// half the height of the view at distance z in front of the camera
-		float HalfHeight(float z) { return orthographic ? orthographicSize : (float)Math.Tan(fieldOfView * Mathf.Deg2Rad * 0.5f) * z; }
+		float HalfHeight(float z) { return (float)Math.Tan(30f * Mathf.Deg2Rad) * z; }
 
 		public Vector3 WorldToViewportPoint(Vector3 position)
 		{
@@ -64,8 +62,6 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 position)
 		{
 			Vector3 near = ScreenToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-			if (orthographic)
-				return new Ray(near, transform.rotation * Vector3.forward);
 			return new Ray(near, near - transform.position);
 		}
 	}

@@ -1,6 +1,6 @@
 // Stands in for Unity's device side (Unity engine): Screen, Input and KeyCode, SystemInfo, QualitySettings, Caching,
-// Handheld. Device facts come from settings (environment variables) or from .NET; the rest is plain (Screen keeps
-// the size set on it, no key is ever pressed).
+// Handheld. Device facts come from settings (environment variables) or from .NET; the rest is plain (Screen is
+// always 1280 x 720, a key is down only when the start's key command presses it).
 using System;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
@@ -10,8 +10,8 @@ namespace UnityEngine
 {
 	public static class Screen
 	{
-		public static int width { get; set; } = 1280;
-		public static int height { get; set; } = 720;
+		public static int width { get; } = 1280;
+		public static int height { get; } = 720;
 		public static int sleepTimeout { get; set; }
 	}
 

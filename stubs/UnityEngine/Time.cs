@@ -10,7 +10,7 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
-		public static float fixedDeltaTime { get; set; } = 0.02f;
+		public static float fixedDeltaTime { get; } = 0.02f;
 		public static int frameCount { get; internal set; }
 
 		// real time since the player started; with UnityPlayer.RealTime off, the frames' own clock
