@@ -7,8 +7,8 @@ namespace GameData.Task
 	{
 		public static class BattleType
 		{
-			// 战斗中换人: a robot changed in during a fight (CareerTask.addValue10).
-			public const int Change = 10;
+			// 战斗中换人: a robot changed in during a fight (CareerTask.addValue21; 10 is the hire task).
+			public const int Change = 21;
 		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stands in for Unity's device side (Unity engine): Screen, Input and KeyCode, SystemInfo, QualitySettings, Caching,
 // Handheld. Device facts come from settings (environment variables) or from .NET; the rest is plain (Screen keeps
-// the size set on it, no key is ever pressed).
+// the size set on it; keys and touches come from the start's commands).
 using System;
 using System.Runtime.InteropServices;
 using System.Security.Cryptography;
@@ -30,6 +30,18 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key) { pressed = key; pressedFrame = Time.frameCount + 1; }
 
 		public static bool GetKeyDown(KeyCode key) { return key == pressed && Time.frameCount == pressedFrame; }
+
+		static int touchFrame = -1, liftFrame = -1;
+
+		// The player's touch command: the finger goes down at a screen point for the next frame, moves, and
+		// lifts for the next frame. Unity reports the touch as the mouse's first button.
+		public static void Touch(Vector2 at) { mousePosition = at; touchFrame = Time.frameCount + 1; }
+		public static void MoveTouch(Vector2 to) { mousePosition = to; }
+		public static void Lift() { liftFrame = Time.frameCount + 1; }
+
+		public static Vector3 mousePosition { get; private set; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && Time.frameCount == touchFrame; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && Time.frameCount == liftFrame; }
 	}
 
 	public static class SystemInfo
