@@ -87,10 +87,80 @@ public static class GameStart
 		// Fight scenes are named by GameResources.backgroundName (+"ld" on low-detail devices).
 		foreach (string fight in new[] { "vo", "pvp", "ic", "de", "fo", "st", "pl", "tu" })
 			foreach (string name in new[] { fight, fight + "ld" })
-				UnityPlayer.RegisterScene(name,
+				UnityPlayer.RegisterScene(name, [
 					new SceneObject("FightSceneManager", typeof(FightSceneManager)),
-					new SceneObject("WarUI", typeof(WarUI)),
-					new SceneObject("PlayerInput", typeof(PlayerInput)));
+					.. Entries("FightSceneManager/moneyBosspath", 8),
+					.. Entries("FightSceneManager/expBosspath", 6),
+					new SceneObject("FightSceneManager/robotBase", typeof(InitFightParts), typeof(ActorController), typeof(Animation)),
+					new SceneObject("FightSceneManager/robotBase/playerCenter"),
+					new SceneObject("FightSceneManager/pvpCollider", typeof(HitCollider), typeof(SphereCollider)),
+					new SceneObject("FightSceneManager/pveCollider", typeof(HitCollider), typeof(SphereCollider)),
+					new SceneObject("FightSceneManager/cameraMove", typeof(CameraMoveNew), typeof(Camera), typeof(MotionBlur)) { Tag = "MainCamera" },
+					new SceneObject("FightSceneManager/startCamera", typeof(Camera), typeof(Animation)),
+					new SceneObject("FightSceneManager/ui", typeof(War2DUILogic)) { Links = { ["warUI"] = "WarUI" } },
+					new SceneObject("FightSceneManager/ui/uiCamera", typeof(Camera), typeof(UICamera)),
+					new SceneObject("FightSceneManager/ui/superUI", typeof(SuperUI), typeof(Animation)),
+					new SceneObject("FightSceneManager/ui/clickCross", typeof(ClickCross), typeof(Animation)),
+					new SceneObject("FightSceneManager/ui/teachUI", typeof(TeachUI)),
+					new SceneObject("FightSceneManager/ui/teachUI/centerLabel", typeof(UILabel), typeof(Animation)),
+					new SceneObject("FightSceneManager/ui/endUI", typeof(WarEndUI)),
+					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel", typeof(PveEnd)),
+					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/expNum", typeof(UILabel), typeof(LabelNumAdd)),
+					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/expPartNum", typeof(UILabel), typeof(LabelNumAdd)),
+					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/goldNum", typeof(UILabel), typeof(LabelNumAdd)),
+					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel", typeof(PvpEndUI)),
+					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/moneyNumAttacker", typeof(UILabel), typeof(LabelNumAdd)),
+					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/expNumAttacker", typeof(UILabel), typeof(LabelNumAdd)),
+					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/expNumDefender", typeof(UILabel), typeof(LabelNumAdd)),
+					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/cupNumAttacker", typeof(UILabel), typeof(LabelNumAdd)),
+					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/cupNumDefender", typeof(UILabel), typeof(LabelNumAdd)),
+					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/expHomeExps", typeof(UILabel), typeof(LabelNumAdd)),
+					new SceneObject("WarUI", typeof(WarUI), typeof(Animation)),
+					new SceneObject("WarUI/readLabel", typeof(UISprite), typeof(ReadyDH)),
+					new SceneObject("WarUI/win", typeof(FightOverAnim)),
+					new SceneObject("WarUI/win/words", typeof(UISprite), typeof(TweenScale)),
+					new SceneObject("WarUI/loss", typeof(FightOverAnim)),
+					new SceneObject("WarUI/loss/words", typeof(UISprite), typeof(TweenScale)),
+					new SceneObject("WarUI/changeButtons", typeof(PlayerChangeButtonsUI)),
+					.. Entries("WarUI/changeButtons/buttons", 3, typeof(PlayerChangeButton)),
+					new SceneObject("WarUI/playerUI", typeof(RoleMessageUIPlayer)),
+					.. Entries("WarUI/playerUI/lifeBars", 1, typeof(LifeBarUI)),
+					new SceneObject("WarUI/enemyUI", typeof(RoleMessageUIEnemy)),
+					.. Entries("WarUI/enemyUI/lifeBars", 3, typeof(LifeBarUI)),
+					.. Entries("WarUI/stars", 5),
+					.. Entries("WarUI/teambuffers", 2),
+					new SceneObject("WarUI/teambuffers/0/icon", typeof(UISprite)),
+					new SceneObject("WarUI/teambuffers/0/num", typeof(UILabel)),
+					new SceneObject("WarUI/teambuffers/1/icon", typeof(UISprite)),
+					new SceneObject("WarUI/teambuffers/1/num", typeof(UILabel)),
+					new SceneObject("WarUI/bufferRoot", typeof(TweenPosition)),
+					new SceneObject("WarUI/eggNum", typeof(UILabel), typeof(TweenScale)),
+					new SceneObject("WarUI/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+					new SceneObject("WarUI/expNum", typeof(UILabel), typeof(LabelNumAdd)),
+					new SceneObject("FightTimeManager", typeof(FightTimeManager)),
+					new SceneObject("EggManager", typeof(EggManager)),
+					new SceneObject("EffectManager", typeof(EffectManager)),
+					new SceneObject("HUDRoot", typeof(HUDRoot)),
+					new SceneObject("PlayerInput", typeof(PlayerInput)),
+					// the prefabs the fight's scripts clone, kept out of the fight under an inactive root
+					new SceneObject("prefabs") { Inactive = true },
+					new SceneObject("prefabs/bullet", typeof(Bullet)),
+					new SceneObject("prefabs/missile", typeof(Missile)),
+					new SceneObject("prefabs/lightBall", typeof(LightBall)),
+					new SceneObject("prefabs/lightPillar", typeof(LightPillar)),
+					new SceneObject("prefabs/lightPillarPoint", typeof(LightPillarPoint)),
+					new SceneObject("prefabs/sball", typeof(Sball)),
+					new SceneObject("prefabs/laser", typeof(Laser)),
+					new SceneObject("prefabs/doublefly", typeof(DoubleFly)),
+					new SceneObject("prefabs/startSkillManager", typeof(SuperSkillManager)),
+					new SceneObject("prefabs/eggBase", typeof(Egg)),
+					new SceneObject("prefabs/damageprefab", typeof(HUDText)),
+					new SceneObject("prefabs/damageprefabPoison", typeof(HUDText)),
+					new SceneObject("prefabs/hpupprefab", typeof(HUDText)),
+					new SceneObject("prefabs/crithitprefab", typeof(HUDText)),
+					new SceneObject("prefabs/debuffWordsPrefab", typeof(HUDSprite)),
+					new SceneObject("prefabs/hudHpPrefab", typeof(HUDHp))]);
 	}
 
 	// the entries of a list or array field: the holder named after the field and its numbered children
@@ -152,14 +222,14 @@ public static class GameStart
 		Configure(args);
 		RegisterScenes();
 		UnityPlayer.LoadScene("logo");
-		Console.WriteLine("logo loaded. Commands: run N | click PATH | type PATH TEXT | call PATH METHOD [ARG] | drag PATH TARGET | key NAME | screen | quit");
+		Console.WriteLine("logo loaded. Commands: run N | click PATH | type PATH TEXT | call PATH METHOD [ARG] | drag PATH TARGET | touch X Y | lift [X Y] | key NAME | screen | quit");
 		string line;
 		while (!UnityPlayer.HasQuit && (line = Console.ReadLine()) != null)
 		{
 			string[] words = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
 			if (words.Length == 0)
 				continue;
-			bool onObject = words.Length > 1 && words[0] != "run" && words[0] != "key";
+			bool onObject = words.Length > 1 && words[0] != "run" && words[0] != "key" && words[0] != "touch" && words[0] != "lift";
 			GameObject target = onObject ? UnityPlayer.FindPath(words[1]) : null;
 			if (onObject && target == null)
 			{
@@ -198,6 +268,15 @@ public static class GameStart
 				UICamera.lastHit = new RaycastHit { collider = onto == null ? null : onto.GetComponent<Collider>() ?? onto.AddComponent<BoxCollider>() };
 				UICamera.Notify(onto, "OnDrop", target);
 				UICamera.Notify(target, "OnPress", false);
+				UnityPlayer.Frame();
+				break;
+			case "touch":
+			case "lift":
+				// a finger on the screen at X Y (for the next frame), lifted where it is or after sliding to X Y
+				string[] at = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				Vector2 point = at.Length > 2 ? new Vector2(float.Parse(at[1], CultureInfo.InvariantCulture), float.Parse(at[2], CultureInfo.InvariantCulture)) : new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+				if (words[0] == "touch") Input.Touch(point);
+				else { Input.MoveTouch(point); Input.Lift(); }
 				UnityPlayer.Frame();
 				break;
 			case "key":

@@ -15,12 +15,13 @@ using System.Threading;
 namespace UnityEngine
 {
 	// an object of a registered scene: its name ("Root/Child" puts it under a root listed before it), the
-	// components it carries, its tag, and links: a field of its components set to another object of the scene (field → path)
+	// components it carries, whether it starts inactive, its tag, and links: a field of its components set to another object of the scene (field → path)
 	public sealed class SceneObject
 	{
 		public readonly string Name;
 		public readonly Type[] Components;
 		public bool Disabled { get; set; }
+		public bool Inactive { get; set; }
 		public string Tag { get; set; }
 		public Dictionary<string, string> Links { get; } = new Dictionary<string, string>();
 
@@ -101,6 +102,7 @@ namespace UnityEngine
 					GameObject go = new GameObject(so.Name.Substring(cut + 1), so.Components);
 					if (so.Disabled) foreach (Behaviour b in go.GetComponents<Behaviour>()) b.enabled = false;
 					if (so.Tag != null) go.tag = so.Tag;
+					if (so.Inactive) go.SetActive(false);
 					if (cut < 0) made.Add(go);
 					else go.transform.SetParent(FindIn(made, so.Name.Substring(0, cut)).transform, false);
 				}
