@@ -46,10 +46,25 @@ public static class GameStart
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)));
 		Scene("storage", typeof(Storage));
 		Scene("let", typeof(LetLogic));
-		UnityPlayer.RegisterScene("gameguild",
-			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel" } },
-			new SceneObject("WorldPanel", typeof(WorldGuildManage)) { Links = { ["gRoot"] = "guild" } },
-			new SceneObject("MyGuildPanel", typeof(MyGuildManage)) { Links = { ["guildRoot"] = "guild", ["world"] = "WorldPanel" } });
+		UnityPlayer.RegisterScene("gameguild", [
+			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel", ["tgUI"] = "guild/CommonObj/tgUI" } },
+			new SceneObject("guild/CommonObj", typeof(CommonGuildManage)),
+			new SceneObject("guild/CommonObj/tgUI", typeof(TgUI)),
+			.. Entries("guild/areaObj", 3, typeof(LangUi)),
+			new SceneObject("WorldPanel", typeof(WorldGuildManage)) { Links = { ["gRoot"] = "guild", ["areaObject"] = "guild/areaObj" } },
+			new SceneObject("WorldPanel/guildGridObj", typeof(UIGrid)),
+			.. Entries("WorldPanel/selectList", 3),
+			new SceneObject("WorldPanel/guildCont", typeof(GuildCont)) { Links = { ["worldGuild"] = "WorldPanel", ["peoplesGrid"] = "WorldPanel/guildCont/peopleGridObj" } },
+			new SceneObject("WorldPanel/guildCont/peopleGridObj", typeof(UIGrid)),
+			new SceneObject("WorldPanel/invNotice", typeof(InvNoticeUI)),
+			new SceneObject("WorldPanel/invNotice/bj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("WorldPanel/invNotice/gridObject", typeof(UIGrid)),
+			new SceneObject("WorldPanel/invNotice/noticeRecord", typeof(InvRecord)) { Links = { ["noticeObject"] = "WorldPanel/invNotice" } },
+			new SceneObject("WorldPanel/invNotice/contObject", typeof(InvCont)) { Links = { ["noticObject"] = "WorldPanel/invNotice" } },
+			new SceneObject("WorldPanel/invNotice/contObject/bjObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("MyGuildPanel", typeof(MyGuildManage)) { Links = { ["guildRoot"] = "guild", ["world"] = "WorldPanel", ["areaObject"] = "guild/areaObj" } },
+			new SceneObject("MyGuildPanel/peopleGridObj", typeof(UIGrid)),
+			new SceneObject("MyGuildPanel/isSelectUI", typeof(IsChangeUI))]);
 		UnityPlayer.RegisterScene("gameactivity",
 			new SceneObject("GameActivityRoot", typeof(GameActivityRoot)),
 			new SceneObject("GameActivityRoot/GameActivityUI", typeof(GameActivityUI)),
