@@ -77,10 +77,17 @@ public static class GameStart
 			new SceneObject("PartReward2D", typeof(PartRewardUI)));
 		Scene("unionWar", typeof(UnionWarMap));
 		Scene("showRobot", typeof(ShowRobotScene));
-		UnityPlayer.RegisterScene("donateScene",
+		UnityPlayer.RegisterScene("donateScene", [
 			new SceneObject("Logic", typeof(Donate)),
 			new SceneObject("Logic/addUI", typeof(AddNumLogic)),
-			new SceneObject("UI"));
+			new SceneObject("Logic/donateObject", typeof(TweenScale)),
+			new SceneObject("Logic/dragObject", typeof(MyDragDropSurface)),
+			new SceneObject("Logic/addMoneyObject", typeof(DonateAddMoney)) { Links = { ["logic"] = "Logic" } },
+			new SceneObject("Logic/myMood", typeof(DonateMoodUI)) { Links = { ["logic"] = "Logic" } },
+			.. Entries("Logic/titleList", 5),
+			.. Entries("Logic/iconSprite", 3),
+			new SceneObject("UI", typeof(UIRoot)),
+			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera))]);
 		UnityPlayer.RegisterScene("Berg",
 			new SceneObject("BergUI", typeof(BergUI)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)));
