@@ -4,6 +4,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -50,6 +51,14 @@ public static class GameStart
 			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel", ["tgUI"] = "guild/CommonObj/tgUI" } },
 			new SceneObject("guild/CommonObj", typeof(CommonGuildManage)),
 			new SceneObject("guild/CommonObj/tgUI", typeof(TgUI)),
+			new SceneObject("guild/UnionWarResultPanel", typeof(WarResultList)),
+			new SceneObject("guild/UnionWarResultPanel/itemPrefab", typeof(WarResultItem)),
+			new SceneObject("guild/UnionWarResultPanel/itemRoot", typeof(UIGrid)),
+			new SceneObject("guild/UnionWarResultPanel/warStatusListPrefab", typeof(WarStatusList)),
+			new SceneObject("guild/UnionWarResultPanel/warStatusListPrefab/logItemPrefab", typeof(WarStatusLogItem)),
+			new SceneObject("guild/UnionWarResultPanel/warStatusListPrefab/rankItemPrefab", typeof(WarStatusRankItem)),
+			new SceneObject("guild/UnionWarResultPanel/warStatusListPrefab/logItemRoot", typeof(UIGrid)),
+			new SceneObject("guild/UnionWarResultPanel/warStatusListPrefab/rankItemRoot", typeof(UIGrid)),
 			.. Entries("guild/areaObj", 3, typeof(LangUi)),
 			new SceneObject("WorldPanel", typeof(WorldGuildManage)) { Links = { ["gRoot"] = "guild", ["areaObject"] = "guild/areaObj" } },
 			new SceneObject("WorldPanel/guildGridObj", typeof(UIGrid)),
@@ -75,7 +84,23 @@ public static class GameStart
 			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)) { Links = { ["reward2D"] = "PartReward2D" } },
 			new SceneObject("PartsRewardLogic/reward3D", typeof(PrintConcol)),
 			new SceneObject("PartReward2D", typeof(PartRewardUI)));
-		Scene("unionWar", typeof(UnionWarMap));
+		UnityPlayer.RegisterScene("unionWar", [
+			new SceneObject("UnionWarMap", typeof(UnionWarMap)) { Links = { ["warPersonItemPrefab"] = "UnionWarMap/warPersonListPanel/warPersonItemPrefab" } },
+			new SceneObject("UnionWarMap/lineButtonPrefab", typeof(UnionWarLineButton)),
+			new SceneObject("UnionWarMap/lineButtonPrefab/image", typeof(UISprite), typeof(TweenScale)),
+			// a line template per fight background, found by the line's background name
+			new SceneObject("UnionWarMap/linePrefabs"),
+			.. new[] { "vo", "pvp", "ic", "de", "fo", "st", "pl", "tu" }.SelectMany(bj => (SceneObject[])[
+				new SceneObject("UnionWarMap/linePrefabs/" + bj, typeof(UnionWarLine)), .. Entries("UnionWarMap/linePrefabs/" + bj + "/pointList", 3)]),
+			new SceneObject("UnionWarMap/warPersonListPanel"),
+			new SceneObject("UnionWarMap/warPersonListPanel/warPersonItemPrefab", typeof(WarPersonItem)),
+			new SceneObject("UnionWarMap/playerPanel", typeof(PlayerPanel)),
+			.. Entries("UnionWarMap/playerPanel/rankLabel", 3),
+			new SceneObject("UnionWarMap/warStatusListPrefab", typeof(WarStatusList)),
+			new SceneObject("UnionWarMap/warStatusListPrefab/logItemPrefab", typeof(WarStatusLogItem)),
+			new SceneObject("UnionWarMap/warStatusListPrefab/rankItemPrefab", typeof(WarStatusRankItem)),
+			new SceneObject("UnionWarMap/warStatusListPrefab/logItemRoot", typeof(UIGrid)),
+			new SceneObject("UnionWarMap/warStatusListPrefab/rankItemRoot", typeof(UIGrid))]);
 		Scene("showRobot", typeof(ShowRobotScene));
 		UnityPlayer.RegisterScene("donateScene", [
 			new SceneObject("Logic", typeof(Donate)),
