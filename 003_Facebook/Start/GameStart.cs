@@ -101,7 +101,13 @@ public static class GameStart
 			new SceneObject("UnionWarMap/warStatusListPrefab/rankItemPrefab", typeof(WarStatusRankItem)),
 			new SceneObject("UnionWarMap/warStatusListPrefab/logItemRoot", typeof(UIGrid)),
 			new SceneObject("UnionWarMap/warStatusListPrefab/rankItemRoot", typeof(UIGrid))]);
-		Scene("showRobot", typeof(ShowRobotScene));
+		UnityPlayer.RegisterScene("showRobot", [
+			new SceneObject("ShowRobotScene", typeof(ShowRobotScene)),
+			new SceneObject("ShowRobotScene/grid", typeof(UIGrid)),
+			new SceneObject("ShowRobotScene/grid/itemPrefab", typeof(ShowRobotItem)),
+			// a part's icon holder per part type, named as ShowQualityCont reads it
+			new SceneObject("ShowRobotScene/iconQuality"),
+			.. new[] { "head", "body", "arm", "leg", "weapon" }.Select(part => new SceneObject("ShowRobotScene/iconQuality/" + part))]);
 		UnityPlayer.RegisterScene("donateScene", [
 			new SceneObject("Logic", typeof(Donate)),
 			new SceneObject("Logic/addUI", typeof(AddNumLogic)),
