@@ -4,6 +4,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -46,10 +47,33 @@ public static class GameStart
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)));
 		Scene("storage", typeof(Storage));
 		Scene("let", typeof(LetLogic));
-		UnityPlayer.RegisterScene("gameguild",
-			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel" } },
-			new SceneObject("WorldPanel", typeof(WorldGuildManage)) { Links = { ["gRoot"] = "guild" } },
-			new SceneObject("MyGuildPanel", typeof(MyGuildManage)) { Links = { ["guildRoot"] = "guild", ["world"] = "WorldPanel" } });
+		UnityPlayer.RegisterScene("gameguild", [
+			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel", ["tgUI"] = "guild/CommonObj/tgUI" } },
+			new SceneObject("guild/CommonObj", typeof(CommonGuildManage)),
+			new SceneObject("guild/CommonObj/tgUI", typeof(TgUI)),
+			new SceneObject("guild/UnionWarResultPanel", typeof(WarResultList)),
+			new SceneObject("guild/UnionWarResultPanel/itemPrefab", typeof(WarResultItem)),
+			new SceneObject("guild/UnionWarResultPanel/itemRoot", typeof(UIGrid)),
+			new SceneObject("guild/UnionWarResultPanel/warStatusListPrefab", typeof(WarStatusList)),
+			new SceneObject("guild/UnionWarResultPanel/warStatusListPrefab/logItemPrefab", typeof(WarStatusLogItem)),
+			new SceneObject("guild/UnionWarResultPanel/warStatusListPrefab/rankItemPrefab", typeof(WarStatusRankItem)),
+			new SceneObject("guild/UnionWarResultPanel/warStatusListPrefab/logItemRoot", typeof(UIGrid)),
+			new SceneObject("guild/UnionWarResultPanel/warStatusListPrefab/rankItemRoot", typeof(UIGrid)),
+			.. Entries("guild/areaObj", 3, typeof(LangUi)),
+			new SceneObject("WorldPanel", typeof(WorldGuildManage)) { Links = { ["gRoot"] = "guild", ["areaObject"] = "guild/areaObj" } },
+			new SceneObject("WorldPanel/guildGridObj", typeof(UIGrid)),
+			.. Entries("WorldPanel/selectList", 3),
+			new SceneObject("WorldPanel/guildCont", typeof(GuildCont)) { Links = { ["worldGuild"] = "WorldPanel", ["peoplesGrid"] = "WorldPanel/guildCont/peopleGridObj" } },
+			new SceneObject("WorldPanel/guildCont/peopleGridObj", typeof(UIGrid)),
+			new SceneObject("WorldPanel/invNotice", typeof(InvNoticeUI)),
+			new SceneObject("WorldPanel/invNotice/bj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("WorldPanel/invNotice/gridObject", typeof(UIGrid)),
+			new SceneObject("WorldPanel/invNotice/noticeRecord", typeof(InvRecord)) { Links = { ["noticeObject"] = "WorldPanel/invNotice" } },
+			new SceneObject("WorldPanel/invNotice/contObject", typeof(InvCont)) { Links = { ["noticObject"] = "WorldPanel/invNotice" } },
+			new SceneObject("WorldPanel/invNotice/contObject/bjObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("MyGuildPanel", typeof(MyGuildManage)) { Links = { ["guildRoot"] = "guild", ["world"] = "WorldPanel", ["areaObject"] = "guild/areaObj" } },
+			new SceneObject("MyGuildPanel/peopleGridObj", typeof(UIGrid)),
+			new SceneObject("MyGuildPanel/isSelectUI", typeof(IsChangeUI))]);
 		UnityPlayer.RegisterScene("gameactivity",
 			new SceneObject("GameActivityRoot", typeof(GameActivityRoot)),
 			new SceneObject("GameActivityRoot/GameActivityUI", typeof(GameActivityUI)),
@@ -60,12 +84,41 @@ public static class GameStart
 			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)) { Links = { ["reward2D"] = "PartReward2D" } },
 			new SceneObject("PartsRewardLogic/reward3D", typeof(PrintConcol)),
 			new SceneObject("PartReward2D", typeof(PartRewardUI)));
-		Scene("unionWar", typeof(UnionWarMap));
-		Scene("showRobot", typeof(ShowRobotScene));
-		UnityPlayer.RegisterScene("donateScene",
+		UnityPlayer.RegisterScene("unionWar", [
+			new SceneObject("UnionWarMap", typeof(UnionWarMap)) { Links = { ["warPersonItemPrefab"] = "UnionWarMap/warPersonListPanel/warPersonItemPrefab" } },
+			new SceneObject("UnionWarMap/lineButtonPrefab", typeof(UnionWarLineButton)),
+			new SceneObject("UnionWarMap/lineButtonPrefab/image", typeof(UISprite), typeof(TweenScale)),
+			// a line template per fight background, found by the line's background name
+			new SceneObject("UnionWarMap/linePrefabs"),
+			.. new[] { "vo", "pvp", "ic", "de", "fo", "st", "pl", "tu" }.SelectMany(bj => (SceneObject[])[
+				new SceneObject("UnionWarMap/linePrefabs/" + bj, typeof(UnionWarLine)), .. Entries("UnionWarMap/linePrefabs/" + bj + "/pointList", 3)]),
+			new SceneObject("UnionWarMap/warPersonListPanel"),
+			new SceneObject("UnionWarMap/warPersonListPanel/warPersonItemPrefab", typeof(WarPersonItem)),
+			new SceneObject("UnionWarMap/playerPanel", typeof(PlayerPanel)),
+			.. Entries("UnionWarMap/playerPanel/rankLabel", 3),
+			new SceneObject("UnionWarMap/warStatusListPrefab", typeof(WarStatusList)),
+			new SceneObject("UnionWarMap/warStatusListPrefab/logItemPrefab", typeof(WarStatusLogItem)),
+			new SceneObject("UnionWarMap/warStatusListPrefab/rankItemPrefab", typeof(WarStatusRankItem)),
+			new SceneObject("UnionWarMap/warStatusListPrefab/logItemRoot", typeof(UIGrid)),
+			new SceneObject("UnionWarMap/warStatusListPrefab/rankItemRoot", typeof(UIGrid))]);
+		UnityPlayer.RegisterScene("showRobot", [
+			new SceneObject("ShowRobotScene", typeof(ShowRobotScene)),
+			new SceneObject("ShowRobotScene/grid", typeof(UIGrid)),
+			new SceneObject("ShowRobotScene/grid/itemPrefab", typeof(ShowRobotItem)),
+			// a part's icon holder per part type, named as ShowQualityCont reads it
+			new SceneObject("ShowRobotScene/iconQuality"),
+			.. new[] { "head", "body", "arm", "leg", "weapon" }.Select(part => new SceneObject("ShowRobotScene/iconQuality/" + part))]);
+		UnityPlayer.RegisterScene("donateScene", [
 			new SceneObject("Logic", typeof(Donate)),
 			new SceneObject("Logic/addUI", typeof(AddNumLogic)),
-			new SceneObject("UI"));
+			new SceneObject("Logic/donateObject", typeof(TweenScale)),
+			new SceneObject("Logic/dragObject", typeof(MyDragDropSurface)),
+			new SceneObject("Logic/addMoneyObject", typeof(DonateAddMoney)) { Links = { ["logic"] = "Logic" } },
+			new SceneObject("Logic/myMood", typeof(DonateMoodUI)) { Links = { ["logic"] = "Logic" } },
+			.. Entries("Logic/titleList", 5),
+			.. Entries("Logic/iconSprite", 3),
+			new SceneObject("UI", typeof(UIRoot)),
+			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera))]);
 		UnityPlayer.RegisterScene("Berg",
 			new SceneObject("BergUI", typeof(BergUI)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)));
