@@ -42,7 +42,8 @@ public static class GameStart
 			UnityPlayer.RegisterScene(other, new SceneObject("OtherPlayer", typeof(OtherPlayer)));
 		UnityPlayer.RegisterScene("assemble",
 			new SceneObject("Logic", typeof(Logic)),
-			new SceneObject("UI"),
+			new SceneObject("UI", typeof(UIRoot)),
+			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)));
 		Scene("storage", typeof(Storage));
 		Scene("let", typeof(LetLogic));
