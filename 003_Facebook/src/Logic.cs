@@ -2016,9 +2016,9 @@ public class Logic : MonoBehaviour
 
     public void ShowBuyMoodShop()
     {
-        Mill.MillIndex = 4;//搜藏超市默认列表界面
+        Mill.MillIndex = 3;//搜藏超市默认列表界面
         UITool.OpenUI(myMill);
-        myMill.SendMessage("SetMoodShop");
+        myMill.SendMessage("SetGoldShop");
     }
 
     //快速打开升级动画
