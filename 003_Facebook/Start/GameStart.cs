@@ -45,7 +45,12 @@ public static class GameStart
 			new SceneObject("UI", typeof(UIRoot)),
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)));
-		Scene("storage", typeof(Storage));
+		UnityPlayer.RegisterScene("storage", [
+			new SceneObject("Storage", typeof(Storage)),
+			new SceneObject("Storage/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+			new SceneObject("Storage/itemPrefab", typeof(RobotItemStorage)),
+			.. Entries("Storage/itemPrefab/partsIcons", 5, typeof(UISprite)),
+			new SceneObject("StorageAD", typeof(StorageAD))]);
 		Scene("let", typeof(LetLogic));
 		UnityPlayer.RegisterScene("gameguild",
 			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel" } },
