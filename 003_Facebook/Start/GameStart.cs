@@ -43,9 +43,15 @@ public static class GameStart
 			UnityPlayer.RegisterScene(other, new SceneObject("OtherPlayer", typeof(OtherPlayer)));
 		UnityPlayer.RegisterScene("assemble",
 			new SceneObject("Logic", typeof(Logic)),
-			new SceneObject("UI"),
+			new SceneObject("UI", typeof(UIRoot)),
+			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)));
-		Scene("storage", typeof(Storage));
+		UnityPlayer.RegisterScene("storage", [
+			new SceneObject("Storage", typeof(Storage)),
+			new SceneObject("Storage/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+			new SceneObject("Storage/itemPrefab", typeof(RobotItemStorage)),
+			.. Entries("Storage/itemPrefab/partsIcons", 5, typeof(UISprite)),
+			new SceneObject("StorageAD", typeof(StorageAD))]);
 		Scene("let", typeof(LetLogic));
 		UnityPlayer.RegisterScene("gameguild", [
 			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel", ["tgUI"] = "guild/CommonObj/tgUI" } },
