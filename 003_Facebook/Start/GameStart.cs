@@ -322,6 +322,7 @@ public static class GameStart
 			case "drag":
 				// as NGUI delivers a drag: press, drag, then on release the drop on the object under the touch
 				GameObject onto = UnityPlayer.FindPath(words.Length > 2 ? words[2] : "");
+				UICamera.lastHit = new RaycastHit { collider = target.GetComponent<Collider>() ?? target.AddComponent<BoxCollider>() };
 				UICamera.Notify(target, "OnPress", true);
 				UICamera.Notify(target, "OnDrag", Vector2.zero);
 				UICamera.lastHit = new RaycastHit { collider = onto == null ? null : onto.GetComponent<Collider>() ?? onto.AddComponent<BoxCollider>() };

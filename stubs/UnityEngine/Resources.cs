@@ -1,6 +1,7 @@
 // Stands in for UnityEngine.Resources (Unity engine). A prefab path reads the view file
 // <UnityPlayer.ResourcesFolder>/<path>.txt: "#" starts a comment; "Type, Type" lists the root's components;
-// "child/path: Type, Type" makes that child path carrying those components; "child/path: field = target/path" (or
+// "child/path: Type, Type" makes that child path carrying those components ("inactive" among them switches the
+// object off, as a prefab's template child is); "child/path: field = target/path" (or
 // "field = target/path" for the root) points a field of that object's components at another object of the view
 // ("." is the root); "list/0: Type" is an entry of the list or array field "list" (UnityPlayer.Wire). The prefab is a template outside the
 // scene, wired once (UnityPlayer.Wire); Instantiate clones it into the scene. A path with no file gives a blank
@@ -71,6 +72,7 @@ namespace UnityEngine
 					foreach (string name in line.Split(','))
 					{
 						if (name.Trim().Length == 0) continue;
+						if (name.Trim() == "inactive") { at.gameObject.SetActive(false); continue; }
 						Type t = UnityPlayer.FindType(name.Trim());
 						if (t == null) Debug.LogError("View " + path + ": no component type " + name.Trim());
 						else if (t != typeof(Transform)) at.gameObject.AddComponent(t);
