@@ -50,12 +50,27 @@ public static class GameStart
 			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel" } },
 			new SceneObject("WorldPanel", typeof(WorldGuildManage)) { Links = { ["gRoot"] = "guild" } },
 			new SceneObject("MyGuildPanel", typeof(MyGuildManage)) { Links = { ["guildRoot"] = "guild", ["world"] = "WorldPanel" } });
-		UnityPlayer.RegisterScene("gameactivity",
+		UnityPlayer.RegisterScene("gameactivity", [
 			new SceneObject("GameActivityRoot", typeof(GameActivityRoot)),
-			new SceneObject("GameActivityRoot/GameActivityUI", typeof(GameActivityUI)),
+			new SceneObject("GameActivityRoot/GameActivityUI", typeof(GameActivityUI)) { Links = { ["activityCont"] = "GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont" } },
+			new SceneObject("GameActivityRoot/GameActivityUI/dragPanel", typeof(UIPanel)),
+			new SceneObject("GameActivityRoot/GameActivityUI/dragPanel/grid", typeof(UIGrid)),
+			new SceneObject("GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont", typeof(InitGameActivityCont)),
+			.. Children("GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont", typeof(UILabel), "nameLabel", "needLevel", "messageLabel"),
+			.. Children("GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont", typeof(UISprite), "ActivitySprite", "background"),
 			new SceneObject("GameActivityRoot/ChipsMission", typeof(ChipMissonNew)),
+			.. Children("GameActivityRoot/ChipsMission", typeof(UILabel), "rmbLabel", "fightTimes", "levelLabel", "rankLabel", "bossLabel", "chipsLabel", "backgroundLabel", "effectLabel"),
+			.. Children("GameActivityRoot/ChipsMission", typeof(UISprite), "spinObj", "backIcon"),
+			new SceneObject("GameActivityRoot/ChipsMission/warTishi", typeof(WarActivityUI)) { Disabled = true },
+			new SceneObject("GameActivityRoot/ChipsMission/warTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Children("GameActivityRoot/ChipsMission/warTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel"),
 			new SceneObject("GameActivityRoot/CrystalMission", typeof(CrystalManager)),
-			new SceneObject("GameActivityRoot/TreasureIsLand", typeof(TreasureLandManager)));
+			new SceneObject("GameActivityRoot/TreasureIsLand", typeof(TreasureLandManager)),
+			.. Children("GameActivityRoot/TreasureIsLand", typeof(UILabel), "okLabel", "rmbText", "challengeLabel", "numberLabel", "bossExpNumLabel", "alertLabel"),
+			new SceneObject("GameActivityRoot/TreasureIsLand/startBtn", typeof(UISprite)),
+			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi", typeof(WarActivityUI)) { Disabled = true },
+			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Children("GameActivityRoot/TreasureIsLand/warTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel")]);
 		UnityPlayer.RegisterScene("PartRewardGame",
 			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)) { Links = { ["reward2D"] = "PartReward2D" } },
 			new SceneObject("PartsRewardLogic/reward3D", typeof(PrintConcol)),
@@ -101,6 +116,12 @@ public static class GameStart
 		for (int i = 0; i < count; i++)
 			entries[i + 1] = new SceneObject(list + "/" + i, components);
 		return entries;
+	}
+
+	// children of one object, each named after the field of the object's script that uses it
+	static SceneObject[] Children(string parent, Type component, params string[] names)
+	{
+		return Array.ConvertAll(names, name => new SceneObject(parent + "/" + name, component));
 	}
 
 	static void Scene(string name, Type root)
