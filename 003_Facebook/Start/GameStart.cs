@@ -93,12 +93,16 @@ public static class GameStart
 		UnityPlayer.RegisterScene("illustrations",
 			new SceneObject("Illustration", typeof(Illustration)),
 			new SceneObject("Illustration/moneyNum", typeof(UILabel), typeof(LabelNumAdd)));
-		UnityPlayer.RegisterScene("secretmill",
+		UnityPlayer.RegisterScene("secretmill", [
 			new SceneObject("SecretMillRoot", typeof(SecretMill)),
+			.. Children("SecretMillRoot", typeof(UILabel), "rmbNum", "leftTime", "refreshNumLabel"),
 			new SceneObject("SecretMillRoot/dragPanel", typeof(UIPanel)),
 			new SceneObject("SecretMillRoot/goodsSource", typeof(InitSecretGood)),
+			.. Children("SecretMillRoot/goodsSource", typeof(UILabel), "pricelabel", "goodNum", "partName", "goodCountLabel", "expContLabel"),
+			.. Children("SecretMillRoot/goodsSource", typeof(UISprite), "goodType", "mainSprite", "chipSprite", "bergSprite", "sameSprite"),
+			new SceneObject("SecretMillRoot/goodsSource/partObj", typeof(PartsSkinCreator)),
 			new SceneObject("SecretMillRoot/buyTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
-			new SceneObject("UI"));
+			new SceneObject("UI")]);
 		// Fight scenes are named by GameResources.backgroundName (+"ld" on low-detail devices).
 		foreach (string fight in new[] { "vo", "pvp", "ic", "de", "fo", "st", "pl", "tu" })
 			foreach (string name in new[] { fight, fight + "ld" })
