@@ -90,9 +90,28 @@ public static class GameStart
 			new SceneObject("edd3D", typeof(Egg3D)),
 			new SceneObject("eggConcel", typeof(EggConcel)),
 			new SceneObject("drag"));
-		UnityPlayer.RegisterScene("illustrations",
-			new SceneObject("Illustration", typeof(Illustration)),
-			new SceneObject("Illustration/moneyNum", typeof(UILabel), typeof(LabelNumAdd)));
+		UnityPlayer.RegisterScene("illustrations", [
+			new SceneObject("Illustration", typeof(Illustration)) { Links = { ["itemPrefab"] = "Illustration/itemPanel/itemPrefab" } },
+			new SceneObject("Illustration/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+			.. Children("Illustration", typeof(UILabel), "robotName", "collectRate", "dialogName", "buffer", "rewardMoney", "rewardRmb", "nextTime", "nextTime2", "dialogDiamondsNum", "dialoggoldsNum", "rmbNum", "fullPartsReward", "illDailyReward", "sourceLabel"),
+			new SceneObject("Illustration/itemPanel", typeof(UIDraggablePanel), typeof(UIPanel)),
+			new SceneObject("Illustration/itemPanel/itemPrefab", typeof(RobotItem)),
+			.. Children("Illustration/itemPanel/itemPrefab", typeof(UILabel), "numLabel", "nameLabel", "rateLabel"),
+			new SceneObject("Illustration/itemPanel/itemPrefab/redPoint", typeof(UISprite)),
+			.. Entries("Illustration/iconQuality", 5),
+			.. Entries("Illustration/iconPart", 5, typeof(UISprite)),
+			.. Entries("Illustration/iconSprites", 25, typeof(UISprite)),
+			.. Entries("Illustration/bonusButton", 11, typeof(BonusButton)),
+			.. Each("Illustration/bonusButton", 11, "bonus", typeof(UILabel)),
+			new SceneObject("Illustration/collectRewardRobotIcons", typeof(CollectRewardRobotManager)),
+			.. Entries("Illustration/collectRewardRobotIcons/buttons", 5, typeof(CollectRewardRobotButton)),
+			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "percentum", typeof(UILabel)),
+			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "backFrame", typeof(UISprite)),
+			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "light", typeof(UISprite)),
+			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "partsParent", typeof(PartsSkinCreator)),
+			new SceneObject("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(CollectRewardRobotDialog)),
+			.. Children("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(UILabel), "titleText", "topText", "bufferText", "otherText", "buttonText", "rewardTitleText"),
+			.. Children("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(PartsSkinCreator), "partsCreator", "rewardPartsCreator")]);
 		UnityPlayer.RegisterScene("secretmill", [
 			new SceneObject("SecretMillRoot", typeof(SecretMill)),
 			.. Children("SecretMillRoot", typeof(UILabel), "rmbNum", "leftTime", "refreshNumLabel"),
@@ -126,6 +145,15 @@ public static class GameStart
 	static SceneObject[] Children(string parent, Type component, params string[] names)
 	{
 		return Array.ConvertAll(names, name => new SceneObject(parent + "/" + name, component));
+	}
+
+	// a child of the same name under each entry of a list
+	static SceneObject[] Each(string list, int count, string child, Type component)
+	{
+		SceneObject[] children = new SceneObject[count];
+		for (int i = 0; i < count; i++)
+			children[i] = new SceneObject(list + "/" + i + "/" + child, component);
+		return children;
 	}
 
 	static void Scene(string name, Type root)
