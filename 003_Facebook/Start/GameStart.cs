@@ -80,12 +80,27 @@ public static class GameStart
 			new SceneObject("MyGuildPanel", typeof(MyGuildManage)) { Links = { ["guildRoot"] = "guild", ["world"] = "WorldPanel", ["areaObject"] = "guild/areaObj" } },
 			new SceneObject("MyGuildPanel/peopleGridObj", typeof(UIGrid)),
 			new SceneObject("MyGuildPanel/isSelectUI", typeof(IsChangeUI))]);
-		UnityPlayer.RegisterScene("gameactivity",
+		UnityPlayer.RegisterScene("gameactivity", [
 			new SceneObject("GameActivityRoot", typeof(GameActivityRoot)),
-			new SceneObject("GameActivityRoot/GameActivityUI", typeof(GameActivityUI)),
+			new SceneObject("GameActivityRoot/GameActivityUI", typeof(GameActivityUI)) { Links = { ["activityCont"] = "GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont" } },
+			new SceneObject("GameActivityRoot/GameActivityUI/dragPanel", typeof(UIPanel)),
+			new SceneObject("GameActivityRoot/GameActivityUI/dragPanel/grid", typeof(UIGrid)),
+			new SceneObject("GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont", typeof(InitGameActivityCont)),
+			.. Children("GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont", typeof(UILabel), "nameLabel", "needLevel", "messageLabel"),
+			.. Children("GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont", typeof(UISprite), "ActivitySprite", "background"),
 			new SceneObject("GameActivityRoot/ChipsMission", typeof(ChipMissonNew)),
+			.. Children("GameActivityRoot/ChipsMission", typeof(UILabel), "rmbLabel", "fightTimes", "levelLabel", "rankLabel", "bossLabel", "chipsLabel", "backgroundLabel", "effectLabel"),
+			.. Children("GameActivityRoot/ChipsMission", typeof(UISprite), "spinObj", "backIcon"),
+			new SceneObject("GameActivityRoot/ChipsMission/warTishi", typeof(WarActivityUI)) { Disabled = true },
+			new SceneObject("GameActivityRoot/ChipsMission/warTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Children("GameActivityRoot/ChipsMission/warTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel"),
 			new SceneObject("GameActivityRoot/CrystalMission", typeof(CrystalManager)),
-			new SceneObject("GameActivityRoot/TreasureIsLand", typeof(TreasureLandManager)));
+			new SceneObject("GameActivityRoot/TreasureIsLand", typeof(TreasureLandManager)),
+			.. Children("GameActivityRoot/TreasureIsLand", typeof(UILabel), "okLabel", "rmbText", "challengeLabel", "numberLabel", "bossExpNumLabel", "alertLabel"),
+			new SceneObject("GameActivityRoot/TreasureIsLand/startBtn", typeof(UISprite)),
+			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi", typeof(WarActivityUI)) { Disabled = true },
+			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Children("GameActivityRoot/TreasureIsLand/warTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel")]);
 		UnityPlayer.RegisterScene("PartRewardGame",
 			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)) { Links = { ["reward2D"] = "PartReward2D" } },
 			new SceneObject("PartsRewardLogic/reward3D", typeof(PrintConcol)),
@@ -134,15 +149,38 @@ public static class GameStart
 			new SceneObject("edd3D", typeof(Egg3D)),
 			new SceneObject("eggConcel", typeof(EggConcel)),
 			new SceneObject("drag"));
-		UnityPlayer.RegisterScene("illustrations",
-			new SceneObject("Illustration", typeof(Illustration)),
-			new SceneObject("Illustration/moneyNum", typeof(UILabel), typeof(LabelNumAdd)));
-		UnityPlayer.RegisterScene("secretmill",
+		UnityPlayer.RegisterScene("illustrations", [
+			new SceneObject("Illustration", typeof(Illustration)) { Links = { ["itemPrefab"] = "Illustration/itemPanel/itemPrefab" } },
+			new SceneObject("Illustration/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+			.. Children("Illustration", typeof(UILabel), "robotName", "collectRate", "dialogName", "buffer", "rewardMoney", "rewardRmb", "nextTime", "nextTime2", "dialogDiamondsNum", "dialoggoldsNum", "rmbNum", "fullPartsReward", "illDailyReward", "sourceLabel"),
+			new SceneObject("Illustration/itemPanel", typeof(UIDraggablePanel), typeof(UIPanel)),
+			new SceneObject("Illustration/itemPanel/itemPrefab", typeof(RobotItem)),
+			.. Children("Illustration/itemPanel/itemPrefab", typeof(UILabel), "numLabel", "nameLabel", "rateLabel"),
+			new SceneObject("Illustration/itemPanel/itemPrefab/redPoint", typeof(UISprite)),
+			.. Entries("Illustration/iconQuality", 5),
+			.. Entries("Illustration/iconPart", 5, typeof(UISprite)),
+			.. Entries("Illustration/iconSprites", 25, typeof(UISprite)),
+			.. Entries("Illustration/bonusButton", 11, typeof(BonusButton)),
+			.. Each("Illustration/bonusButton", 11, "bonus", typeof(UILabel)),
+			new SceneObject("Illustration/collectRewardRobotIcons", typeof(CollectRewardRobotManager)),
+			.. Entries("Illustration/collectRewardRobotIcons/buttons", 5, typeof(CollectRewardRobotButton)),
+			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "percentum", typeof(UILabel)),
+			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "backFrame", typeof(UISprite)),
+			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "light", typeof(UISprite)),
+			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "partsParent", typeof(PartsSkinCreator)),
+			new SceneObject("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(CollectRewardRobotDialog)),
+			.. Children("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(UILabel), "titleText", "topText", "bufferText", "otherText", "buttonText", "rewardTitleText"),
+			.. Children("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(PartsSkinCreator), "partsCreator", "rewardPartsCreator")]);
+		UnityPlayer.RegisterScene("secretmill", [
 			new SceneObject("SecretMillRoot", typeof(SecretMill)),
+			.. Children("SecretMillRoot", typeof(UILabel), "rmbNum", "leftTime", "refreshNumLabel"),
 			new SceneObject("SecretMillRoot/dragPanel", typeof(UIPanel)),
 			new SceneObject("SecretMillRoot/goodsSource", typeof(InitSecretGood)),
+			.. Children("SecretMillRoot/goodsSource", typeof(UILabel), "pricelabel", "goodNum", "partName", "goodCountLabel", "expContLabel"),
+			.. Children("SecretMillRoot/goodsSource", typeof(UISprite), "goodType", "mainSprite", "chipSprite", "bergSprite", "sameSprite"),
+			new SceneObject("SecretMillRoot/goodsSource/partObj", typeof(PartsSkinCreator)),
 			new SceneObject("SecretMillRoot/buyTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
-			new SceneObject("UI"));
+			new SceneObject("UI")]);
 		// Fight scenes are named by GameResources.backgroundName (+"ld" on low-detail devices).
 		foreach (string fight in new[] { "vo", "pvp", "ic", "de", "fo", "st", "pl", "tu" })
 			foreach (string name in new[] { fight, fight + "ld" })
@@ -230,6 +268,21 @@ public static class GameStart
 		for (int i = 0; i < count; i++)
 			entries[i + 1] = new SceneObject(list + "/" + i, components);
 		return entries;
+	}
+
+	// children of one object, each named after the field of the object's script that uses it
+	static SceneObject[] Children(string parent, Type component, params string[] names)
+	{
+		return Array.ConvertAll(names, name => new SceneObject(parent + "/" + name, component));
+	}
+
+	// a child of the same name under each entry of a list
+	static SceneObject[] Each(string list, int count, string child, Type component)
+	{
+		SceneObject[] children = new SceneObject[count];
+		for (int i = 0; i < count; i++)
+			children[i] = new SceneObject(list + "/" + i + "/" + child, component);
+		return children;
 	}
 
 	static void Scene(string name, Type root)
