@@ -30,9 +30,26 @@ public static class GameStart
 				new SceneObject("myHome/rankShow", typeof(ShowDhRank)),
 				new SceneObject("myHome/rankShow/leagueNum", typeof(UILabel), typeof(TweenScale)),
 				new SceneObject("myHome/taskTishi", typeof(TweenScale)),
+				new SceneObject("myHome/newRobotCont", typeof(UISprite)),
+				new SceneObject("myHome/down"),
+				new SceneObject("myHome/down/tween", typeof(TweenPosition), typeof(TweenPosition)),
+				.. Entries("myHome/timeCueList", 3, typeof(TimeCue), typeof(TweenScale)),
+				.. Entries("myHome/wearCueList", 3, typeof(WearCue)),
 				new SceneObject("homeMain2D", typeof(HomeLogic)) { Links = { ["Home"] = "myHome" } },
 				new SceneObject("Home3D", typeof(HomeRobotManager)),
 				.. Entries("Home3D/handDhList", 2),
+				new SceneObject("Home3D/light", typeof(Light)),
+				new SceneObject("Home3D/playerPrefab", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)),
+				new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
+				new SceneObject("Home3D/robotPosion"),
+				.. Slots(),
+				.. Entries("Home3D/robotObjectList", 5),
+				.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
+				.. Entries("Home3D/vTai", 5),
+				.. Entries("Home3D/vacancyPosion", 5),
+				.. Entries("Home3D/ui", 5),
+				.. Entries("Home3D/fractionCueList", 5, typeof(FractionCue)),
+				.. Entries("Home3D/showDhList", 5, typeof(RobotShowDh)),
 				new SceneObject("repairMan", typeof(RepairManager)),
 				new SceneObject("bjScreenPanel", typeof(StartBj)),
 				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
@@ -101,6 +118,18 @@ public static class GameStart
 		for (int i = 0; i < count; i++)
 			entries[i + 1] = new SceneObject(list + "/" + i, components);
 		return entries;
+	}
+
+	// the home line-up: five robot slots (drop surfaces) under Home3D, each holding its robot "gameObject<i>" (drag item)
+	static SceneObject[] Slots()
+	{
+		SceneObject[] slots = new SceneObject[10];
+		for (int i = 0; i < 5; i++)
+		{
+			slots[2 * i] = new SceneObject("Home3D/robotPosion/" + i, typeof(DragDropSurface3D), typeof(BoxCollider), typeof(TweenPosition), typeof(TweenPosition)) { Links = { ["logic3D"] = "Home3D" } };
+			slots[2 * i + 1] = new SceneObject("Home3D/robotPosion/" + i + "/gameObject" + i, typeof(DragDropItem3D), typeof(BoxCollider)) { Links = { ["logic3D"] = "Home3D" } };
+		}
+		return slots;
 	}
 
 	static void Scene(string name, Type root)
