@@ -86,7 +86,35 @@ public static class GameStart
 		UnityPlayer.RegisterScene("Berg",
 			new SceneObject("BergUI", typeof(BergUI)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)));
-		Scene("pveMisson", typeof(PveMission));
+		UnityPlayer.RegisterScene("pveMisson", [
+			new SceneObject("PveMission", typeof(PveMission)),
+			new SceneObject("PveMission/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
+			new SceneObject("PveMission/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+			new SceneObject("PveMission/expNumLabel", typeof(UILabel), typeof(LabelNumAdd)),
+			.. Entries("PveMission/missionImagelist", 6, typeof(TweenScale)),
+			.. Entries("PveMission/missionButton", 6, typeof(BoxCollider), typeof(UISprite), typeof(MoneyDH)),
+			.. Entries("PveMission/moneyButton", 6, typeof(MoneyTishi)),
+			.. Entries("PveMission/tishiMission", 6, typeof(TishiMission), typeof(TweenScale), typeof(TweenScale)),
+			.. Entries("PveMission/moneyLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha)),
+			.. Entries("PveMission/expLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha)),
+			new SceneObject("PveMission/pointCont", typeof(PointCont)) { Links = { ["pveMisssion"] = "PveMission" } },
+			new SceneObject("PveMission/pointCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Entries("PveMission/pointCont/levelList", 3, typeof(UISprite)),
+			.. Entries("PveMission/pointCont/lockList", 3),
+			new SceneObject("PveMission/pointCont1", typeof(PointCont1)) { Links = { ["pveMisssion"] = "PveMission", ["BossCont"] = "PveMission/BossCont" } },
+			new SceneObject("PveMission/pointCont1/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Entries("PveMission/pointCont1/levelList", 3, typeof(UISprite)),
+			.. Entries("PveMission/pointCont1/lockList", 3),
+			.. Entries("PveMission/pointCont1/headlist", 5, typeof(PartsSkinCreator)),
+			.. Entries("PveMission/pointCont1/redioList", 5),
+			new SceneObject("PveMission/pointCont1/adUI", typeof(PveMissionAD)),
+			new SceneObject("PveMission/pointCont1/isLet", typeof(IsLet)),
+			new SceneObject("PveMission/pointCont1/isLet/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("PveMission/wearTishi", typeof(WearTishi)) { Disabled = true },
+			new SceneObject("PveMission/wearTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("PveMission/BossCont", typeof(BossContUI)) { Links = { ["pointCont1"] = "PveMission/pointCont1" } },
+			new SceneObject("PveMission/BossCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Fade()]);
 		UnityPlayer.RegisterScene("eggWar",
 			new SceneObject("egg2D", typeof(Egg2DUI)),
 			new SceneObject("edd3D", typeof(Egg3D)),
@@ -118,6 +146,12 @@ public static class GameStart
 		for (int i = 0; i < count; i++)
 			entries[i + 1] = new SceneObject(list + "/" + i, components);
 		return entries;
+	}
+
+	// StartBj's screen fade: tweenAlpha[0] fades in, tweenAlpha[1] fades out
+	static SceneObject[] Fade()
+	{
+		return [new SceneObject("bjScreenPanel", typeof(StartBj)), new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha))];
 	}
 
 	// the home line-up: five robot slots (drop surfaces) under Home3D, each holding its robot "gameObject<i>" (drag item)
