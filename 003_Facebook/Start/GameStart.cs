@@ -58,10 +58,15 @@ public static class GameStart
 		foreach (string other in new[] { "otherPlayer", "otherPlayerNoon", "otherPlayerNight" })
 			UnityPlayer.RegisterScene(other, new SceneObject("OtherPlayer", typeof(OtherPlayer)));
 		UnityPlayer.RegisterScene("assemble",
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("Logic", typeof(Logic)),
 			new SceneObject("UI"),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)));
-		Scene("storage", typeof(Storage));
+		UnityPlayer.RegisterScene("storage",
+			new SceneObject("Storage", typeof(Storage)),
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)));
 		Scene("let", typeof(LetLogic));
 		UnityPlayer.RegisterScene("gameguild",
 			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel" } },
@@ -74,6 +79,8 @@ public static class GameStart
 			new SceneObject("GameActivityRoot/CrystalMission", typeof(CrystalManager)),
 			new SceneObject("GameActivityRoot/TreasureIsLand", typeof(TreasureLandManager)));
 		UnityPlayer.RegisterScene("PartRewardGame",
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)) { Links = { ["reward2D"] = "PartReward2D" } },
 			new SceneObject("PartsRewardLogic/reward3D", typeof(PrintConcol)),
 			new SceneObject("PartReward2D", typeof(PartRewardUI)));
@@ -81,9 +88,13 @@ public static class GameStart
 		Scene("showRobot", typeof(ShowRobotScene));
 		UnityPlayer.RegisterScene("donateScene",
 			new SceneObject("Logic", typeof(Donate)),
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("Logic/addUI", typeof(AddNumLogic)),
 			new SceneObject("UI"));
 		UnityPlayer.RegisterScene("Berg",
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("BergUI", typeof(BergUI)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)));
 		UnityPlayer.RegisterScene("pveMisson", [
@@ -114,18 +125,32 @@ public static class GameStart
 			new SceneObject("PveMission/wearTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			new SceneObject("PveMission/BossCont", typeof(BossContUI)) { Links = { ["pointCont1"] = "PveMission/pointCont1" } },
 			new SceneObject("PveMission/BossCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
-			.. Fade()]);
-		UnityPlayer.RegisterScene("eggWar",
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha))]);
+		UnityPlayer.RegisterScene("eggWar", [
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("egg2D", typeof(Egg2DUI)),
+			new SceneObject("egg2D/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
+			.. Entries("egg2D/headList", 5, typeof(PartsSkinCreator)),
+			.. Entries("egg2D/spriteList", 5, typeof(UISprite)),
+			new SceneObject("egg2D/dhEnd", typeof(EggDhEnd)) { Links = { ["egg2D"] = "egg2D" } },
+			new SceneObject("egg2D/dhEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
+			new SceneObject("egg2D/dhEnd/lossTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Entries("egg2D/dhEnd/partsList", 5),
+			.. Entries("egg2D/dhEnd/startList", 5),
 			new SceneObject("edd3D", typeof(Egg3D)),
-			new SceneObject("eggConcel", typeof(EggConcel)),
-			new SceneObject("drag"));
+			new SceneObject("eggConcel", typeof(EggConcel), typeof(TweenRotation)),
+			.. Entries("eggConcel/eggList", 5, typeof(TweenScale)),
+			new SceneObject("drag")]);
 		UnityPlayer.RegisterScene("illustrations",
 			new SceneObject("Illustration", typeof(Illustration)),
 			new SceneObject("Illustration/moneyNum", typeof(UILabel), typeof(LabelNumAdd)));
 		UnityPlayer.RegisterScene("secretmill",
 			new SceneObject("SecretMillRoot", typeof(SecretMill)),
 			new SceneObject("SecretMillRoot/dragPanel", typeof(UIPanel)),
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("SecretMillRoot/goodsSource", typeof(InitSecretGood)),
 			new SceneObject("SecretMillRoot/buyTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			new SceneObject("UI"));
@@ -146,12 +171,6 @@ public static class GameStart
 		for (int i = 0; i < count; i++)
 			entries[i + 1] = new SceneObject(list + "/" + i, components);
 		return entries;
-	}
-
-	// StartBj's screen fade: tweenAlpha[0] fades in, tweenAlpha[1] fades out
-	static SceneObject[] Fade()
-	{
-		return [new SceneObject("bjScreenPanel", typeof(StartBj)), new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha))];
 	}
 
 	// the home line-up: five robot slots (drop surfaces) under Home3D, each holding its robot "gameObject<i>" (drag item)

@@ -159,12 +159,13 @@ namespace UnityEngine
 		}
 
 		// A list or array of objects gets as entries the children of the child named after the field ("list/0",
-		// "list/1" ...), each as the element type (a blank one of that type added when the child lacks it); a
+		// "list/1" ...), each as the element type (a blank one of that type added when the child lacks it; a blank
+		// asset, e.g. a Material, for an asset type); a
 		// code-sized array's empty slots point at those children the same way, made blank when missing.
 		static IList Entries(Component c, string name, Type ft, IList given, List<GameObject> pool, HashSet<Type> wiring)
 		{
 			Type et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
-			if (et != typeof(GameObject) && !typeof(Component).IsAssignableFrom(et)) return given ?? (IList)Activator.CreateInstance(ft, ft.IsArray ? new object[] { 0 } : null);
+			if (!typeof(Object).IsAssignableFrom(et)) return given ?? (IList)Activator.CreateInstance(ft, ft.IsArray ? new object[] { 0 } : null);
 			if (ft.IsArray && given != null && given.Count > 0)
 			{
 				for (int i = 0; i < given.Count; i++)
@@ -184,6 +185,7 @@ namespace UnityEngine
 		{
 			if (et == typeof(GameObject)) return t.gameObject;
 			if (et == typeof(Transform)) return t;
+			if (!typeof(Component).IsAssignableFrom(et)) return et.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(et) : RuntimeHelpers.GetUninitializedObject(et);
 			Component k = t.gameObject.GetComponent(et);
 			if (k == null && !et.IsAbstract && !wiring.Contains(et))
 			{
