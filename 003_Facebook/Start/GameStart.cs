@@ -54,9 +54,38 @@ public static class GameStart
 				new SceneObject("bjScreenPanel", typeof(StartBj)),
 				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 				new SceneObject("HomeTotalLogic", typeof(HomeTotalLogic))]);
-		UnityPlayer.RegisterScene("radar", new SceneObject("RadarManage", typeof(RadarManage)));
+		UnityPlayer.RegisterScene("radar",
+			new SceneObject("RadarManage", typeof(RadarManage)),
+			new SceneObject("RadarManage/loadLine", typeof(TweenAlpha)));
 		foreach (string other in new[] { "otherPlayer", "otherPlayerNoon", "otherPlayerNight" })
-			UnityPlayer.RegisterScene(other, new SceneObject("OtherPlayer", typeof(OtherPlayer)));
+			UnityPlayer.RegisterScene(other, [
+				new SceneObject("OtherPlayer", typeof(OtherPlayer)),
+				new SceneObject("OtherPlayer/invUI", typeof(IniveUI)),
+				new SceneObject("OtherPlayer/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+				.. Entries("OtherPlayer/expNumList", 3, typeof(UILabel)),
+				.. Entries("OtherPlayer/robotIconList", 3, typeof(UISprite)),
+				.. Entries("OtherPlayer/robotNumList", 3, typeof(UILabel)),
+				.. Entries("OtherPlayer/contList", 4, typeof(UILabel)),
+				.. Entries("OtherPlayer/qualityList", 5, typeof(UISprite), typeof(pIconUI)),
+				.. Entries("OtherPlayer/weaponBuffBtns", 3),
+				.. Entries("OtherPlayer/weaponBuffs", 3, typeof(UISprite)),
+				.. Entries("OtherPlayer/weaponBuffTips", 3),
+				.. Entries("OtherPlayer/weaponBuffTipLabels", 3, typeof(UILabel)),
+				.. Entries("OtherPlayer/rightLabel", 5, typeof(UILabel)),
+				.. Entries("OtherPlayer/bergSprits", 8, typeof(UISprite)),
+				.. Entries("OtherPlayer/bergLabels", 8, typeof(UILabel)),
+				new SceneObject("Home3D", typeof(HomeRobotManager)),
+				new SceneObject("Home3D/light", typeof(Light)),
+				new SceneObject("Home3D/playerPrefab", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)),
+				new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
+				new SceneObject("Home3D/robotPosion"),
+				.. Slots(),
+				.. Entries("Home3D/robotObjectList", 5),
+				.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
+				.. Entries("Home3D/ui", 5),
+				.. Entries("Home3D/fractionCueList", 5, typeof(FractionCue)),
+				new SceneObject("bjScreenPanel", typeof(StartBj)),
+				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha))]);
 		UnityPlayer.RegisterScene("assemble",
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
