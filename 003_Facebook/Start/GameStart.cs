@@ -31,17 +31,65 @@ public static class GameStart
 				new SceneObject("myHome/rankShow", typeof(ShowDhRank)),
 				new SceneObject("myHome/rankShow/leagueNum", typeof(UILabel), typeof(TweenScale)),
 				new SceneObject("myHome/taskTishi", typeof(TweenScale)),
+				new SceneObject("myHome/newRobotCont", typeof(UISprite)),
+				new SceneObject("myHome/down"),
+				new SceneObject("myHome/down/tween", typeof(TweenPosition), typeof(TweenPosition)),
+				.. Entries("myHome/timeCueList", 3, typeof(TimeCue), typeof(TweenScale)),
+				.. Entries("myHome/wearCueList", 3, typeof(WearCue)),
 				new SceneObject("homeMain2D", typeof(HomeLogic)) { Links = { ["Home"] = "myHome" } },
 				new SceneObject("Home3D", typeof(HomeRobotManager)),
 				.. Entries("Home3D/handDhList", 2),
+				new SceneObject("Home3D/light", typeof(Light)),
+				new SceneObject("Home3D/playerPrefab", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)),
+				new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
+				new SceneObject("Home3D/robotPosion"),
+				.. Slots(),
+				.. Entries("Home3D/robotObjectList", 5),
+				.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
+				.. Entries("Home3D/vTai", 5),
+				.. Entries("Home3D/vacancyPosion", 5),
+				.. Entries("Home3D/ui", 5),
+				.. Entries("Home3D/fractionCueList", 5, typeof(FractionCue)),
+				.. Entries("Home3D/showDhList", 5, typeof(RobotShowDh)),
 				new SceneObject("repairMan", typeof(RepairManager)),
 				new SceneObject("bjScreenPanel", typeof(StartBj)),
 				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 				new SceneObject("HomeTotalLogic", typeof(HomeTotalLogic))]);
-		UnityPlayer.RegisterScene("radar", new SceneObject("RadarManage", typeof(RadarManage)));
+		UnityPlayer.RegisterScene("radar",
+			new SceneObject("RadarManage", typeof(RadarManage)),
+			new SceneObject("RadarManage/loadLine", typeof(TweenAlpha)));
 		foreach (string other in new[] { "otherPlayer", "otherPlayerNoon", "otherPlayerNight" })
-			UnityPlayer.RegisterScene(other, new SceneObject("OtherPlayer", typeof(OtherPlayer)));
+			UnityPlayer.RegisterScene(other, [
+				new SceneObject("OtherPlayer", typeof(OtherPlayer)),
+				new SceneObject("OtherPlayer/invUI", typeof(IniveUI)),
+				new SceneObject("OtherPlayer/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+				.. Entries("OtherPlayer/expNumList", 3, typeof(UILabel)),
+				.. Entries("OtherPlayer/robotIconList", 3, typeof(UISprite)),
+				.. Entries("OtherPlayer/robotNumList", 3, typeof(UILabel)),
+				.. Entries("OtherPlayer/contList", 4, typeof(UILabel)),
+				.. Entries("OtherPlayer/qualityList", 5, typeof(UISprite), typeof(pIconUI)),
+				.. Entries("OtherPlayer/weaponBuffBtns", 3),
+				.. Entries("OtherPlayer/weaponBuffs", 3, typeof(UISprite)),
+				.. Entries("OtherPlayer/weaponBuffTips", 3),
+				.. Entries("OtherPlayer/weaponBuffTipLabels", 3, typeof(UILabel)),
+				.. Entries("OtherPlayer/rightLabel", 5, typeof(UILabel)),
+				.. Entries("OtherPlayer/bergSprits", 8, typeof(UISprite)),
+				.. Entries("OtherPlayer/bergLabels", 8, typeof(UILabel)),
+				new SceneObject("Home3D", typeof(HomeRobotManager)),
+				new SceneObject("Home3D/light", typeof(Light)),
+				new SceneObject("Home3D/playerPrefab", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)),
+				new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
+				new SceneObject("Home3D/robotPosion"),
+				.. Slots(),
+				.. Entries("Home3D/robotObjectList", 5),
+				.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
+				.. Entries("Home3D/ui", 5),
+				.. Entries("Home3D/fractionCueList", 5, typeof(FractionCue)),
+				new SceneObject("bjScreenPanel", typeof(StartBj)),
+				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha))]);
 		UnityPlayer.RegisterScene("assemble",
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("Logic", typeof(Logic)),
 			new SceneObject("UI", typeof(UIRoot)),
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera)),
@@ -51,6 +99,8 @@ public static class GameStart
 			new SceneObject("Storage/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
 			new SceneObject("Storage/itemPrefab", typeof(RobotItemStorage)),
 			.. Entries("Storage/itemPrefab/partsIcons", 5, typeof(UISprite)),
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("StorageAD", typeof(StorageAD))]);
 		Scene("let", typeof(LetLogic));
 		UnityPlayer.RegisterScene("gameguild", [
@@ -102,6 +152,8 @@ public static class GameStart
 			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			.. Children("GameActivityRoot/TreasureIsLand/warTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel")]);
 		UnityPlayer.RegisterScene("PartRewardGame",
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)) { Links = { ["reward2D"] = "PartReward2D" } },
 			new SceneObject("PartsRewardLogic/reward3D", typeof(PrintConcol)),
 			new SceneObject("PartReward2D", typeof(PartRewardUI)));
@@ -131,6 +183,8 @@ public static class GameStart
 			.. new[] { "head", "body", "arm", "leg", "weapon" }.Select(part => new SceneObject("ShowRobotScene/iconQuality/" + part))]);
 		UnityPlayer.RegisterScene("donateScene", [
 			new SceneObject("Logic", typeof(Donate)),
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("Logic/addUI", typeof(AddNumLogic)),
 			new SceneObject("Logic/donateObject", typeof(TweenScale)),
 			new SceneObject("Logic/dragObject", typeof(MyDragDropSurface)),
@@ -141,14 +195,56 @@ public static class GameStart
 			new SceneObject("UI", typeof(UIRoot)),
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera))]);
 		UnityPlayer.RegisterScene("Berg",
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("BergUI", typeof(BergUI)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)));
-		Scene("pveMisson", typeof(PveMission));
-		UnityPlayer.RegisterScene("eggWar",
+		UnityPlayer.RegisterScene("pveMisson", [
+			new SceneObject("PveMission", typeof(PveMission)),
+			new SceneObject("PveMission/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
+			new SceneObject("PveMission/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+			new SceneObject("PveMission/expNumLabel", typeof(UILabel), typeof(LabelNumAdd)),
+			.. Entries("PveMission/missionImagelist", 6, typeof(TweenScale)),
+			.. Entries("PveMission/missionButton", 6, typeof(BoxCollider), typeof(UISprite), typeof(MoneyDH)),
+			.. Entries("PveMission/moneyButton", 6, typeof(MoneyTishi)),
+			.. Entries("PveMission/tishiMission", 6, typeof(TishiMission), typeof(TweenScale), typeof(TweenScale)),
+			.. Entries("PveMission/moneyLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha)),
+			.. Entries("PveMission/expLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha)),
+			new SceneObject("PveMission/pointCont", typeof(PointCont)) { Links = { ["pveMisssion"] = "PveMission" } },
+			new SceneObject("PveMission/pointCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Entries("PveMission/pointCont/levelList", 3, typeof(UISprite)),
+			.. Entries("PveMission/pointCont/lockList", 3),
+			new SceneObject("PveMission/pointCont1", typeof(PointCont1)) { Links = { ["pveMisssion"] = "PveMission", ["BossCont"] = "PveMission/BossCont" } },
+			new SceneObject("PveMission/pointCont1/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Entries("PveMission/pointCont1/levelList", 3, typeof(UISprite)),
+			.. Entries("PveMission/pointCont1/lockList", 3),
+			.. Entries("PveMission/pointCont1/headlist", 5, typeof(PartsSkinCreator)),
+			.. Entries("PveMission/pointCont1/redioList", 5),
+			new SceneObject("PveMission/pointCont1/adUI", typeof(PveMissionAD)),
+			new SceneObject("PveMission/pointCont1/isLet", typeof(IsLet)),
+			new SceneObject("PveMission/pointCont1/isLet/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("PveMission/wearTishi", typeof(WearTishi)) { Inactive = true },
+			new SceneObject("PveMission/wearTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("PveMission/BossCont", typeof(BossContUI)) { Links = { ["pointCont1"] = "PveMission/pointCont1" } },
+			new SceneObject("PveMission/BossCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha))]);
+		UnityPlayer.RegisterScene("eggWar", [
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("egg2D", typeof(Egg2DUI)),
+			new SceneObject("egg2D/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
+			.. Entries("egg2D/headList", 5, typeof(PartsSkinCreator)),
+			.. Entries("egg2D/spriteList", 5, typeof(UISprite)),
+			new SceneObject("egg2D/dhEnd", typeof(EggDhEnd)) { Links = { ["egg2D"] = "egg2D" } },
+			new SceneObject("egg2D/dhEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
+			new SceneObject("egg2D/dhEnd/lossTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Entries("egg2D/dhEnd/partsList", 5),
+			.. Entries("egg2D/dhEnd/startList", 5),
 			new SceneObject("edd3D", typeof(Egg3D)),
-			new SceneObject("eggConcel", typeof(EggConcel)),
-			new SceneObject("drag"));
+			new SceneObject("eggConcel", typeof(EggConcel), typeof(TweenRotation)),
+			.. Entries("eggConcel/eggList", 5, typeof(TweenScale)),
+			new SceneObject("drag")]);
 		UnityPlayer.RegisterScene("illustrations", [
 			new SceneObject("Illustration", typeof(Illustration)) { Links = { ["itemPrefab"] = "Illustration/itemPanel/itemPrefab" } },
 			new SceneObject("Illustration/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
@@ -175,6 +271,8 @@ public static class GameStart
 			new SceneObject("SecretMillRoot", typeof(SecretMill)),
 			.. Children("SecretMillRoot", typeof(UILabel), "rmbNum", "leftTime", "refreshNumLabel"),
 			new SceneObject("SecretMillRoot/dragPanel", typeof(UIPanel)),
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("SecretMillRoot/goodsSource", typeof(InitSecretGood)),
 			.. Children("SecretMillRoot/goodsSource", typeof(UILabel), "pricelabel", "goodNum", "partName", "goodCountLabel", "expContLabel"),
 			.. Children("SecretMillRoot/goodsSource", typeof(UISprite), "goodType", "mainSprite", "chipSprite", "bergSprite", "sameSprite"),
@@ -283,6 +381,18 @@ public static class GameStart
 		for (int i = 0; i < count; i++)
 			children[i] = new SceneObject(list + "/" + i + "/" + child, component);
 		return children;
+	}
+
+	// the home line-up: five robot slots (drop surfaces) under Home3D, each holding its robot "gameObject<i>" (drag item)
+	static SceneObject[] Slots()
+	{
+		SceneObject[] slots = new SceneObject[10];
+		for (int i = 0; i < 5; i++)
+		{
+			slots[2 * i] = new SceneObject("Home3D/robotPosion/" + i, typeof(DragDropSurface3D), typeof(BoxCollider), typeof(TweenPosition), typeof(TweenPosition)) { Links = { ["logic3D"] = "Home3D" } };
+			slots[2 * i + 1] = new SceneObject("Home3D/robotPosion/" + i + "/gameObject" + i, typeof(DragDropItem3D), typeof(BoxCollider)) { Links = { ["logic3D"] = "Home3D" } };
+		}
+		return slots;
 	}
 
 	static void Scene(string name, Type root)
