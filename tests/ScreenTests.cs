@@ -1,0 +1,59 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	// The persistent screens netTotalLogic carries over every scene: its error view and its tips.
+	public class ScreenTests
+	{
+		static void StartLogo()
+		{
+			GameStart.Configure(new[] { "--server", "http://127.0.0.1:9/robot", "--data", Path.Combine(Path.GetTempPath(), "robot-game-test-" + Guid.NewGuid()) });
+			GameStart.RegisterScenes();
+			UnityPlayer.RealTime = false;
+			UnityPlayer.LoadScene("logo");
+			UnityPlayer.RunFrames(2);
+		}
+
+		[Fact]
+		public void AnErrorsDetailIsShownWithThatErrorOnly()
+		{
+			StartLogo();
+			GameObject view = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI/prefab/ErrorTishi"));
+			UILabel label = view.GetComponent<ErrorTishi>().label;
+
+			NetError.netError = 16;
+			NetError.message = "GamePrice_1";
+			UITool.errorLogic(view);
+			Assert.Contains("(GamePrice_1)", label.text);
+
+			NetError.netError = 0;
+			UITool.errorLogic(view);
+			Assert.False(view.activeSelf);
+
+			NetError.netError = 15;
+			UITool.errorLogic(view);
+			Assert.True(view.activeSelf);
+			Assert.DoesNotContain("GamePrice_1", label.text);
+			NetError.netError = 0;
+		}
+
+		[Fact]
+		public void TheTipsNetTotalLogicMadeStayTheOnesFoundAfterAScenesOwnTipsUnload()
+		{
+			StartLogo();
+			TipsLogic persistent = TipsLogic.getTipsLogic();
+			Assert.NotNull(persistent);
+
+			// home's HomeLogic carries a TipsLogic of its own, which goes when radar loads
+			UnityPlayer.LoadScene("home");
+			UnityPlayer.Frame();
+			UnityPlayer.LoadScene("radar");
+			UnityPlayer.Frame();
+
+			Assert.Same(persistent, TipsLogic.getTipsLogic());
+		}
+	}
+}
