@@ -11,7 +11,7 @@ public class PlayerInput : MonoBehaviour {
 
 	public static PlayerInput instance;
 
-	[HideInInspector]
+	[System.NonSerialized]
 	public ActorController robot;
 
 	Vector3 touchedAt;
