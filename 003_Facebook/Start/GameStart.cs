@@ -181,7 +181,7 @@ public static class GameStart
 					new SceneObject("EggManager", typeof(EggManager)) { Links = { ["eggBase"] = "prefabs/eggBase" } },
 					new SceneObject("EffectManager", typeof(EffectManager)) { Links = { ["damageprefab"] = "prefabs/damageprefab",
 						["damageprefabPoison"] = "prefabs/damageprefabPoison", ["hpupprefab"] = "prefabs/hpupprefab", ["crithitprefab"] = "prefabs/crithitprefab",
-						["debuffWordsPrefab"] = "prefabs/debuffWordsPrefab", ["hudHpPrefab"] = "prefabs/hudHpPrefab" } },
+						["debuffWordsPrefab"] = "prefabs/debuffWordsPrefab", ["hudHpPrefab"] = "prefabs/hudHpPrefab", ["lihuaPrefab"] = "prefabs/lihua" } },
 					new SceneObject("HUDRoot", typeof(HUDRoot)),
 					new SceneObject("PlayerInput", typeof(PlayerInput)),
 					// the prefabs the fight's scripts clone, kept out of the fight under an inactive root
@@ -195,13 +195,15 @@ public static class GameStart
 					new SceneObject("prefabs/laser", typeof(Laser)),
 					new SceneObject("prefabs/doublefly", typeof(DoubleFly)),
 					new SceneObject("prefabs/startSkillManager", typeof(SuperSkillManager)),
+					.. Named("prefabs/startSkillManager", typeof(ParticleSystem), "speedLine1", "speedLine2"),
 					new SceneObject("prefabs/eggBase", typeof(Egg)),
 					new SceneObject("prefabs/damageprefab", typeof(HUDText)),
 					new SceneObject("prefabs/damageprefabPoison", typeof(HUDText)),
 					new SceneObject("prefabs/hpupprefab", typeof(HUDText)),
 					new SceneObject("prefabs/crithitprefab", typeof(HUDText)),
 					new SceneObject("prefabs/debuffWordsPrefab", typeof(HUDSprite)),
-					new SceneObject("prefabs/hudHpPrefab", typeof(HUDHp))]);
+					new SceneObject("prefabs/hudHpPrefab", typeof(HUDHp)),
+					new SceneObject("prefabs/lihua", typeof(ParticleSystem))]);
 	}
 
 	// the entries of a list or array field: the holder named after the field and its numbered children
