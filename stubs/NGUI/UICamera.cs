@@ -21,6 +21,8 @@ public class UICamera : MonoBehaviour
 	static public Camera mainCamera { get { return list.Count > 0 ? list[0].cachedCamera : null; } }
 
 	void Awake () { list.Add(this); }
+	// the UI camera takes the frame's touches first, and stays the current camera after them
+	void Update () { currentCamera = cachedCamera; }
 	void OnDestroy () { list.Remove(this); }
 
 	// Sends the event as a message; the event comes through the first UICamera, when there is one.
