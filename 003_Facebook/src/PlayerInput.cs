@@ -2,10 +2,11 @@ using UnityEngine;
 
 /// <summary>
 /// The player's control of the fighting robot in the fight scene. A touch skips the start scenes; in the
-/// fight a touch held charges (StartXL, CloseXL on release), a tap on an enemy attacks it, a tap on the
-/// ground moves there (on the robot itself: stand), a slide dodges that way or, with full energy, starts the
-/// super, and each touch during the super's tapping phase flips. The change buttons queue their input
-/// through it, and with auto fight on it keeps the robot attacking the enemy in the fight.
+/// fight a touch held charges (StartXL, CloseXL on release; a charged release only strikes), a tap on an
+/// enemy attacks it, a tap on the ground moves there (on the robot itself: stand), a slide dodges that way or,
+/// with full energy, starts the super (also in the tutorial's super step), and each touch during the super's
+/// tapping phase flips. The change buttons queue their input through it, and with auto fight on it keeps the
+/// robot attacking the enemy in the fight.
 /// </summary>
 public class PlayerInput : MonoBehaviour {
 
@@ -83,13 +84,14 @@ public class PlayerInput : MonoBehaviour {
 			return;
 		}
 		if (!teach.noInput) robot.XlCache(ActorController.INPUT_TYPE.CloseXL);
+		if (robot.actor.xlState == Actor.XLState.FULL) return;
 		Vector3 from = Ground(touchedAt), to = Ground(Input.mousePosition);
 		if (Input.mousePosition != touchedAt) {
-			if (teach.noInput && !teach.IsFangun) return;
-			if (!teach.noInput && robot.actor.currentMp >= robot.actor.totalMp) {
+			if (robot.actor.currentMp >= robot.actor.totalMp && (!teach.noInput || teach.IsState("dosuper"))) {
 				robot.InputCache(ActorController.INPUT_TYPE.Super, "Super1");
 				return;
 			}
+			if (teach.noInput && !teach.IsFangun) return;
 			robot.InputCache(ActorController.INPUT_TYPE.Dodge, new Vector2(to.x - from.x, to.z - from.z));
 			if (teach.IsFangun) teach.NextStep();
 			return;
