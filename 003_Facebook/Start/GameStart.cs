@@ -196,6 +196,7 @@ public static class GameStart
 					new SceneObject("prefabs/doublefly", typeof(DoubleFly)),
 					new SceneObject("prefabs/startSkillManager", typeof(SuperSkillManager)),
 					.. Named("prefabs/startSkillManager", typeof(ParticleSystem), "speedLine1", "speedLine2"),
+					new SceneObject("prefabs/startSkillManager/skillCamera", typeof(Camera)) { Disabled = true },
 					new SceneObject("prefabs/eggBase", typeof(Egg)),
 					new SceneObject("prefabs/damageprefab", typeof(HUDText)),
 					new SceneObject("prefabs/damageprefabPoison", typeof(HUDText)),
