@@ -91,7 +91,7 @@ public static class GameStart
 					new SceneObject("FightSceneManager", typeof(FightSceneManager)),
 					.. Entries("FightSceneManager/moneyBosspath", 8),
 					.. Entries("FightSceneManager/expBosspath", 6),
-					new SceneObject("FightSceneManager/robotBase", typeof(InitFightParts), typeof(ActorController), typeof(Animation)),
+					new SceneObject("FightSceneManager/robotBase", typeof(InitFightParts), typeof(ActorController), typeof(Animation)) { Inactive = true },
 					new SceneObject("FightSceneManager/robotBase/playerCenter"),
 					new SceneObject("FightSceneManager/pvpCollider", typeof(HitCollider), typeof(SphereCollider)),
 					new SceneObject("FightSceneManager/pveCollider", typeof(HitCollider), typeof(SphereCollider)),
