@@ -21,7 +21,7 @@ public class UICamera : MonoBehaviour
 	static public Camera mainCamera { get { return list.Count > 0 ? list[0].cachedCamera : null; } }
 
 	void Awake () { list.Add(this); }
-	// the UI camera takes the frame's touches first, and stays the current camera after them
+	// as after a frame's event pass, the UI camera stays the current camera
 	void Update () { currentCamera = cachedCamera; }
 	void OnDestroy () { list.Remove(this); }
 
