@@ -21,6 +21,8 @@ public class UICamera : MonoBehaviour
 	static public Camera mainCamera { get { return list.Count > 0 ? list[0].cachedCamera : null; } }
 
 	void Awake () { list.Add(this); }
+	// as after a frame's event pass, the UI camera stays the current camera
+	void Update () { currentCamera = cachedCamera; }
 	void OnDestroy () { list.Remove(this); }
 
 	// Sends the event as a message; the event comes through the first UICamera, when there is one.
