@@ -269,15 +269,17 @@ public static class GameStart
 			.. Children("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(UILabel), "titleText", "topText", "bufferText", "otherText", "buttonText", "rewardTitleText"),
 			.. Children("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(PartsSkinCreator), "partsCreator", "rewardPartsCreator")]);
 		UnityPlayer.RegisterScene("secretmill", [
-			new SceneObject("SecretMillRoot", typeof(SecretMill)),
+			new SceneObject("SecretMillRoot", typeof(SecretMill)) { Links = { ["grid"] = "SecretMillRoot/dragPanel/grid", ["goodsSource"] = "SecretMillRoot/dragPanel/grid/goodsSource" } },
 			.. Children("SecretMillRoot", typeof(UILabel), "rmbNum", "leftTime", "refreshNumLabel"),
 			new SceneObject("SecretMillRoot/dragPanel", typeof(UIPanel)),
+			new SceneObject("SecretMillRoot/dragPanel/grid", typeof(UIGrid)),
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
-			new SceneObject("SecretMillRoot/goodsSource", typeof(InitSecretGood)),
-			.. Children("SecretMillRoot/goodsSource", typeof(UILabel), "pricelabel", "goodNum", "partName", "goodCountLabel", "expContLabel"),
-			.. Children("SecretMillRoot/goodsSource", typeof(UISprite), "goodType", "mainSprite", "chipSprite", "bergSprite", "sameSprite"),
-			new SceneObject("SecretMillRoot/goodsSource/partObj", typeof(PartsSkinCreator)),
+			new SceneObject("SecretMillRoot/dragPanel/grid/goodsSource", typeof(InitSecretGood)) { Inactive = true },
+			.. Children("SecretMillRoot/dragPanel/grid/goodsSource", typeof(UILabel), "pricelabel", "goodNum", "partName", "goodCountLabel", "expContLabel"),
+			.. Children("SecretMillRoot/dragPanel/grid/goodsSource", typeof(UISprite), "goodType", "mainSprite", "chipSprite", "bergSprite", "sameSprite"),
+			new SceneObject("SecretMillRoot/dragPanel/grid/goodsSource/partObj", typeof(PartsSkinCreator)),
+			new SceneObject("SecretMillRoot/dragPanel/grid/goodsSource/haveBuyed") { Inactive = true },
 			new SceneObject("SecretMillRoot/buyTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			new SceneObject("UI")]);
 		// Fight scenes are named by GameResources.backgroundName (+"ld" on low-detail devices).
