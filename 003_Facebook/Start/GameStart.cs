@@ -267,6 +267,7 @@ public static class GameStart
 			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "partsParent", typeof(PartsSkinCreator)),
 			new SceneObject("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(CollectRewardRobotDialog)),
 			.. Children("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(UILabel), "titleText", "topText", "bufferText", "otherText", "buttonText", "rewardTitleText"),
+			new SceneObject("Illustration/collectRewardRobotIcons/rewardRobotDialog/buttonBack", typeof(UISprite)),
 			.. Children("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(PartsSkinCreator), "partsCreator", "rewardPartsCreator")]);
 		UnityPlayer.RegisterScene("secretmill", [
 			new SceneObject("SecretMillRoot", typeof(SecretMill)) { Links = { ["grid"] = "SecretMillRoot/dragPanel/grid", ["goodsSource"] = "SecretMillRoot/dragPanel/grid/goodsSource" } },
