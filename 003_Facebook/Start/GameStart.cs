@@ -86,10 +86,28 @@ public static class GameStart
 			new SceneObject("GameActivityRoot/ChipsMission", typeof(ChipMissonNew)),
 			new SceneObject("GameActivityRoot/CrystalMission", typeof(CrystalManager)),
 			new SceneObject("GameActivityRoot/TreasureIsLand", typeof(TreasureLandManager)));
-		UnityPlayer.RegisterScene("PartRewardGame",
+		UnityPlayer.RegisterScene("PartRewardGame", [
 			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)) { Links = { ["reward2D"] = "PartReward2D" } },
 			new SceneObject("PartsRewardLogic/reward3D", typeof(PrintConcol)),
-			new SceneObject("PartReward2D", typeof(PartRewardUI)));
+			new SceneObject("PartsRewardLogic/reward3D/cameroObject", typeof(TweenPosition)),
+			new SceneObject("PartReward2D", typeof(PartRewardUI)),
+			new SceneObject("PartReward2D/white", typeof(TweenAlpha), typeof(TweenAlpha)) { Inactive = true },
+			new SceneObject("PartReward2D/pai", typeof(PaiUI)) { Inactive = true, Links = { ["rewardEnd"] = "PartReward2D/rewardParts/rewardEnd", ["rewardParts"] = "PartReward2D/rewardParts", ["lossTishi"] = "PartReward2D/rewardParts/rewardEnd/lossTishi" } },
+			new SceneObject("PartReward2D/pai/white2", typeof(TweenAlpha), typeof(TweenAlpha)),
+			new SceneObject("PartReward2D/rewardParts", typeof(RewardParts)) { Inactive = true },
+			.. Entries("PartReward2D/rewardParts/headList", 5, typeof(PartsSkinCreator), typeof(SpinParts)),
+			.. Entries("PartReward2D/rewardParts/spriteList", 5, typeof(UISprite)),
+			new SceneObject("PartReward2D/rewardParts/adUi", typeof(RewardPartsAD)),
+			new SceneObject("PartReward2D/rewardParts/tweenO", typeof(TweenScale)),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd", typeof(RewardEnd)) { Inactive = true, Links = { ["partReward2D"] = "PartReward2D", ["payUI"] = "PartReward2D/pai", ["rewardParts"] = "PartReward2D/rewardParts" } },
+			.. Entries("PartReward2D/rewardParts/rewardEnd/partsList", 5),
+			.. Entries("PartReward2D/rewardParts/rewardEnd/startList", 5),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/off", typeof(TweenPosition)),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/lossTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)) { Inactive = true },
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject", typeof(RenewUI)) { Inactive = true },
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject/partO", typeof(PartsSkinCreator), typeof(TweenScale)),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject/sp", typeof(UISprite), typeof(TweenPosition))]);
 		UnityPlayer.RegisterScene("unionWar", [
 			new SceneObject("UnionWarMap", typeof(UnionWarMap)) { Links = { ["warPersonItemPrefab"] = "UnionWarMap/warPersonListPanel/warPersonItemPrefab" } },
 			new SceneObject("UnionWarMap/lineButtonPrefab", typeof(UnionWarLineButton)),
