@@ -31,17 +31,65 @@ public static class GameStart
 				new SceneObject("myHome/rankShow", typeof(ShowDhRank)),
 				new SceneObject("myHome/rankShow/leagueNum", typeof(UILabel), typeof(TweenScale)),
 				new SceneObject("myHome/taskTishi", typeof(TweenScale)),
+				new SceneObject("myHome/newRobotCont", typeof(UISprite)),
+				new SceneObject("myHome/down"),
+				new SceneObject("myHome/down/tween", typeof(TweenPosition), typeof(TweenPosition)),
+				.. Entries("myHome/timeCueList", 3, typeof(TimeCue), typeof(TweenScale)),
+				.. Entries("myHome/wearCueList", 3, typeof(WearCue)),
 				new SceneObject("homeMain2D", typeof(HomeLogic)) { Links = { ["Home"] = "myHome" } },
 				new SceneObject("Home3D", typeof(HomeRobotManager)),
 				.. Entries("Home3D/handDhList", 2),
+				new SceneObject("Home3D/light", typeof(Light)),
+				new SceneObject("Home3D/playerPrefab", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)),
+				new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
+				new SceneObject("Home3D/robotPosion"),
+				.. Slots(),
+				.. Entries("Home3D/robotObjectList", 5),
+				.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
+				.. Entries("Home3D/vTai", 5),
+				.. Entries("Home3D/vacancyPosion", 5),
+				.. Entries("Home3D/ui", 5),
+				.. Entries("Home3D/fractionCueList", 5, typeof(FractionCue)),
+				.. Entries("Home3D/showDhList", 5, typeof(RobotShowDh)),
 				new SceneObject("repairMan", typeof(RepairManager)),
 				new SceneObject("bjScreenPanel", typeof(StartBj)),
 				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 				new SceneObject("HomeTotalLogic", typeof(HomeTotalLogic))]);
-		UnityPlayer.RegisterScene("radar", new SceneObject("RadarManage", typeof(RadarManage)));
+		UnityPlayer.RegisterScene("radar",
+			new SceneObject("RadarManage", typeof(RadarManage)),
+			new SceneObject("RadarManage/loadLine", typeof(TweenAlpha)));
 		foreach (string other in new[] { "otherPlayer", "otherPlayerNoon", "otherPlayerNight" })
-			UnityPlayer.RegisterScene(other, new SceneObject("OtherPlayer", typeof(OtherPlayer)));
+			UnityPlayer.RegisterScene(other, [
+				new SceneObject("OtherPlayer", typeof(OtherPlayer)),
+				new SceneObject("OtherPlayer/invUI", typeof(IniveUI)),
+				new SceneObject("OtherPlayer/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+				.. Entries("OtherPlayer/expNumList", 3, typeof(UILabel)),
+				.. Entries("OtherPlayer/robotIconList", 3, typeof(UISprite)),
+				.. Entries("OtherPlayer/robotNumList", 3, typeof(UILabel)),
+				.. Entries("OtherPlayer/contList", 4, typeof(UILabel)),
+				.. Entries("OtherPlayer/qualityList", 5, typeof(UISprite), typeof(pIconUI)),
+				.. Entries("OtherPlayer/weaponBuffBtns", 3),
+				.. Entries("OtherPlayer/weaponBuffs", 3, typeof(UISprite)),
+				.. Entries("OtherPlayer/weaponBuffTips", 3),
+				.. Entries("OtherPlayer/weaponBuffTipLabels", 3, typeof(UILabel)),
+				.. Entries("OtherPlayer/rightLabel", 5, typeof(UILabel)),
+				.. Entries("OtherPlayer/bergSprits", 8, typeof(UISprite)),
+				.. Entries("OtherPlayer/bergLabels", 8, typeof(UILabel)),
+				new SceneObject("Home3D", typeof(HomeRobotManager)),
+				new SceneObject("Home3D/light", typeof(Light)),
+				new SceneObject("Home3D/playerPrefab", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)),
+				new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
+				new SceneObject("Home3D/robotPosion"),
+				.. Slots(),
+				.. Entries("Home3D/robotObjectList", 5),
+				.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
+				.. Entries("Home3D/ui", 5),
+				.. Entries("Home3D/fractionCueList", 5, typeof(FractionCue)),
+				new SceneObject("bjScreenPanel", typeof(StartBj)),
+				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha))]);
 		UnityPlayer.RegisterScene("assemble",
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("Logic", typeof(Logic)),
 			new SceneObject("UI", typeof(UIRoot)),
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera)),
@@ -51,6 +99,8 @@ public static class GameStart
 			new SceneObject("Storage/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
 			new SceneObject("Storage/itemPrefab", typeof(RobotItemStorage)),
 			.. Entries("Storage/itemPrefab/partsIcons", 5, typeof(UISprite)),
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("StorageAD", typeof(StorageAD))]);
 		Scene("let", typeof(LetLogic));
 		UnityPlayer.RegisterScene("gameguild", [
@@ -80,13 +130,30 @@ public static class GameStart
 			new SceneObject("MyGuildPanel", typeof(MyGuildManage)) { Links = { ["guildRoot"] = "guild", ["world"] = "WorldPanel", ["areaObject"] = "guild/areaObj" } },
 			new SceneObject("MyGuildPanel/peopleGridObj", typeof(UIGrid)),
 			new SceneObject("MyGuildPanel/isSelectUI", typeof(IsChangeUI))]);
-		UnityPlayer.RegisterScene("gameactivity",
+		UnityPlayer.RegisterScene("gameactivity", [
 			new SceneObject("GameActivityRoot", typeof(GameActivityRoot)),
-			new SceneObject("GameActivityRoot/GameActivityUI", typeof(GameActivityUI)),
+			new SceneObject("GameActivityRoot/GameActivityUI", typeof(GameActivityUI)) { Links = { ["activityCont"] = "GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont" } },
+			new SceneObject("GameActivityRoot/GameActivityUI/dragPanel", typeof(UIPanel)),
+			new SceneObject("GameActivityRoot/GameActivityUI/dragPanel/grid", typeof(UIGrid)),
+			new SceneObject("GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont", typeof(InitGameActivityCont)),
+			.. Children("GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont", typeof(UILabel), "nameLabel", "needLevel", "messageLabel"),
+			.. Children("GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont", typeof(UISprite), "ActivitySprite", "background"),
 			new SceneObject("GameActivityRoot/ChipsMission", typeof(ChipMissonNew)),
+			.. Children("GameActivityRoot/ChipsMission", typeof(UILabel), "rmbLabel", "fightTimes", "levelLabel", "rankLabel", "bossLabel", "chipsLabel", "backgroundLabel", "effectLabel"),
+			.. Children("GameActivityRoot/ChipsMission", typeof(UISprite), "spinObj", "backIcon"),
+			new SceneObject("GameActivityRoot/ChipsMission/warTishi", typeof(WarActivityUI)) { Inactive = true },
+			new SceneObject("GameActivityRoot/ChipsMission/warTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Children("GameActivityRoot/ChipsMission/warTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel"),
 			new SceneObject("GameActivityRoot/CrystalMission", typeof(CrystalManager)),
-			new SceneObject("GameActivityRoot/TreasureIsLand", typeof(TreasureLandManager)));
+			new SceneObject("GameActivityRoot/TreasureIsLand", typeof(TreasureLandManager)),
+			.. Children("GameActivityRoot/TreasureIsLand", typeof(UILabel), "okLabel", "rmbText", "challengeLabel", "numberLabel", "bossExpNumLabel", "alertLabel"),
+			new SceneObject("GameActivityRoot/TreasureIsLand/startBtn", typeof(UISprite)),
+			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi", typeof(WarActivityUI)) { Inactive = true },
+			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Children("GameActivityRoot/TreasureIsLand/warTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel")]);
 		UnityPlayer.RegisterScene("PartRewardGame", [
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)) { Links = { ["reward2D"] = "PartReward2D" } },
 			new SceneObject("PartsRewardLogic/reward3D", typeof(PrintConcol)),
 			new SceneObject("PartsRewardLogic/reward3D/cameroObject", typeof(TweenPosition)),
@@ -134,6 +201,8 @@ public static class GameStart
 			.. new[] { "head", "body", "arm", "leg", "weapon" }.Select(part => new SceneObject("ShowRobotScene/iconQuality/" + part))]);
 		UnityPlayer.RegisterScene("donateScene", [
 			new SceneObject("Logic", typeof(Donate)),
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("Logic/addUI", typeof(AddNumLogic)),
 			new SceneObject("Logic/donateObject", typeof(TweenScale)),
 			new SceneObject("Logic/dragObject", typeof(MyDragDropSurface)),
@@ -144,23 +213,90 @@ public static class GameStart
 			new SceneObject("UI", typeof(UIRoot)),
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera))]);
 		UnityPlayer.RegisterScene("Berg",
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("BergUI", typeof(BergUI)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)));
-		Scene("pveMisson", typeof(PveMission));
-		UnityPlayer.RegisterScene("eggWar",
+		UnityPlayer.RegisterScene("pveMisson", [
+			new SceneObject("PveMission", typeof(PveMission)),
+			new SceneObject("PveMission/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
+			new SceneObject("PveMission/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+			new SceneObject("PveMission/expNumLabel", typeof(UILabel), typeof(LabelNumAdd)),
+			.. Entries("PveMission/missionImagelist", 6, typeof(TweenScale)),
+			.. Entries("PveMission/missionButton", 6, typeof(BoxCollider), typeof(UISprite), typeof(MoneyDH)),
+			.. Entries("PveMission/moneyButton", 6, typeof(MoneyTishi)),
+			.. Entries("PveMission/tishiMission", 6, typeof(TishiMission), typeof(TweenScale), typeof(TweenScale)),
+			.. Entries("PveMission/moneyLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha)),
+			.. Entries("PveMission/expLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha)),
+			new SceneObject("PveMission/pointCont", typeof(PointCont)) { Links = { ["pveMisssion"] = "PveMission" } },
+			new SceneObject("PveMission/pointCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Entries("PveMission/pointCont/levelList", 3, typeof(UISprite)),
+			.. Entries("PveMission/pointCont/lockList", 3),
+			new SceneObject("PveMission/pointCont1", typeof(PointCont1)) { Links = { ["pveMisssion"] = "PveMission", ["BossCont"] = "PveMission/BossCont" } },
+			new SceneObject("PveMission/pointCont1/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Entries("PveMission/pointCont1/levelList", 3, typeof(UISprite)),
+			.. Entries("PveMission/pointCont1/lockList", 3),
+			.. Entries("PveMission/pointCont1/headlist", 5, typeof(PartsSkinCreator)),
+			.. Entries("PveMission/pointCont1/redioList", 5),
+			new SceneObject("PveMission/pointCont1/adUI", typeof(PveMissionAD)),
+			new SceneObject("PveMission/pointCont1/isLet", typeof(IsLet)),
+			new SceneObject("PveMission/pointCont1/isLet/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("PveMission/wearTishi", typeof(WearTishi)) { Inactive = true },
+			new SceneObject("PveMission/wearTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("PveMission/BossCont", typeof(BossContUI)) { Links = { ["pointCont1"] = "PveMission/pointCont1" } },
+			new SceneObject("PveMission/BossCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha))]);
+		UnityPlayer.RegisterScene("eggWar", [
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("egg2D", typeof(Egg2DUI)),
+			new SceneObject("egg2D/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
+			.. Entries("egg2D/headList", 5, typeof(PartsSkinCreator)),
+			.. Entries("egg2D/spriteList", 5, typeof(UISprite)),
+			new SceneObject("egg2D/dhEnd", typeof(EggDhEnd)) { Links = { ["egg2D"] = "egg2D" } },
+			new SceneObject("egg2D/dhEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
+			new SceneObject("egg2D/dhEnd/lossTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			.. Entries("egg2D/dhEnd/partsList", 5),
+			.. Entries("egg2D/dhEnd/startList", 5),
 			new SceneObject("edd3D", typeof(Egg3D)),
-			new SceneObject("eggConcel", typeof(EggConcel)),
-			new SceneObject("drag"));
-		UnityPlayer.RegisterScene("illustrations",
-			new SceneObject("Illustration", typeof(Illustration)),
-			new SceneObject("Illustration/moneyNum", typeof(UILabel), typeof(LabelNumAdd)));
-		UnityPlayer.RegisterScene("secretmill",
+			new SceneObject("eggConcel", typeof(EggConcel), typeof(TweenRotation)),
+			.. Entries("eggConcel/eggList", 5, typeof(TweenScale)),
+			new SceneObject("drag")]);
+		UnityPlayer.RegisterScene("illustrations", [
+			new SceneObject("Illustration", typeof(Illustration)) { Links = { ["itemPrefab"] = "Illustration/itemPanel/itemPrefab" } },
+			new SceneObject("Illustration/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+			.. Children("Illustration", typeof(UILabel), "robotName", "collectRate", "dialogName", "buffer", "rewardMoney", "rewardRmb", "nextTime", "nextTime2", "dialogDiamondsNum", "dialoggoldsNum", "rmbNum", "fullPartsReward", "illDailyReward", "sourceLabel"),
+			new SceneObject("Illustration/itemPanel", typeof(UIDraggablePanel), typeof(UIPanel)),
+			new SceneObject("Illustration/itemPanel/itemPrefab", typeof(RobotItem)),
+			.. Children("Illustration/itemPanel/itemPrefab", typeof(UILabel), "numLabel", "nameLabel", "rateLabel"),
+			new SceneObject("Illustration/itemPanel/itemPrefab/redPoint", typeof(UISprite)),
+			.. Entries("Illustration/iconQuality", 5),
+			.. Entries("Illustration/iconPart", 5, typeof(UISprite)),
+			.. Entries("Illustration/iconSprites", 25, typeof(UISprite)),
+			.. Entries("Illustration/bonusButton", 11, typeof(BonusButton)),
+			.. Each("Illustration/bonusButton", 11, "bonus", typeof(UILabel)),
+			new SceneObject("Illustration/collectRewardRobotIcons", typeof(CollectRewardRobotManager)),
+			.. Entries("Illustration/collectRewardRobotIcons/buttons", 5, typeof(CollectRewardRobotButton)),
+			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "percentum", typeof(UILabel)),
+			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "backFrame", typeof(UISprite)),
+			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "light", typeof(UISprite)),
+			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "partsParent", typeof(PartsSkinCreator)),
+			new SceneObject("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(CollectRewardRobotDialog)),
+			.. Children("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(UILabel), "titleText", "topText", "bufferText", "otherText", "buttonText", "rewardTitleText"),
+			.. Children("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(PartsSkinCreator), "partsCreator", "rewardPartsCreator")]);
+		UnityPlayer.RegisterScene("secretmill", [
 			new SceneObject("SecretMillRoot", typeof(SecretMill)),
+			.. Children("SecretMillRoot", typeof(UILabel), "rmbNum", "leftTime", "refreshNumLabel"),
 			new SceneObject("SecretMillRoot/dragPanel", typeof(UIPanel)),
+			new SceneObject("bjScreenPanel", typeof(StartBj)),
+			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("SecretMillRoot/goodsSource", typeof(InitSecretGood)),
+			.. Children("SecretMillRoot/goodsSource", typeof(UILabel), "pricelabel", "goodNum", "partName", "goodCountLabel", "expContLabel"),
+			.. Children("SecretMillRoot/goodsSource", typeof(UISprite), "goodType", "mainSprite", "chipSprite", "bergSprite", "sameSprite"),
+			new SceneObject("SecretMillRoot/goodsSource/partObj", typeof(PartsSkinCreator)),
 			new SceneObject("SecretMillRoot/buyTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
-			new SceneObject("UI"));
+			new SceneObject("UI")]);
 		// Fight scenes are named by GameResources.backgroundName (+"ld" on low-detail devices).
 		foreach (string fight in new[] { "vo", "pvp", "ic", "de", "fo", "st", "pl", "tu" })
 			foreach (string name in new[] { fight, fight + "ld" })
@@ -248,6 +384,33 @@ public static class GameStart
 		for (int i = 0; i < count; i++)
 			entries[i + 1] = new SceneObject(list + "/" + i, components);
 		return entries;
+	}
+
+	// children of one object, each named after the field of the object's script that uses it
+	static SceneObject[] Children(string parent, Type component, params string[] names)
+	{
+		return Array.ConvertAll(names, name => new SceneObject(parent + "/" + name, component));
+	}
+
+	// a child of the same name under each entry of a list
+	static SceneObject[] Each(string list, int count, string child, Type component)
+	{
+		SceneObject[] children = new SceneObject[count];
+		for (int i = 0; i < count; i++)
+			children[i] = new SceneObject(list + "/" + i + "/" + child, component);
+		return children;
+	}
+
+	// the home line-up: five robot slots (drop surfaces) under Home3D, each holding its robot "gameObject<i>" (drag item)
+	static SceneObject[] Slots()
+	{
+		SceneObject[] slots = new SceneObject[10];
+		for (int i = 0; i < 5; i++)
+		{
+			slots[2 * i] = new SceneObject("Home3D/robotPosion/" + i, typeof(DragDropSurface3D), typeof(BoxCollider), typeof(TweenPosition), typeof(TweenPosition)) { Links = { ["logic3D"] = "Home3D" } };
+			slots[2 * i + 1] = new SceneObject("Home3D/robotPosion/" + i + "/gameObject" + i, typeof(DragDropItem3D), typeof(BoxCollider)) { Links = { ["logic3D"] = "Home3D" } };
+		}
+		return slots;
 	}
 
 	static void Scene(string name, Type root)
