@@ -212,11 +212,19 @@ public static class GameStart
 			.. Entries("Logic/iconSprite", 3),
 			new SceneObject("UI", typeof(UIRoot)),
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera))]);
-		UnityPlayer.RegisterScene("Berg",
+		UnityPlayer.RegisterScene("Berg", [
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("BergUI", typeof(BergUI)),
-			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)));
+			.. Children("BergUI", typeof(UILabel), "fraLabel", "moneyNum"),
+			// the stat labels count up when a shard is fitted
+			.. new[] { "atkLabel", "defLabel", "hpLabel", "critLable" }.Select(label => new SceneObject("BergUI/" + label, typeof(UILabel), typeof(LabelNumAdd))),
+			new SceneObject("BergUI/c1", typeof(UISprite), typeof(TweenAlpha), typeof(TweenAlpha)),
+			new SceneObject("BergUI/c2", typeof(UISprite), typeof(TweenAlpha), typeof(TweenAlpha)),
+			new SceneObject("BergUI/BergButtonList"),
+			new SceneObject("BergUI/BergButtonList/0", typeof(Bergbutton)) { Links = { ["c1"] = "BergUI/c1", ["c2"] = "BergUI/c2" } },
+			new SceneObject("BergUI/BergButtonList/0/bergSprite", typeof(UISprite), typeof(TweenScale)),
+			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation))]);
 		UnityPlayer.RegisterScene("pveMisson", [
 			new SceneObject("PveMission", typeof(PveMission)),
 			new SceneObject("PveMission/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
