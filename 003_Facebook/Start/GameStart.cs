@@ -95,10 +95,25 @@ public static class GameStart
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)));
 		UnityPlayer.RegisterScene("storage", [
-			new SceneObject("Storage", typeof(Storage)),
+			new SceneObject("Storage", typeof(Storage)) { Links = { ["moneyLabel"] = "Storage/moneyDialog/moneyLabel", ["timeLabel"] = "Storage/rentMessage/timeLabel",
+				["cancelRendRmbLabel"] = "Storage/rentMessage/cancelRendRmbLabel", ["moneyToGetLabel"] = "Storage/moneyMessage/moneyToGetLabel",
+				["rentOvertimeLabel"] = "Storage/rentOverMessage/rentOvertimeLabel", ["rentOverTitleLabel"] = "Storage/rentOverMessage/rentOverTitleLabel", ["rentOverRmb"] = "Storage/rentOverMessage/rentOverRmb" } },
 			new SceneObject("Storage/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+			.. Children("Storage", typeof(UILabel), "powerLabel", "rentedLabel", "gemNum"),
+			// the rent price, the rental's countdown and cancel price, the earnings, and the early payout's wait and price
+			new SceneObject("Storage/moneyDialog"),
+			new SceneObject("Storage/moneyDialog/moneyLabel", typeof(UILabel)),
+			new SceneObject("Storage/rentMessage"),
+			.. Children("Storage/rentMessage", typeof(UILabel), "timeLabel", "cancelRendRmbLabel"),
+			new SceneObject("Storage/moneyMessage"),
+			new SceneObject("Storage/moneyMessage/moneyToGetLabel", typeof(UILabel)),
+			new SceneObject("Storage/rentOverMessage"),
+			.. Children("Storage/rentOverMessage", typeof(UILabel), "rentOvertimeLabel", "rentOverTitleLabel", "rentOverRmb"),
 			new SceneObject("Storage/itemPrefab", typeof(RobotItemStorage)),
+			new SceneObject("Storage/itemPrefab/numLabel", typeof(UILabel)),
+			new SceneObject("Storage/itemPrefab/renting", typeof(UISprite)),
 			.. Entries("Storage/itemPrefab/partsIcons", 5, typeof(UISprite)),
+			.. Entries("Storage/fractionrLabels", 3, typeof(UILabel)),
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("StorageAD", typeof(StorageAD))]);
