@@ -185,6 +185,8 @@ public static class GameStart
 			.. Children("PartReward2D/rewardParts", typeof(UISprite), "button1Sprite", "button1Bj", "button2Sprite", "button2Bj"),
 			new SceneObject("PartReward2D/rewardParts/adUi", typeof(RewardPartsAD)),
 			new SceneObject("PartReward2D/rewardParts/tweenO", typeof(TweenScale)),
+			// the robot draw's robot, copied under robotUI
+			new SceneObject("PartReward2D/rewardParts/deault", typeof(GameAvatarActor)) { Inactive = true },
 			new SceneObject("PartReward2D/rewardParts/rewardEnd", typeof(RewardEnd)) { Inactive = true, Links = { ["partReward2D"] = "PartReward2D", ["payUI"] = "PartReward2D/pai", ["rewardParts"] = "PartReward2D/rewardParts",
 				["lossMoneyLabel"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossMoneyLabel", ["lossExpLabel"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossExpLabel",
 				["lossMoodLabel"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossMoodLabel", ["lossPartLabel"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossPartLabel",
