@@ -255,6 +255,7 @@ public static class GameStart
 			new SceneObject("BergUI/BergButtonList"),
 			new SceneObject("BergUI/BergButtonList/0", typeof(Bergbutton)) { Links = { ["c1"] = "BergUI/c1", ["c2"] = "BergUI/c2" } },
 			new SceneObject("BergUI/BergButtonList/0/bergSprite", typeof(UISprite), typeof(TweenScale)),
+			.. Children("BergUI/BergButtonList/0", typeof(UILabel), "lvLabel", "banLevelLabel"),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation))]);
 		UnityPlayer.RegisterScene("pveMisson", [
 			new SceneObject("PveMission", typeof(PveMission)),
