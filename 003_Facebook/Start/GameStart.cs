@@ -95,10 +95,25 @@ public static class GameStart
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)));
 		UnityPlayer.RegisterScene("storage", [
-			new SceneObject("Storage", typeof(Storage)),
+			new SceneObject("Storage", typeof(Storage)) { Links = { ["moneyLabel"] = "Storage/moneyDialog/moneyLabel", ["timeLabel"] = "Storage/rentMessage/timeLabel",
+				["cancelRendRmbLabel"] = "Storage/rentMessage/cancelRendRmbLabel", ["moneyToGetLabel"] = "Storage/moneyMessage/moneyToGetLabel",
+				["rentOvertimeLabel"] = "Storage/rentOverMessage/rentOvertimeLabel", ["rentOverTitleLabel"] = "Storage/rentOverMessage/rentOverTitleLabel", ["rentOverRmb"] = "Storage/rentOverMessage/rentOverRmb" } },
 			new SceneObject("Storage/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+			.. Children("Storage", typeof(UILabel), "powerLabel", "rentedLabel", "gemNum"),
+			// the rent price, the rental's countdown and cancel price, the earnings, and the early payout's wait and price
+			new SceneObject("Storage/moneyDialog"),
+			new SceneObject("Storage/moneyDialog/moneyLabel", typeof(UILabel)),
+			new SceneObject("Storage/rentMessage"),
+			.. Children("Storage/rentMessage", typeof(UILabel), "timeLabel", "cancelRendRmbLabel"),
+			new SceneObject("Storage/moneyMessage"),
+			new SceneObject("Storage/moneyMessage/moneyToGetLabel", typeof(UILabel)),
+			new SceneObject("Storage/rentOverMessage"),
+			.. Children("Storage/rentOverMessage", typeof(UILabel), "rentOvertimeLabel", "rentOverTitleLabel", "rentOverRmb"),
 			new SceneObject("Storage/itemPrefab", typeof(RobotItemStorage)),
+			new SceneObject("Storage/itemPrefab/numLabel", typeof(UILabel)),
+			new SceneObject("Storage/itemPrefab/renting", typeof(UISprite)),
 			.. Entries("Storage/itemPrefab/partsIcons", 5, typeof(UISprite)),
+			.. Entries("Storage/fractionrLabels", 3, typeof(UILabel)),
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("StorageAD", typeof(StorageAD))]);
@@ -151,12 +166,46 @@ public static class GameStart
 			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi", typeof(WarActivityUI)) { Inactive = true },
 			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			.. Children("GameActivityRoot/TreasureIsLand/warTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel")]);
-		UnityPlayer.RegisterScene("PartRewardGame",
+		UnityPlayer.RegisterScene("PartRewardGame", [
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)) { Links = { ["reward2D"] = "PartReward2D" } },
 			new SceneObject("PartsRewardLogic/reward3D", typeof(PrintConcol)),
-			new SceneObject("PartReward2D", typeof(PartRewardUI)));
+			new SceneObject("PartsRewardLogic/reward3D/cameroObject", typeof(TweenPosition)),
+			new SceneObject("PartReward2D", typeof(PartRewardUI)),
+			.. Children("PartReward2D", typeof(UILabel), "rmbLabel", "moneyLabel", "endTime"),
+			new SceneObject("PartReward2D/white", typeof(TweenAlpha), typeof(TweenAlpha)) { Inactive = true },
+			new SceneObject("PartReward2D/pai", typeof(PaiUI)) { Inactive = true, Links = { ["rewardEnd"] = "PartReward2D/rewardParts/rewardEnd", ["rewardParts"] = "PartReward2D/rewardParts", ["lossTishi"] = "PartReward2D/rewardParts/rewardEnd/lossTishi" } },
+			new SceneObject("PartReward2D/pai/white2", typeof(TweenAlpha), typeof(TweenAlpha)),
+			new SceneObject("PartReward2D/rewardParts", typeof(RewardParts)) { Inactive = true },
+			.. Entries("PartReward2D/rewardParts/headList", 5, typeof(PartsSkinCreator), typeof(SpinParts)),
+			.. Entries("PartReward2D/rewardParts/spriteList", 5, typeof(UISprite)),
+			.. Children("PartReward2D/rewardParts", typeof(UILabel), "titleContLabel", "button1Label", "button2Label", "button1NumLabel", "button2NumLabel", "moneyNum", "rmbNum",
+				"freeTimeLabel", "freeTimeLabel2", "myFreeTimeLabel", "myfreeTimeLabel2", "tenLabel", "freeTishi1", "freeTishi2"),
+			.. Children("PartReward2D/rewardParts", typeof(UISprite), "button1Sprite", "button1Bj", "button2Sprite", "button2Bj"),
+			new SceneObject("PartReward2D/rewardParts/adUi", typeof(RewardPartsAD)),
+			new SceneObject("PartReward2D/rewardParts/tweenO", typeof(TweenScale)),
+			// the robot draw's robot, copied under robotUI
+			new SceneObject("PartReward2D/rewardParts/deault", typeof(GameAvatarActor)) { Inactive = true },
+			new SceneObject("PartReward2D/rewardParts/rewardEnd", typeof(RewardEnd)) { Inactive = true, Links = { ["partReward2D"] = "PartReward2D", ["payUI"] = "PartReward2D/pai", ["rewardParts"] = "PartReward2D/rewardParts",
+				["lossMoneyLabel"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossMoneyLabel", ["lossExpLabel"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossExpLabel",
+				["lossMoodLabel"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossMoodLabel", ["lossPartLabel"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossPartLabel",
+				["lossPartSprite"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossPartSprite" } },
+			.. Children("PartReward2D/rewardParts/rewardEnd", typeof(UILabel), "partsName", "partsName1", "moneyLabel", "moneyLabel2"),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/reNewS", typeof(UISprite)),
+			.. Entries("PartReward2D/rewardParts/rewardEnd/partsList", 5),
+			.. Entries("PartReward2D/rewardParts/rewardEnd/startList", 5),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/off", typeof(TweenPosition)),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
+			.. Children("PartReward2D/rewardParts/rewardEnd/partsQutily", typeof(UISprite), "cont", "ban"),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/partsQutily/label", typeof(UILabel)),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/lossTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)) { Inactive = true },
+			.. Children("PartReward2D/rewardParts/rewardEnd/lossTishi", typeof(UILabel), "lossMoneyLabel", "lossExpLabel", "lossMoodLabel", "lossPartLabel"),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/lossTishi/lossPartSprite", typeof(UISprite)),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject", typeof(RenewUI)) { Inactive = true },
+			.. Children("PartReward2D/rewardParts/rewardEnd/renewObject", typeof(UILabel), "tishiLabel", "partName", "b1Label", "rmbNum", "totalrmbNum"),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject/partO", typeof(PartsSkinCreator), typeof(TweenScale)),
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject/sp", typeof(UISprite), typeof(TweenPosition))]);
 		UnityPlayer.RegisterScene("unionWar", [
 			new SceneObject("UnionWarMap", typeof(UnionWarMap)) { Links = { ["warPersonItemPrefab"] = "UnionWarMap/warPersonListPanel/warPersonItemPrefab" } },
 			new SceneObject("UnionWarMap/lineButtonPrefab", typeof(UnionWarLineButton)),
@@ -194,11 +243,20 @@ public static class GameStart
 			.. Entries("Logic/iconSprite", 3),
 			new SceneObject("UI", typeof(UIRoot)),
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera))]);
-		UnityPlayer.RegisterScene("Berg",
+		UnityPlayer.RegisterScene("Berg", [
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("BergUI", typeof(BergUI)),
-			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)));
+			.. Children("BergUI", typeof(UILabel), "fraLabel", "moneyNum"),
+			// the stat labels count up when a shard is fitted
+			.. new[] { "atkLabel", "defLabel", "hpLabel", "critLable" }.Select(label => new SceneObject("BergUI/" + label, typeof(UILabel), typeof(LabelNumAdd))),
+			new SceneObject("BergUI/c1", typeof(UISprite), typeof(TweenAlpha), typeof(TweenAlpha)),
+			new SceneObject("BergUI/c2", typeof(UISprite), typeof(TweenAlpha), typeof(TweenAlpha)),
+			new SceneObject("BergUI/BergButtonList"),
+			new SceneObject("BergUI/BergButtonList/0", typeof(Bergbutton)) { Links = { ["c1"] = "BergUI/c1", ["c2"] = "BergUI/c2" } },
+			new SceneObject("BergUI/BergButtonList/0/bergSprite", typeof(UISprite), typeof(TweenScale)),
+			.. Children("BergUI/BergButtonList/0", typeof(UILabel), "lvLabel", "banLevelLabel"),
+			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation))]);
 		UnityPlayer.RegisterScene("pveMisson", [
 			new SceneObject("PveMission", typeof(PveMission)),
 			new SceneObject("PveMission/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
