@@ -25,7 +25,7 @@ public static class GameStart
 		UnityPlayer.RegisterScene("startGame2", new SceneObject("StartLogic", typeof(StartLogic)));
 		foreach (string home in new[] { "home", "homeNoon", "homeNight" })
 			UnityPlayer.RegisterScene(home, [
-				new SceneObject("myHome", typeof(Home)) { Links = { ["homeLogic"] = "homeMain2D" } },
+				new SceneObject("myHome", typeof(Home)) { Links = { ["homeLogic"] = "homeMain2D", ["uiCamero"] = "Home3D/camero" } },
 				.. Entries("myHome/newList", 10),
 				.. Entries("myHome/changeLabelList", 3, typeof(UILabel)),
 				new SceneObject("myHome/rankShow", typeof(ShowDhRank)),

@@ -130,8 +130,8 @@ namespace UnityEngine
 		}
 
 		// inspector wiring: null serialized fields of GameObject/component type point at the child named after the
-		// field, or a carrier in the pool, or get a blank child named after the field; arrays and lists get their
-		// entries (below); strings ""
+		// field, or a carrier in the pool (not for a game script's UI widgets), or get a blank child named after the
+		// field; arrays and lists get their entries (below); strings ""
 		internal static void Wire(Component c, List<GameObject> pool, HashSet<Type> wiring)
 		{
 			foreach (FieldInfo f in Fields(c.GetType(), false))
@@ -147,7 +147,8 @@ namespace UnityEngine
 				{
 					Transform named = c.transform.Find(f.Name);
 					Component found = named != null ? named.gameObject.GetComponent(ft) : null;
-					if (found == null) foreach (GameObject go in pool)
+					// a game script's widget, tween or panel (the UI library's types) is its own, not another one of the scene's
+					if (found == null && (ft.Assembly == c.GetType().Assembly || ft.Assembly.GetName().Name != "NGUI")) foreach (GameObject go in pool)
 						foreach (Transform t in go.transform.Tree())
 							foreach (Component k in t.gameObject.components) if (found == null && k != c && ft.IsInstanceOfType(k)) found = k;
 					if (found == null && !ft.IsAbstract && !wiring.Contains(ft))
