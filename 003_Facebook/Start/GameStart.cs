@@ -16,12 +16,14 @@ public static class GameStart
 	/// </summary>
 	public static void RegisterScenes()
 	{
-		UnityPlayer.RegisterScene("logo",
+		UnityPlayer.RegisterScene("logo", [
 			new SceneObject("TotalLogo", typeof(TotalLogo)),
+			new SceneObject("TotalLogo/versionLabel", typeof(UILabel)),
+			.. Bar("TotalLogo/loadingBar"),
 			new SceneObject("ResourceLoader", typeof(ResourceLoader)),
 			new SceneObject("LogoLogic", typeof(LogoLogic)) { Disabled = true },
-			new SceneObject("PartSkinLoader", typeof(PartSkinLoader)));
-		UnityPlayer.RegisterScene("load", new SceneObject("Load", typeof(Load)));
+			new SceneObject("PartSkinLoader", typeof(PartSkinLoader))]);
+		UnityPlayer.RegisterScene("load", [new SceneObject("Load", typeof(Load)), new SceneObject("Load/fightMessage", typeof(UILabel)), .. Bar("Load/loadingBar")]);
 		UnityPlayer.RegisterScene("startGame2", new SceneObject("StartLogic", typeof(StartLogic)));
 		foreach (string home in new[] { "home", "homeNoon", "homeNight" })
 			UnityPlayer.RegisterScene(home, [
@@ -467,6 +469,13 @@ public static class GameStart
 	static SceneObject[] Children(string parent, Type component, params string[] names)
 	{
 		return Array.ConvertAll(names, name => new SceneObject(parent + "/" + name, component));
+	}
+
+	// the loading bar: its step text, the progress bar with its light, and the activity bar
+	static SceneObject[] Bar(string path)
+	{
+		return [new SceneObject(path, typeof(LoadingBar)), new SceneObject(path + "/messageLabel", typeof(UILabel)),
+			.. Children(path, typeof(UISprite), "processBar1", "light1", "lightBar", "processBar2", "light2")];
 	}
 
 	// a child of the same name under each entry of a list
