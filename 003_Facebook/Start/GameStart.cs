@@ -36,6 +36,8 @@ public static class GameStart
 				.. Children("myHome/rankShow", typeof(UISprite), "leagueS", "jian"),
 				new SceneObject("myHome/rankShow/leagueNum", typeof(UILabel), typeof(TweenScale)),
 				new SceneObject("myHome/taskTishi", typeof(TweenScale)),
+				.. Entries("myHome/taskLabelList", 2, typeof(UILabel)),
+				.. Entries("myHome/taskBgList", 3, typeof(UISprite)),
 				new SceneObject("myHome/newRobotCont", typeof(UISprite)),
 				new SceneObject("myHome/down"),
 				new SceneObject("myHome/down/tween", typeof(TweenPosition), typeof(TweenPosition)),
