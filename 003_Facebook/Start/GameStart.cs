@@ -16,25 +16,33 @@ public static class GameStart
 	/// </summary>
 	public static void RegisterScenes()
 	{
-		UnityPlayer.RegisterScene("logo",
+		UnityPlayer.RegisterScene("logo", [
 			new SceneObject("TotalLogo", typeof(TotalLogo)),
+			new SceneObject("TotalLogo/versionLabel", typeof(UILabel)),
+			.. Bar("TotalLogo/loadingBar"),
 			new SceneObject("ResourceLoader", typeof(ResourceLoader)),
 			new SceneObject("LogoLogic", typeof(LogoLogic)) { Disabled = true },
-			new SceneObject("PartSkinLoader", typeof(PartSkinLoader)));
-		UnityPlayer.RegisterScene("load", new SceneObject("Load", typeof(Load)));
+			new SceneObject("PartSkinLoader", typeof(PartSkinLoader))]);
+		UnityPlayer.RegisterScene("load", [new SceneObject("Load", typeof(Load)), new SceneObject("Load/fightMessage", typeof(UILabel)), .. Bar("Load/loadingBar")]);
 		UnityPlayer.RegisterScene("startGame2", new SceneObject("StartLogic", typeof(StartLogic)));
 		foreach (string home in new[] { "home", "homeNoon", "homeNight" })
 			UnityPlayer.RegisterScene(home, [
 				new SceneObject("myHome", typeof(Home)) { Links = { ["homeLogic"] = "homeMain2D", ["uiCamero"] = "Home3D/camero" } },
 				.. Entries("myHome/newList", 10),
 				.. Entries("myHome/changeLabelList", 3, typeof(UILabel)),
+				.. Children("myHome", typeof(UILabel), "homeLevel", "cupNum", "moneyNum", "rmbNum", "expNum", "requair", "projectTime", "updateLevelLabel", "levelHomeTishiLabel", "updateLevelPartsLabel", "homeNameLabel", "myGuildName", "rewardNum", "bersL"),
+				.. Children("myHome", typeof(UISprite), "homeExpSprite", "updateLevel", "updateRedTip", "pokedexRedTip", "myCupIcon", "rewardSprite1", "rewardSprite2", "activityS", "pvpS", "worldS", "bersS"),
 				new SceneObject("myHome/rankShow", typeof(ShowDhRank)),
+				.. Children("myHome/rankShow", typeof(UISprite), "leagueS", "jian"),
 				new SceneObject("myHome/rankShow/leagueNum", typeof(UILabel), typeof(TweenScale)),
 				new SceneObject("myHome/taskTishi", typeof(TweenScale)),
+				.. Entries("myHome/taskLabelList", 2, typeof(UILabel)),
+				.. Entries("myHome/taskBgList", 3, typeof(UISprite)),
 				new SceneObject("myHome/newRobotCont", typeof(UISprite)),
 				new SceneObject("myHome/down"),
 				new SceneObject("myHome/down/tween", typeof(TweenPosition), typeof(TweenPosition)),
 				.. Entries("myHome/timeCueList", 3, typeof(TimeCue), typeof(TweenScale)),
+				.. Each("myHome/timeCueList", 3, "rmbLabel", typeof(UILabel)),
 				.. Entries("myHome/wearCueList", 3, typeof(WearCue)),
 				new SceneObject("homeMain2D", typeof(HomeLogic)) { Links = { ["Home"] = "myHome" } },
 				new SceneObject("Home3D", typeof(HomeRobotManager)),
@@ -46,28 +54,43 @@ public static class GameStart
 				.. Slots(),
 				.. Entries("Home3D/robotObjectList", 5),
 				.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
+				.. Each("Home3D/taiList", 5, "wearLabel", typeof(UILabel)),
+				.. Each("Home3D/taiList", 5, "timeLabel", typeof(UILabel)),
+				.. Each("Home3D/taiList", 5, "wearsprite", typeof(UISprite)),
+				.. Each("Home3D/taiList", 5, "timesprite", typeof(UISprite)),
 				.. Entries("Home3D/vTai", 5),
 				.. Entries("Home3D/vacancyPosion", 5),
 				.. Entries("Home3D/ui", 5),
 				.. Entries("Home3D/fractionCueList", 5, typeof(FractionCue)),
+				.. Each("Home3D/fractionCueList", 5, "num", typeof(UILabel)),
+				.. Each("Home3D/fractionCueList", 5, "robotLevel", typeof(UILabel)),
 				.. Entries("Home3D/showDhList", 5, typeof(RobotShowDh)),
 				new SceneObject("repairMan", typeof(RepairManager)),
 				new SceneObject("bjScreenPanel", typeof(StartBj)),
 				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 				new SceneObject("HomeTotalLogic", typeof(HomeTotalLogic))]);
-		UnityPlayer.RegisterScene("radar",
+		UnityPlayer.RegisterScene("radar", [
 			new SceneObject("RadarManage", typeof(RadarManage)),
-			new SceneObject("RadarManage/loadLine", typeof(TweenAlpha)));
+			.. Children("RadarManage", typeof(UILabel), "searchMoneyLabel", "radarRightLabel", "moneyLabel", "leagueNum"),
+			.. Children("RadarManage", typeof(UISprite), "arrrowBtnSprite", "leagueCup"),
+			.. Children("RadarManage", typeof(UIButton), "backBtn", "searchBtn"),
+			new SceneObject("RadarManage/loadLine", typeof(TweenAlpha))]);
 		foreach (string other in new[] { "otherPlayer", "otherPlayerNoon", "otherPlayerNight" })
 			UnityPlayer.RegisterScene(other, [
 				new SceneObject("OtherPlayer", typeof(OtherPlayer)),
+				.. Children("OtherPlayer", typeof(UILabel), "cupLabel", "renewMoneyLabel", "winCupnum", "lossCupNum", "oneMoneyNum", "twoMoneyNum", "threeMoneyNum", "bergNum", "chipNum", "level", "myname", "stateTitle", "sameNameBuffTipLabel", "sameQualityBuffTipLabel", "powerNum", "cupNameLabel", "protectTimeLabel", "othGuildName", "pvpFieldName", "moneyNunLabel", "projectLabel", "backLabel", "getResourceLabel", "giveupTips"),
+				.. Children("OtherPlayer", typeof(UISprite), "sameNameBuff", "sameQualityBuff", "pvpFieldSprite", "otherCupIcon"),
 				new SceneObject("OtherPlayer/invUI", typeof(IniveUI)),
+				new SceneObject("OtherPlayer/invUI/contLabel", typeof(UILabel)),
 				new SceneObject("OtherPlayer/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 				.. Entries("OtherPlayer/expNumList", 3, typeof(UILabel)),
 				.. Entries("OtherPlayer/robotIconList", 3, typeof(UISprite)),
 				.. Entries("OtherPlayer/robotNumList", 3, typeof(UILabel)),
 				.. Entries("OtherPlayer/contList", 4, typeof(UILabel)),
 				.. Entries("OtherPlayer/qualityList", 5, typeof(UISprite), typeof(pIconUI)),
+				.. Each("OtherPlayer/qualityList", 5, "cont", typeof(UISprite)),
+				.. Each("OtherPlayer/qualityList", 5, "ban", typeof(UISprite)),
+				.. Each("OtherPlayer/qualityList", 5, "label", typeof(UILabel)),
 				.. Entries("OtherPlayer/weaponBuffBtns", 3),
 				.. Entries("OtherPlayer/weaponBuffs", 3, typeof(UISprite)),
 				.. Entries("OtherPlayer/weaponBuffTips", 3),
@@ -83,8 +106,14 @@ public static class GameStart
 				.. Slots(),
 				.. Entries("Home3D/robotObjectList", 5),
 				.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
+				.. Each("Home3D/taiList", 5, "wearLabel", typeof(UILabel)),
+				.. Each("Home3D/taiList", 5, "timeLabel", typeof(UILabel)),
+				.. Each("Home3D/taiList", 5, "wearsprite", typeof(UISprite)),
+				.. Each("Home3D/taiList", 5, "timesprite", typeof(UISprite)),
 				.. Entries("Home3D/ui", 5),
 				.. Entries("Home3D/fractionCueList", 5, typeof(FractionCue)),
+				.. Each("Home3D/fractionCueList", 5, "num", typeof(UILabel)),
+				.. Each("Home3D/fractionCueList", 5, "robotLevel", typeof(UILabel)),
 				new SceneObject("bjScreenPanel", typeof(StartBj)),
 				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha))]);
 		UnityPlayer.RegisterScene("assemble",
@@ -309,17 +338,26 @@ public static class GameStart
 			new SceneObject("PveMission/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("PveMission/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
 			new SceneObject("PveMission/expNumLabel", typeof(UILabel), typeof(LabelNumAdd)),
+			.. Children("PveMission", typeof(UILabel), "getMoreTipCount", "totalStartLabel", "totalMoneyLabel", "totalExpLabel", "buttonText"),
+			.. Children("PveMission", typeof(UISprite), "getMoreTipIcon", "bjSprite", "fieldIcon", "buttonBjSprite"),
+			.. Children("PveMission", typeof(GetMoneyDh), "getMoneyDh", "getExpDH"),
 			.. Entries("PveMission/missionImagelist", 6, typeof(TweenScale)),
 			.. Entries("PveMission/missionButton", 6, typeof(BoxCollider), typeof(UISprite), typeof(MoneyDH)),
 			.. Entries("PveMission/moneyButton", 6, typeof(MoneyTishi)),
 			.. Entries("PveMission/tishiMission", 6, typeof(TishiMission), typeof(TweenScale), typeof(TweenScale)),
+			.. Each("PveMission/tishiMission", 6, "levelNum", typeof(UILabel)),
+			.. Each("PveMission/tishiMission", 6, "getMoneyLabel", typeof(UILabel)),
+			.. Each("PveMission/tishiMission", 6, "getExpLabel", typeof(UILabel)),
+			.. Each("PveMission/tishiMission", 6, "fillTimeLabel", typeof(UILabel)),
 			.. Entries("PveMission/moneyLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha)),
 			.. Entries("PveMission/expLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha)),
 			new SceneObject("PveMission/pointCont", typeof(PointCont)) { Links = { ["pveMisssion"] = "PveMission" } },
+			.. Children("PveMission/pointCont", typeof(UILabel), "pointName", "levelNum", "wearNum", "passRewardLabel", "moneyNum", "exppoolNum", "homeExpNum", "expHomeLevel", "rmbLabel", "starLevelLabel", "pveLevelTip"),
 			new SceneObject("PveMission/pointCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			.. Entries("PveMission/pointCont/levelList", 3, typeof(UISprite)),
 			.. Entries("PveMission/pointCont/lockList", 3),
 			new SceneObject("PveMission/pointCont1", typeof(PointCont1)) { Links = { ["pveMisssion"] = "PveMission", ["BossCont"] = "PveMission/BossCont" } },
+			.. Children("PveMission/pointCont1", typeof(UILabel), "warNumLabel", "pointName", "levelNum", "wearNum", "passRewardLabel", "moneyNum", "exppoolNum", "homeExpNum", "expHomeLevel", "rmbLabel", "starLevelLabel", "pname", "pveLevelTip"),
 			new SceneObject("PveMission/pointCont1/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			.. Entries("PveMission/pointCont1/levelList", 3, typeof(UISprite)),
 			.. Entries("PveMission/pointCont1/lockList", 3),
@@ -329,8 +367,18 @@ public static class GameStart
 			new SceneObject("PveMission/pointCont1/isLet", typeof(IsLet)),
 			new SceneObject("PveMission/pointCont1/isLet/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			new SceneObject("PveMission/wearTishi", typeof(WearTishi)) { Inactive = true },
+			.. Children("PveMission/wearTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel"),
 			new SceneObject("PveMission/wearTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("PveMission/setPvpFieldDialog", typeof(SetPvpFieldDialog)),
+			.. Children("PveMission/setPvpFieldDialog", typeof(UILabel), "message", "buttonLabel"),
+			new SceneObject("PveMission/pveDiamondUI", typeof(PveDiamond)),
+			new SceneObject("PveMission/pveDiamondUI/aboveProcess", typeof(UISprite)),
+			new SceneObject("PveMission/pveDiamondUI/stars", typeof(UILabel)),
+			new SceneObject("PveMission/pveDiamondUI/buttonPrefab", typeof(PveDiamondButton)),
+			.. Children("PveMission/pveDiamondUI/buttonPrefab", typeof(UILabel), "starNumLabel", "diamondNumLabel"),
+			.. Children("PveMission/pveDiamondUI/buttonPrefab", typeof(UISprite), "lightSprite", "getSprite", "backSprite"),
 			new SceneObject("PveMission/BossCont", typeof(BossContUI)) { Links = { ["pointCont1"] = "PveMission/pointCont1" } },
+			.. Children("PveMission/BossCont", typeof(UILabel), "nameLabel", "robotContLabel", "bufferContLabel"),
 			new SceneObject("PveMission/BossCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha))]);
@@ -341,8 +389,13 @@ public static class GameStart
 			new SceneObject("egg2D/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
 			.. Entries("egg2D/headList", 5, typeof(PartsSkinCreator)),
 			.. Entries("egg2D/spriteList", 5, typeof(UISprite)),
+			.. Children("egg2D", typeof(UILabel), "moneyNum", "rmbNum", "reWardNum", "partLabel"),
 			new SceneObject("egg2D/dhEnd", typeof(EggDhEnd)) { Links = { ["egg2D"] = "egg2D" } },
+			.. Children("egg2D/dhEnd", typeof(UILabel), "partsName", "partsName1", "lossMoneyLabel", "lossExpLabel", "lossMoodLabel", "lossPartLabel", "moneyLabel"),
+			new SceneObject("egg2D/dhEnd/lossPartSprite", typeof(UISprite)),
 			new SceneObject("egg2D/dhEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
+			.. Children("egg2D/dhEnd/partsQutily", typeof(UISprite), "cont", "ban"),
+			new SceneObject("egg2D/dhEnd/partsQutily/label", typeof(UILabel)),
 			new SceneObject("egg2D/dhEnd/lossTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			.. Entries("egg2D/dhEnd/partsList", 5),
 			.. Entries("egg2D/dhEnd/startList", 5),
@@ -523,6 +576,13 @@ public static class GameStart
 	static SceneObject[] Children(string parent, Type component, params string[] names)
 	{
 		return Array.ConvertAll(names, name => new SceneObject(parent + "/" + name, component));
+	}
+
+	// the loading bar: its step text, the progress bar with its light, and the activity bar
+	static SceneObject[] Bar(string path)
+	{
+		return [new SceneObject(path, typeof(LoadingBar)), new SceneObject(path + "/messageLabel", typeof(UILabel)),
+			.. Children(path, typeof(UISprite), "processBar1", "light1", "lightBar", "processBar2", "light2")];
 	}
 
 	// a child of the same name under each entry of a list
