@@ -357,7 +357,7 @@ public class BuyManage : MonoBehaviour
     public void AlipayOpenUrl(string url, string orderId)
     {
         aliOrderId = orderId;
-        TotalLogic.onceSendBugMessage(PayChannel.WP);
+        TotalLogic.onceSendBugMessage(PayChannel.ALI);
         OpenCheck();
         if (!GameSetting.BuyRMBState)
         {
