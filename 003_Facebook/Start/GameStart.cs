@@ -44,7 +44,7 @@ public static class GameStart
 				new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
 				new SceneObject("Home3D/robotPosion"),
 				.. Slots(),
-				.. Entries("Home3D/robotObjectList", 5),
+				.. Entries("Home3D/robotObjectList", 5, typeof(TweenPosition), typeof(TweenPosition)),
 				.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
 				.. Entries("Home3D/vTai", 5),
 				.. Entries("Home3D/vacancyPosion", 5),
