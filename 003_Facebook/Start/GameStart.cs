@@ -114,6 +114,10 @@ public static class GameStart
 			new SceneObject("Storage/itemPrefab/renting", typeof(UISprite)),
 			.. Entries("Storage/itemPrefab/partsIcons", 5, typeof(UISprite)),
 			.. Entries("Storage/fractionrLabels", 3, typeof(UILabel)),
+			// the chosen robot's shard icon, copied once per shard with its picture and level
+			new SceneObject("Storage/bergPrefab", typeof(StorageBergUI)),
+			new SceneObject("Storage/bergPrefab/bergsprite", typeof(UISprite)),
+			new SceneObject("Storage/bergPrefab/bergLevel", typeof(UILabel)),
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("StorageAD", typeof(StorageAD))]);
