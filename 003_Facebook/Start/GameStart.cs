@@ -109,6 +109,8 @@ public static class GameStart
 			new SceneObject("Storage/moneyMessage/moneyToGetLabel", typeof(UILabel)),
 			new SceneObject("Storage/rentOverMessage"),
 			.. Children("Storage/rentOverMessage", typeof(UILabel), "rentOvertimeLabel", "rentOverTitleLabel", "rentOverRmb"),
+			// the rows' scroll panel: it slides to a robot whose earnings wait, clipping as it moves
+			new SceneObject("Storage/itemPanel", typeof(UIPanel), typeof(UIDraggablePanel)),
 			new SceneObject("Storage/itemPrefab", typeof(RobotItemStorage)),
 			new SceneObject("Storage/itemPrefab/numLabel", typeof(UILabel)),
 			new SceneObject("Storage/itemPrefab/renting", typeof(UISprite)),
