@@ -35,12 +35,17 @@ public static class GameStart
 				new SceneObject("myHome/down"),
 				new SceneObject("myHome/down/tween", typeof(TweenPosition), typeof(TweenPosition)),
 				.. Entries("myHome/timeCueList", 3, typeof(TimeCue), typeof(TweenScale)),
+				// each repair cue's own gem price (written every frame while its robot is repaired)
+				.. Each("myHome/timeCueList", 3, "rmbLabel", typeof(UILabel)),
 				.. Entries("myHome/wearCueList", 3, typeof(WearCue)),
 				new SceneObject("homeMain2D", typeof(HomeLogic)) { Links = { ["Home"] = "myHome" } },
 				new SceneObject("Home3D", typeof(HomeRobotManager)),
 				.. Entries("Home3D/handDhList", 2),
 				new SceneObject("Home3D/light", typeof(Light)),
 				new SceneObject("Home3D/playerPrefab", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)),
+				// the robot's repair-done effect, found by its name, shown when a repair is paid off
+				new SceneObject("Home3D/playerPrefab/effectBase"),
+				new SceneObject("Home3D/playerPrefab/effectBase/shengji") { Inactive = true },
 				new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
 				new SceneObject("Home3D/robotPosion"),
 				.. Slots(),
