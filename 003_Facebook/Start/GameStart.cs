@@ -122,7 +122,10 @@ public static class GameStart
 		UnityPlayer.RegisterScene("assemble",
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
-			new SceneObject("Logic", typeof(Logic)),
+			new SceneObject("Logic", typeof(Logic)) { Links = { ["bjNext"] = "bjNextRobot" } },
+			// the next robot's fade: out before the switch, in once the new robot's parts are on (found by name)
+			new SceneObject("bjNextRobot", typeof(StartBj)),
+			new SceneObject("bjNextRobot/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("UI", typeof(UIRoot)),
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)));
@@ -331,7 +334,10 @@ public static class GameStart
 		UnityPlayer.RegisterScene("Berg", [
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
-			new SceneObject("BergUI", typeof(BergUI)),
+			new SceneObject("BergUI", typeof(BergUI)) { Links = { ["bjNext"] = "bjNextRobot" } },
+			// the next robot's fade: out before the switch, in once the new robot's parts are on (found by name)
+			new SceneObject("bjNextRobot", typeof(StartBj)),
+			new SceneObject("bjNextRobot/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			.. Children("BergUI", typeof(UILabel), "fraLabel", "moneyNum"),
 			// the stat labels count up when a shard is fitted
 			.. new[] { "atkLabel", "defLabel", "hpLabel", "critLable" }.Select(label => new SceneObject("BergUI/" + label, typeof(UILabel), typeof(LabelNumAdd))),
