@@ -49,10 +49,13 @@ public static class GameStart
 				.. Entries("Home3D/handDhList", 2),
 				new SceneObject("Home3D/light", typeof(Light)),
 				new SceneObject("Home3D/playerPrefab", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)),
+				// the robot's repair-done effect, found by its name, shown when a repair is paid off
+				new SceneObject("Home3D/playerPrefab/effectBase"),
+				new SceneObject("Home3D/playerPrefab/effectBase/shengji") { Inactive = true },
 				new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
 				new SceneObject("Home3D/robotPosion"),
 				.. Slots(),
-				.. Entries("Home3D/robotObjectList", 5),
+				.. Entries("Home3D/robotObjectList", 5, typeof(TweenPosition), typeof(TweenPosition)),
 				.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
 				.. Each("Home3D/taiList", 5, "wearLabel", typeof(UILabel)),
 				.. Each("Home3D/taiList", 5, "timeLabel", typeof(UILabel)),
@@ -119,7 +122,10 @@ public static class GameStart
 		UnityPlayer.RegisterScene("assemble",
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
-			new SceneObject("Logic", typeof(Logic)),
+			new SceneObject("Logic", typeof(Logic)) { Links = { ["bjNext"] = "bjNextRobot" } },
+			// the next robot's fade: out before the switch, in once the new robot's parts are on (found by name)
+			new SceneObject("bjNextRobot", typeof(StartBj)),
+			new SceneObject("bjNextRobot/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("UI", typeof(UIRoot)),
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera)),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)));
@@ -138,11 +144,17 @@ public static class GameStart
 			new SceneObject("Storage/moneyMessage/moneyToGetLabel", typeof(UILabel)),
 			new SceneObject("Storage/rentOverMessage"),
 			.. Children("Storage/rentOverMessage", typeof(UILabel), "rentOvertimeLabel", "rentOverTitleLabel", "rentOverRmb"),
+			// the rows' scroll panel: it slides to a robot whose earnings wait, clipping as it moves
+			new SceneObject("Storage/itemPanel", typeof(UIPanel), typeof(UIDraggablePanel)),
 			new SceneObject("Storage/itemPrefab", typeof(RobotItemStorage)),
 			new SceneObject("Storage/itemPrefab/numLabel", typeof(UILabel)),
 			new SceneObject("Storage/itemPrefab/renting", typeof(UISprite)),
 			.. Entries("Storage/itemPrefab/partsIcons", 5, typeof(UISprite)),
 			.. Entries("Storage/fractionrLabels", 3, typeof(UILabel)),
+			// the chosen robot's shard icon, copied once per shard with its picture and level
+			new SceneObject("Storage/bergPrefab", typeof(StorageBergUI)),
+			new SceneObject("Storage/bergPrefab/bergsprite", typeof(UISprite)),
+			new SceneObject("Storage/bergPrefab/bergLevel", typeof(UILabel)),
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("StorageAD", typeof(StorageAD))]);
@@ -323,7 +335,10 @@ public static class GameStart
 		UnityPlayer.RegisterScene("Berg", [
 			new SceneObject("bjScreenPanel", typeof(StartBj)),
 			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
-			new SceneObject("BergUI", typeof(BergUI)),
+			new SceneObject("BergUI", typeof(BergUI)) { Links = { ["bjNext"] = "bjNextRobot" } },
+			// the next robot's fade: out before the switch, in once the new robot's parts are on (found by name)
+			new SceneObject("bjNextRobot", typeof(StartBj)),
+			new SceneObject("bjNextRobot/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
 			.. Children("BergUI", typeof(UILabel), "fraLabel", "moneyNum"),
 			// the stat labels count up when a shard is fitted
 			.. new[] { "atkLabel", "defLabel", "hpLabel", "critLable" }.Select(label => new SceneObject("BergUI/" + label, typeof(UILabel), typeof(LabelNumAdd))),
