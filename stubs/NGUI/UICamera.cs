@@ -38,19 +38,10 @@ public class UICamera : MonoBehaviour
 public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate (GameObject go);
-	public delegate void BoolDelegate (GameObject go, bool state);
-	public delegate void VectorDelegate (GameObject go, Vector2 delta);
-	public delegate void ObjectDelegate (GameObject go, GameObject draggedObject);
 
 	public VoidDelegate onClick;
-	public BoolDelegate onPress;
-	public VectorDelegate onDrag;
-	public ObjectDelegate onDrop;
 
 	void OnClick () { if (onClick != null) onClick(gameObject); }
-	void OnPress (bool isPressed) { if (onPress != null) onPress(gameObject, isPressed); }
-	void OnDrag (Vector2 delta) { if (onDrag != null) onDrag(gameObject, delta); }
-	void OnDrop (GameObject go) { if (onDrop != null) onDrop(gameObject, go); }
 
 	static public UIEventListener Get (GameObject go)
 	{
