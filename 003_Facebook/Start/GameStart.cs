@@ -702,7 +702,11 @@ public static class GameStart
 				UnityPlayer.Frame();
 				break;
 			case "type":
-				target.GetComponent<UIInput>().value = words.Length > 2 ? words[2] : "";
+				UIInput input = target.GetComponent<UIInput>();
+				if (input == null)
+					Console.WriteLine("no input at " + words[1]);
+				else
+					input.value = words.Length > 2 ? words[2] : "";
 				break;
 			case "call":
 				string[] call = (words.Length > 2 ? words[2] : "").Split(' ', 2);
@@ -713,14 +717,16 @@ public static class GameStart
 				UnityPlayer.Frame();
 				break;
 			case "drag":
-				// as NGUI delivers a drag: press, drag, then on release the drop on the object under the touch
+				// as NGUI delivers a drag: press, drag (held for a few frames, as a finger takes its time), then
+				// over the target the release and the drop of the dragged object on the target
 				GameObject onto = UnityPlayer.FindPath(words.Length > 2 ? words[2] : "");
 				UICamera.lastHit = new RaycastHit { collider = target.GetComponent<Collider>() ?? target.AddComponent<BoxCollider>() };
 				UICamera.Notify(target, "OnPress", true);
 				UICamera.Notify(target, "OnDrag", Vector2.zero);
+				UnityPlayer.RunFrames(6);
 				UICamera.lastHit = new RaycastHit { collider = onto == null ? null : onto.GetComponent<Collider>() ?? onto.AddComponent<BoxCollider>() };
-				UICamera.Notify(onto, "OnDrop", target);
 				UICamera.Notify(target, "OnPress", false);
+				UICamera.Notify(onto, "OnDrop", target);
 				UnityPlayer.Frame();
 				break;
 			case "touch":
