@@ -483,12 +483,18 @@ public static class GameStart
 					new SceneObject("FightSceneManager/ui/teachUI/centerLabel", typeof(UILabel), typeof(Animation)),
 					new SceneObject("FightSceneManager/ui/endUI", typeof(WarEndUI)),
 					new SceneObject("FightSceneManager/ui/endUI/titleLabel", typeof(UILabel)),
+					// the end screen's three stars, each switched on by ShowStar
+					new SceneObject("FightSceneManager/ui/endUI/stars"),
+					.. new[] { 0, 1, 2 }.Select(i => new SceneObject("FightSceneManager/ui/endUI/stars/" + i, typeof(UISprite)) { Inactive = true }),
 					new SceneObject("FightSceneManager/ui/endUI/tweenObject", typeof(TweenPosition)),
 					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel", typeof(PveEnd)),
 					.. Children("FightSceneManager/ui/endUI/pveEndPanel", typeof(UILabel), "failContLabel", "starNum", "eggNum", "expHomeLevel", "reward2MoneyAdd", "reward2MoneyTotal", "reward2ExpAdd", "reward2ExpTotal"),
 					.. Children("FightSceneManager/ui/endUI/pveEndPanel", typeof(UISprite), "expHomeLevelbj", "eggSprite"),
 					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/pveWinUi", typeof(PVEWinUI)),
 					.. Children("FightSceneManager/ui/endUI/pveEndPanel/pveWinUi", typeof(UILabel), "titleLabel", "messageLabel"),
+					// a point's three stars and their locks (ShowReward2 releases the lock of the next star, passLevel 0-2)
+					.. Entries("FightSceneManager/ui/endUI/pveEndPanel/pveWinUi/starSprites", 3, typeof(UISprite)),
+					.. Entries("FightSceneManager/ui/endUI/pveEndPanel/pveWinUi/lockSprites", 3, typeof(UISprite), typeof(TweenAlpha), typeof(TweenPosition)),
 					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
 					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/expNum", typeof(UILabel), typeof(LabelNumAdd)),
 					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/expPartNum", typeof(UILabel), typeof(LabelNumAdd)),
