@@ -508,6 +508,14 @@ public static class GameStart
 					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/cupNumAttacker", typeof(UILabel), typeof(LabelNumAdd)),
 					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/cupNumDefender", typeof(UILabel), typeof(LabelNumAdd)),
 					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/expHomeExps", typeof(UILabel), typeof(LabelNumAdd)),
+					// the won medals' and chips' icon templates, cloned per reward with their level and counting number
+					.. new[] { "aBerg", "dBerg" }.SelectMany(berg => (SceneObject[])[
+						new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/" + berg, typeof(UISprite)),
+						new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/" + berg + "/level", typeof(UILabel)),
+						new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/" + berg + "/expNum", typeof(UILabel), typeof(LabelNumAdd))]),
+					.. new[] { "aMood", "dMood" }.SelectMany(mood => (SceneObject[])[
+						new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/" + mood, typeof(UISprite)),
+						new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/" + mood + "/cupNum", typeof(UILabel), typeof(LabelNumAdd))]),
 					new SceneObject("FightSceneManager/ui/endUI/unionWarPanel", typeof(UnionWarPanel)),
 					.. Children("FightSceneManager/ui/endUI/unionWarPanel", typeof(UILabel), "unionWarMessageLabel", "unionWarNumLabel", "oppStarTipLabel"),
 					new SceneObject("FightSceneManager/ui/endUI/chipsPanel", typeof(ChipPanelUI)),
