@@ -569,6 +569,11 @@ public static class GameStart
 					new SceneObject("WarUI/eggNum", typeof(UILabel), typeof(TweenScale)),
 					new SceneObject("WarUI/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
 					new SceneObject("WarUI/expNum", typeof(UILabel), typeof(LabelNumAdd)),
+					// the combo counter: three digits with their pulse, its four sprites (the fourth the word) and their fades
+					new SceneObject("WarUI/hitDh", typeof(WarHitDh)),
+					.. new[] { "num1", "num2", "num3" }.Select(num => new SceneObject("WarUI/hitDh/" + num, typeof(UISprite), typeof(TweenScale))),
+					.. Entries("WarUI/hitDh/spriteList", 4, typeof(UISprite)),
+					.. Entries("WarUI/hitDh/tweenList", 4, typeof(TweenAlpha), typeof(UISprite)),
 					new SceneObject("WarUI/buttonAutoFight", typeof(ButtonAutoFight)),
 					new SceneObject("WarUI/buttonAutoFight/label", typeof(UILabel)),
 					.. Children("WarUI/buttonAutoFight", typeof(UISprite), "frame", "frameOpen"),
