@@ -45,28 +45,14 @@ public static class GameStart
 				.. Each("myHome/timeCueList", 3, "rmbLabel", typeof(UILabel)),
 				.. Entries("myHome/wearCueList", 3, typeof(WearCue)),
 				new SceneObject("homeMain2D", typeof(HomeLogic)) { Links = { ["Home"] = "myHome" } },
-				new SceneObject("Home3D", typeof(HomeRobotManager)),
+				.. Base3D(),
 				.. Entries("Home3D/handDhList", 2),
-				new SceneObject("Home3D/light", typeof(Light)),
-				new SceneObject("Home3D/playerPrefab", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)),
 				// the robot's repair-done effect, found by its name, shown when a repair is paid off
 				new SceneObject("Home3D/playerPrefab/effectBase"),
 				new SceneObject("Home3D/playerPrefab/effectBase/shengji") { Inactive = true },
-				new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
-				new SceneObject("Home3D/robotPosion"),
-				.. Slots(),
 				.. Entries("Home3D/robotObjectList", 5, typeof(TweenPosition), typeof(TweenPosition)),
-				.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
-				.. Each("Home3D/taiList", 5, "wearLabel", typeof(UILabel)),
-				.. Each("Home3D/taiList", 5, "timeLabel", typeof(UILabel)),
-				.. Each("Home3D/taiList", 5, "wearsprite", typeof(UISprite)),
-				.. Each("Home3D/taiList", 5, "timesprite", typeof(UISprite)),
 				.. Entries("Home3D/vTai", 5),
 				.. Entries("Home3D/vacancyPosion", 5),
-				.. Entries("Home3D/ui", 5),
-				.. Entries("Home3D/fractionCueList", 5, typeof(FractionCue)),
-				.. Each("Home3D/fractionCueList", 5, "num", typeof(UILabel)),
-				.. Each("Home3D/fractionCueList", 5, "robotLevel", typeof(UILabel)),
 				.. Entries("Home3D/showDhList", 5, typeof(RobotShowDh)),
 				new SceneObject("repairMan", typeof(RepairManager)),
 				new SceneObject("bjScreenPanel", typeof(StartBj)),
@@ -101,22 +87,8 @@ public static class GameStart
 				.. Entries("OtherPlayer/rightLabel", 5, typeof(UILabel)),
 				.. Entries("OtherPlayer/bergSprits", 8, typeof(UISprite)),
 				.. Entries("OtherPlayer/bergLabels", 8, typeof(UILabel)),
-				new SceneObject("Home3D", typeof(HomeRobotManager)),
-				new SceneObject("Home3D/light", typeof(Light)),
-				new SceneObject("Home3D/playerPrefab", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)),
-				new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
-				new SceneObject("Home3D/robotPosion"),
-				.. Slots(),
+				.. Base3D(),
 				.. Entries("Home3D/robotObjectList", 5),
-				.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
-				.. Each("Home3D/taiList", 5, "wearLabel", typeof(UILabel)),
-				.. Each("Home3D/taiList", 5, "timeLabel", typeof(UILabel)),
-				.. Each("Home3D/taiList", 5, "wearsprite", typeof(UISprite)),
-				.. Each("Home3D/taiList", 5, "timesprite", typeof(UISprite)),
-				.. Entries("Home3D/ui", 5),
-				.. Entries("Home3D/fractionCueList", 5, typeof(FractionCue)),
-				.. Each("Home3D/fractionCueList", 5, "num", typeof(UILabel)),
-				.. Each("Home3D/fractionCueList", 5, "robotLevel", typeof(UILabel)),
 				new SceneObject("bjScreenPanel", typeof(StartBj)),
 				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha))]);
 		UnityPlayer.RegisterScene("assemble",
@@ -167,14 +139,7 @@ public static class GameStart
 			.. Children("UnionWarResultPanel/itemPrefab", typeof(UILabel), "rank", "name", "stars", "number", "moneyNum", "expNum", "bergNum", "chipNum"),
 			.. Children("UnionWarResultPanel/itemPrefab", typeof(UISprite), "backgroundSprite", "bergSprite", "chipSprite"),
 			new SceneObject("UnionWarResultPanel/itemRoot", typeof(UIGrid)),
-			new SceneObject("UnionWarResultPanel/warStatusListPrefab", typeof(WarStatusList)) { Inactive = true },
-			new SceneObject("UnionWarResultPanel/warStatusListPrefab/logItemPrefab", typeof(WarStatusLogItem)) { Inactive = true },
-			new SceneObject("UnionWarResultPanel/warStatusListPrefab/logItemPrefab/logLabel", typeof(UILabel)),
-			new SceneObject("UnionWarResultPanel/warStatusListPrefab/logItemPrefab/icon", typeof(UISprite)),
-			new SceneObject("UnionWarResultPanel/warStatusListPrefab/rankItemPrefab", typeof(WarStatusRankItem)) { Inactive = true },
-			.. Children("UnionWarResultPanel/warStatusListPrefab/rankItemPrefab", typeof(UILabel), "number", "name", "stars", "lefttimes"),
-			new SceneObject("UnionWarResultPanel/warStatusListPrefab/logItemRoot", typeof(UIGrid)),
-			new SceneObject("UnionWarResultPanel/warStatusListPrefab/rankItemRoot", typeof(UIGrid)),
+			.. StatusList("UnionWarResultPanel/warStatusListPrefab"),
 			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel", ["tgUI"] = "guild/CommonObj/tgUI" } },
 			.. Children("guild", typeof(UILabel), "wz1", "wz2", "time"),
 			new SceneObject("guild/CommonObj", typeof(CommonGuildManage)),
@@ -299,14 +264,7 @@ public static class GameStart
 			new SceneObject("UnionWarMap/playerPanel", typeof(PlayerPanel)),
 			.. Children("UnionWarMap/playerPanel", typeof(UILabel), "bossName", "oppCupLabel", "oppStarTipLabel"),
 			.. Entries("UnionWarMap/playerPanel/rankLabel", 3),
-			new SceneObject("UnionWarMap/warStatusListPrefab", typeof(WarStatusList)) { Inactive = true },
-			new SceneObject("UnionWarMap/warStatusListPrefab/logItemPrefab", typeof(WarStatusLogItem)) { Inactive = true },
-			new SceneObject("UnionWarMap/warStatusListPrefab/logItemPrefab/logLabel", typeof(UILabel)),
-			new SceneObject("UnionWarMap/warStatusListPrefab/logItemPrefab/icon", typeof(UISprite)),
-			new SceneObject("UnionWarMap/warStatusListPrefab/rankItemPrefab", typeof(WarStatusRankItem)) { Inactive = true },
-			.. Children("UnionWarMap/warStatusListPrefab/rankItemPrefab", typeof(UILabel), "number", "name", "stars", "lefttimes"),
-			new SceneObject("UnionWarMap/warStatusListPrefab/logItemRoot", typeof(UIGrid)),
-			new SceneObject("UnionWarMap/warStatusListPrefab/rankItemRoot", typeof(UIGrid))]);
+			.. StatusList("UnionWarMap/warStatusListPrefab")]);
 		UnityPlayer.RegisterScene("showRobot", [
 			new SceneObject("ShowRobotScene", typeof(ShowRobotScene)),
 			new SceneObject("ShowRobotScene/grid", typeof(UIGrid)),
@@ -640,6 +598,39 @@ public static class GameStart
 	}
 
 	// the home line-up: five robot slots (drop surfaces) under Home3D, each holding its robot "gameObject<i>" (drag item)
+	// the war status list template (WarStatusList with its log and rank rows), in the union screen and the war map
+	static SceneObject[] StatusList(string path)
+	{
+		return [new SceneObject(path, typeof(WarStatusList)) { Inactive = true },
+			new SceneObject(path + "/logItemPrefab", typeof(WarStatusLogItem)) { Inactive = true },
+			new SceneObject(path + "/logItemPrefab/logLabel", typeof(UILabel)),
+			new SceneObject(path + "/logItemPrefab/icon", typeof(UISprite)),
+			new SceneObject(path + "/rankItemPrefab", typeof(WarStatusRankItem)) { Inactive = true },
+			.. Children(path + "/rankItemPrefab", typeof(UILabel), "number", "name", "stars", "lefttimes"),
+			new SceneObject(path + "/logItemRoot", typeof(UIGrid)),
+			new SceneObject(path + "/rankItemRoot", typeof(UIGrid))];
+	}
+
+	// the robot base HomeRobotManager runs in home and in a visited player's base: stands, line-up slots, cues
+	static SceneObject[] Base3D()
+	{
+		return [new SceneObject("Home3D", typeof(HomeRobotManager)),
+			new SceneObject("Home3D/light", typeof(Light)),
+			new SceneObject("Home3D/playerPrefab", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)),
+			new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
+			new SceneObject("Home3D/robotPosion"),
+			.. Slots(),
+			.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
+			.. Each("Home3D/taiList", 5, "wearLabel", typeof(UILabel)),
+			.. Each("Home3D/taiList", 5, "timeLabel", typeof(UILabel)),
+			.. Each("Home3D/taiList", 5, "wearsprite", typeof(UISprite)),
+			.. Each("Home3D/taiList", 5, "timesprite", typeof(UISprite)),
+			.. Entries("Home3D/ui", 5),
+			.. Entries("Home3D/fractionCueList", 5, typeof(FractionCue)),
+			.. Each("Home3D/fractionCueList", 5, "num", typeof(UILabel)),
+			.. Each("Home3D/fractionCueList", 5, "robotLevel", typeof(UILabel))];
+	}
+
 	static SceneObject[] Slots()
 	{
 		SceneObject[] slots = new SceneObject[10];
