@@ -55,8 +55,7 @@ public static class GameStart
 				.. Entries("Home3D/vacancyPosion", 5),
 				.. Entries("Home3D/showDhList", 5, typeof(RobotShowDh)),
 				new SceneObject("repairMan", typeof(RepairManager)),
-				new SceneObject("bjScreenPanel", typeof(StartBj)),
-				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
+				.. Fade("bjScreenPanel"),
 				new SceneObject("HomeTotalLogic", typeof(HomeTotalLogic))]);
 		UnityPlayer.RegisterScene("radar", [
 			new SceneObject("RadarManage", typeof(RadarManage)),
@@ -89,18 +88,15 @@ public static class GameStart
 				.. Entries("OtherPlayer/bergLabels", 8, typeof(UILabel)),
 				.. Base3D(),
 				.. Entries("Home3D/robotObjectList", 5),
-				new SceneObject("bjScreenPanel", typeof(StartBj)),
-				new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha))]);
-		UnityPlayer.RegisterScene("assemble",
-			new SceneObject("bjScreenPanel", typeof(StartBj)),
-			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
+				.. Fade("bjScreenPanel")]);
+		UnityPlayer.RegisterScene("assemble", [
+			.. Fade("bjScreenPanel"),
 			new SceneObject("Logic", typeof(Logic)) { Links = { ["bjNext"] = "bjNextRobot" } },
 			// the next robot's fade: out before the switch, in once the new robot's parts are on (found by name)
-			new SceneObject("bjNextRobot", typeof(StartBj)),
-			new SceneObject("bjNextRobot/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
+			.. Fade("bjNextRobot", "Logic", "nextRobotLogic"),
 			new SceneObject("UI", typeof(UIRoot)),
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera)),
-			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)));
+			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation))]);
 		UnityPlayer.RegisterScene("storage", [
 			new SceneObject("Storage", typeof(Storage)) { Links = { ["moneyLabel"] = "Storage/moneyDialog/moneyLabel", ["timeLabel"] = "Storage/rentMessage/timeLabel",
 				["cancelRendRmbLabel"] = "Storage/rentMessage/cancelRendRmbLabel", ["moneyToGetLabel"] = "Storage/moneyMessage/moneyToGetLabel",
@@ -127,8 +123,7 @@ public static class GameStart
 			new SceneObject("Storage/bergPrefab", typeof(StorageBergUI)),
 			new SceneObject("Storage/bergPrefab/bergsprite", typeof(UISprite)),
 			new SceneObject("Storage/bergPrefab/bergLevel", typeof(UILabel)),
-			new SceneObject("bjScreenPanel", typeof(StartBj)),
-			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
+			.. Fade("bjScreenPanel"),
 			new SceneObject("StorageAD", typeof(StorageAD))]);
 		Scene("let", typeof(LetLogic));
 		UnityPlayer.RegisterScene("gameguild", [
@@ -199,8 +194,7 @@ public static class GameStart
 			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			.. Children("GameActivityRoot/TreasureIsLand/warTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel")]);
 		UnityPlayer.RegisterScene("PartRewardGame", [
-			new SceneObject("bjScreenPanel", typeof(StartBj)),
-			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
+			.. Fade("bjScreenPanel"),
 			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)) { Links = { ["reward2D"] = "PartReward2D" } },
 			new SceneObject("PartsRewardLogic/reward3D", typeof(PrintConcol)),
 			new SceneObject("PartsRewardLogic/reward3D/cameroObject", typeof(TweenPosition)),
@@ -274,8 +268,7 @@ public static class GameStart
 			.. new[] { "head", "body", "arm", "leg", "weapon" }.Select(part => new SceneObject("ShowRobotScene/iconQuality/" + part))]);
 		UnityPlayer.RegisterScene("donateScene", [
 			new SceneObject("Logic", typeof(Donate)),
-			new SceneObject("bjScreenPanel", typeof(StartBj)),
-			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
+			.. Fade("bjScreenPanel"),
 			.. Children("Logic", typeof(UILabel), "myRecord", "moneyLabel", "tLabel", "unionLabel", "helpWz"),
 			new SceneObject("Logic/addUI", typeof(AddNumLogic)) { Inactive = true },
 			.. Children("Logic/addUI", typeof(UILabel), "numLabel", "valueLabel"),
@@ -291,12 +284,10 @@ public static class GameStart
 			new SceneObject("UI", typeof(UIRoot)),
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera))]);
 		UnityPlayer.RegisterScene("Berg", [
-			new SceneObject("bjScreenPanel", typeof(StartBj)),
-			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
+			.. Fade("bjScreenPanel"),
 			new SceneObject("BergUI", typeof(BergUI)) { Links = { ["bjNext"] = "bjNextRobot" } },
 			// the next robot's fade: out before the switch, in once the new robot's parts are on (found by name)
-			new SceneObject("bjNextRobot", typeof(StartBj)),
-			new SceneObject("bjNextRobot/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
+			.. Fade("bjNextRobot", "BergUI", "nextRobotLogic"),
 			.. Children("BergUI", typeof(UILabel), "fraLabel", "moneyNum"),
 			// the stat labels count up when a shard is fitted
 			.. new[] { "atkLabel", "defLabel", "hpLabel", "critLable" }.Select(label => new SceneObject("BergUI/" + label, typeof(UILabel), typeof(LabelNumAdd))),
@@ -354,11 +345,9 @@ public static class GameStart
 			new SceneObject("PveMission/BossCont", typeof(BossContUI)) { Links = { ["pointCont1"] = "PveMission/pointCont1" } },
 			.. Children("PveMission/BossCont", typeof(UILabel), "nameLabel", "robotContLabel", "bufferContLabel"),
 			new SceneObject("PveMission/BossCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
-			new SceneObject("bjScreenPanel", typeof(StartBj)),
-			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha))]);
+			.. Fade("bjScreenPanel")]);
 		UnityPlayer.RegisterScene("eggWar", [
-			new SceneObject("bjScreenPanel", typeof(StartBj)),
-			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
+			.. Fade("bjScreenPanel"),
 			new SceneObject("egg2D", typeof(Egg2DUI)),
 			new SceneObject("egg2D/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
 			.. Entries("egg2D/headList", 5, typeof(PartsSkinCreator)),
@@ -405,8 +394,7 @@ public static class GameStart
 			.. Children("SecretMillRoot", typeof(UILabel), "rmbNum", "leftTime", "refreshNumLabel"),
 			new SceneObject("SecretMillRoot/dragPanel", typeof(UIPanel)),
 			new SceneObject("SecretMillRoot/dragPanel/grid", typeof(UIGrid)),
-			new SceneObject("bjScreenPanel", typeof(StartBj)),
-			new SceneObject("bjScreenPanel/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)),
+			.. Fade("bjScreenPanel"),
 			new SceneObject("SecretMillRoot/dragPanel/grid/goodsSource", typeof(InitSecretGood)) { Inactive = true },
 			.. Children("SecretMillRoot/dragPanel/grid/goodsSource", typeof(UILabel), "pricelabel", "goodNum", "partName", "goodCountLabel", "expContLabel"),
 			.. Children("SecretMillRoot/dragPanel/grid/goodsSource", typeof(UISprite), "goodType", "mainSprite", "chipSprite", "bergSprite", "sameSprite"),
@@ -640,6 +628,15 @@ public static class GameStart
 			slots[2 * i + 1] = new SceneObject("Home3D/robotPosion/" + i + "/gameObject" + i, typeof(DragDropItem3D), typeof(BoxCollider)) { Links = { ["logic3D"] = "Home3D" } };
 		}
 		return slots;
+	}
+
+	// a fade (StartBj) with its two tweens, off until the code plays them: the first's end calls startEnd, the
+	// second's endEnd (the screen's fade-out loads the next scene), or for the next robot's fade the second's end
+	// calls the screen's nextRobotLogic
+	static SceneObject[] Fade(string path, string receiver = null, string end = null)
+	{
+		return [new SceneObject(path, typeof(StartBj)), new SceneObject(path + "/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)) { Disabled = true,
+			Values = { ["eventReceiver#1"] = path, ["callWhenFinished#1"] = "startEnd", ["eventReceiver#2"] = receiver ?? path, ["callWhenFinished#2"] = end ?? "endEnd" } }];
 	}
 
 	static void Scene(string name, Type root)

@@ -1,9 +1,11 @@
 // Stands in for UnityEngine.Resources (Unity engine). A prefab path reads the view file
 // <UnityPlayer.ResourcesFolder>/<path>.txt: "#" starts a comment; "Type, Type" lists the root's components;
 // "child/path: Type, Type" makes that child path carrying those components ("inactive" among them switches the
-// object off, as a prefab's template child is); "child/path: field = target/path" (or
-// "field = target/path" for the root) points a field of that object's components at another object of the view
-// ("." is the root); "list/0: Type" is an entry of the list or array field "list" (UnityPlayer.Wire). The prefab is a template outside the
+// object off, as a prefab's template child is; "disabled" switches off the scripts listed before it, as a tween
+// that waits for the code to play it); "child/path: field = target/path" (or "field = target/path" for the
+// root) points a field of that object's components at another object of the view ("." is the root, nothing
+// keeps the field null) or sets a number or string field to the text ("field#2 = ..." on the second component
+// that has the field only; UnityPlayer.Link); "list/0: Type" is an entry of the list or array field "list" (UnityPlayer.Wire). The prefab is a template outside the
 // scene, wired once (UnityPlayer.Wire); Instantiate clones it into the scene. A path with no file gives a blank
 // placeholder of the asked type (a blank GameObject for a prefab, an empty TextAsset, a blank Texture ...).
 using System;
@@ -73,13 +75,14 @@ namespace UnityEngine
 					{
 						if (name.Trim().Length == 0) continue;
 						if (name.Trim() == "inactive") { at.gameObject.SetActive(false); continue; }
+						if (name.Trim() == "disabled") { foreach (Behaviour b in at.gameObject.GetComponents<Behaviour>()) b.enabled = false; continue; }
 						Type t = UnityPlayer.FindType(name.Trim());
 						if (t == null) Debug.LogError("View " + path + ": no component type " + name.Trim());
 						else if (t != typeof(Transform)) at.gameObject.AddComponent(t);
 					}
 				}
 				foreach ((GameObject obj, string field, string target) in links)
-					UnityPlayer.Link(obj, field, target == "." ? root : root.transform.Find(target).gameObject);
+					UnityPlayer.Link(obj, field, target, p => p == "." ? root : root.transform.Find(p).gameObject);
 				List<GameObject> pool = new List<GameObject> { root };
 				foreach (Transform t in root.transform.Tree())
 					foreach (Component c in t.gameObject.components.ToArray()) UnityPlayer.Wire(c, pool, new HashSet<Type> { c.GetType() });

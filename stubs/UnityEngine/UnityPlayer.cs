@@ -15,7 +15,8 @@ using System.Threading;
 namespace UnityEngine
 {
 	// an object of a registered scene: its name ("Root/Child" puts it under a root listed before it), the
-	// components it carries, whether it starts inactive, its tag, and links: a field of its components set to another object of the scene (field → path)
+	// components it carries, whether it starts inactive or with its scripts off, its tag, and links: a field of
+	// its components set to another object of the scene (field → path) or to a value (UnityPlayer.Link)
 	public sealed class SceneObject
 	{
 		public readonly string Name;
@@ -24,6 +25,7 @@ namespace UnityEngine
 		public bool Inactive { get; set; }
 		public string Tag { get; set; }
 		public Dictionary<string, string> Links { get; } = new Dictionary<string, string>();
+		public Dictionary<string, string> Values { get { return Links; } }
 
 		public SceneObject(string name, params Type[] components) { Name = name; Components = components; }
 	}
@@ -50,6 +52,7 @@ namespace UnityEngine
 		static readonly List<AsyncOperation> loadOps = new List<AsyncOperation>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
+		static readonly ConditionalWeakTable<Component, HashSet<string>> keptNull = new ConditionalWeakTable<Component, HashSet<string>>();
 		static bool inFrame;
 		static string pendingScene;
 		static int yieldCounter;
@@ -107,7 +110,7 @@ namespace UnityEngine
 					else go.transform.SetParent(FindIn(made, so.Name.Substring(0, cut)).transform, false);
 				}
 				foreach (SceneObject so in scenes[scene])
-					foreach (KeyValuePair<string, string> link in so.Links) Link(FindIn(made, so.Name), link.Key, FindIn(made, link.Value));
+					foreach (KeyValuePair<string, string> link in so.Links) Link(FindIn(made, so.Name), link.Key, link.Value, path => FindIn(made, path));
 				foreach (GameObject go in made)
 					foreach (Transform t in new List<Transform>(go.transform.Tree()))
 						foreach (Component c in t.gameObject.components.ToArray()) Wire(c, made, new HashSet<Type> { c.GetType() });
@@ -119,13 +122,23 @@ namespace UnityEngine
 			loadOps.Clear();
 		}
 
-		// a field of obj's components set to target (a GameObject, its Transform or its component of the field's type)
-		internal static void Link(GameObject obj, string field, GameObject target)
+		// a field of obj's components set from text: an object field to the object at that path (the GameObject, its
+		// Transform or its component of the field's type; no text keeps the field null, left out of the wiring), any
+		// other field to the text as the field's type (a number, bool, enum name or string); "field#n" sets it on the
+		// n-th of the components that have the field only
+		internal static void Link(GameObject obj, string field, string text, Func<string, GameObject> find)
 		{
+			int hash = field.IndexOf('#'), only = hash < 0 ? 0 : int.Parse(field.Substring(hash + 1)), n = 0;
+			if (hash >= 0) field = field.Substring(0, hash);
 			foreach (Component c in obj.components)
 			{
-				FieldInfo f = c.GetType().GetField(field, All);
-				if (f != null) f.SetValue(c, f.FieldType == typeof(GameObject) ? target : target.GetComponent(f.FieldType));
+				FieldInfo f = null;
+				for (Type t = c.GetType(); t != null && f == null; t = t.BaseType) f = t.GetField(field, All);
+				if (f == null || (only > 0 && ++n != only)) continue;
+				Type ft = f.FieldType;
+				if (typeof(Object).IsAssignableFrom(ft) && string.IsNullOrEmpty(text)) { f.SetValue(c, null); keptNull.GetOrCreateValue(c).Add(field); }
+				else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, ft == typeof(GameObject) ? find(text) : find(text).GetComponent(ft));
+				else f.SetValue(c, ft.IsEnum ? Enum.Parse(ft, text) : Convert.ChangeType(text, ft, System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 
@@ -139,7 +152,8 @@ namespace UnityEngine
 				Type ft = f.FieldType;
 				bool list = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
 				if (ft.IsArray || list) { f.SetValue(c, Entries(c, f.Name, ft, (IList)f.GetValue(c), pool, wiring)); continue; }
-				if (f.GetValue(c) is object) continue;
+				HashSet<string> kept;
+				if (f.GetValue(c) is object || (keptNull.TryGetValue(c, out kept) && kept.Contains(f.Name))) continue;
 				if (ft == typeof(string)) f.SetValue(c, "");
 				else if (ft == typeof(GameObject)) f.SetValue(c, Blank(c, f.Name).gameObject);
 				else if (ft == typeof(Transform)) f.SetValue(c, Blank(c, f.Name));
