@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The persistent screens netTotalLogic carries over every scene: its error view and its tips.
+	// The persistent screens netTotalLogic carries over every scene: its error view and its tips; a screen's fade.
 	public class ScreenTests
 	{
 		static void StartLogo()
@@ -54,6 +54,19 @@ namespace Tests
 			UnityPlayer.Frame();
 
 			Assert.Same(persistent, TipsLogic.getTipsLogic());
+		}
+
+		[Fact]
+		public void AScreensFadeOutEndsByLoadingTheNextScreen()
+		{
+			StartLogo();
+			UnityPlayer.LoadScene("home");
+			UnityPlayer.Frame();
+
+			GameObject.Find("bjScreenPanel").SendMessage("endDH");
+			UnityPlayer.RunFrames(60);
+
+			Assert.Equal("load", UnityPlayer.CurrentScene);
 		}
 	}
 }
