@@ -68,7 +68,7 @@ public static class GameStart
 				new SceneObject("OtherPlayer", typeof(OtherPlayer)),
 				.. Children("OtherPlayer", typeof(UILabel), "cupLabel", "renewMoneyLabel", "winCupnum", "lossCupNum", "oneMoneyNum", "twoMoneyNum", "threeMoneyNum", "bergNum", "chipNum", "level", "myname", "stateTitle", "sameNameBuffTipLabel", "sameQualityBuffTipLabel", "powerNum", "cupNameLabel", "protectTimeLabel", "othGuildName", "pvpFieldName", "moneyNunLabel", "projectLabel", "backLabel", "getResourceLabel", "giveupTips"),
 				.. Children("OtherPlayer", typeof(UISprite), "sameNameBuff", "sameQualityBuff", "pvpFieldSprite", "otherCupIcon"),
-				new SceneObject("OtherPlayer/invUI", typeof(IniveUI)),
+				new SceneObject("OtherPlayer/invUI", typeof(IniveUI)) { Inactive = true },
 				new SceneObject("OtherPlayer/invUI/contLabel", typeof(UILabel)),
 				new SceneObject("OtherPlayer/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 				.. Entries("OtherPlayer/expNumList", 3, typeof(UILabel)),
@@ -92,6 +92,8 @@ public static class GameStart
 		UnityPlayer.RegisterScene("assemble", [
 			.. Fade("bjScreenPanel"),
 			new SceneObject("Logic", typeof(Logic)) { Links = { ["bjNext"] = "bjNextRobot" } },
+			// the tutorial's drag hints, each slid to the model by its TweenPosition
+			.. Children("Logic", typeof(TweenPosition), "dragDH", "dragUpDH"),
 			// the next robot's fade: out before the switch, in once the new robot's parts are on (found by name)
 			.. Fade("bjNextRobot", "Logic", "nextRobotLogic"),
 			new SceneObject("UI", typeof(UIRoot)),
@@ -140,18 +142,21 @@ public static class GameStart
 			new SceneObject("guild/CommonObj", typeof(CommonGuildManage)),
 			.. Children("guild/CommonObj", typeof(UILabel), "guildName", "guildWarState", "guildWarTime", "myGuildOfferLabel"),
 			new SceneObject("guild/CommonObj/tgUI", typeof(TgUI)),
-			new SceneObject("guild/CommonObj/tgUI/inputLabel", typeof(UILabel)),
+			new SceneObject("guild/CommonObj/tgUI/inputLabel", typeof(UILabel), typeof(UIInput)) { Links = { ["label"] = "guild/CommonObj/tgUI/inputLabel" } },
 			new SceneObject("guild/GetReceivedPanel", typeof(WarGetReceived)) { Inactive = true },
 			.. Children("guild/GetReceivedPanel", typeof(UILabel), "moneyNum", "expNum", "bergNum", "chipNum"),
 			.. Children("guild/GetReceivedPanel", typeof(UISprite), "bergSprite", "chipSprite"),
-			.. Entries("guild/areaObj", 3, typeof(LangUi)),
-			.. Each("guild/areaObj", 3, "label", typeof(UILabel)),
+			// the area picker: areas 0-13 and the world, 14 (MyGuildManage.AreaNum)
+			.. Entries("guild/areaObj", 15, typeof(LangUi)),
+			.. Each("guild/areaObj", 15, "label", typeof(UILabel)),
 			new SceneObject("WorldPanel", typeof(WorldGuildManage)) { Links = { ["gRoot"] = "guild", ["areaObject"] = "guild/areaObj" } },
-			.. Children("WorldPanel", typeof(UILabel), "searchLabel", "needLevelLabel", "needCupLabel", "areaSetLabel", "setNeedLevelLabel", "setNeedCupLabel", "setAreaSetLabel", "setGuildInputText", "setUnionNotice", "createGuildMoneyLabel", "setSyncLoadingLabel", "rmbTishiMoneyLabel", "rmbTishirmbLabel"),
+			.. Children("WorldPanel", typeof(UILabel), "needLevelLabel", "needCupLabel", "areaSetLabel", "setNeedLevelLabel", "setNeedCupLabel", "setAreaSetLabel", "createGuildMoneyLabel", "setSyncLoadingLabel", "rmbTishiMoneyLabel", "rmbTishirmbLabel"),
+			// the search text, the new union's name and its advert: typed into their input, read from the label
+			.. new[] { "searchLabel", "setGuildInputText", "setUnionNotice" }.Select(input => new SceneObject("WorldPanel/" + input, typeof(UILabel), typeof(UIInput)) { Links = { ["label"] = "WorldPanel/" + input } }),
 			new SceneObject("WorldPanel/setGuildBtn", typeof(UIButton)),
 			new SceneObject("WorldPanel/setGuildBtnBg", typeof(UISprite)),
 			new SceneObject("WorldPanel/guildGridObj", typeof(UIGrid)),
-			.. Entries("WorldPanel/selectList", 3),
+			.. Entries("WorldPanel/selectList", 15),
 			new SceneObject("WorldPanel/guildCont", typeof(GuildCont)) { Inactive = true, Links = { ["worldGuild"] = "WorldPanel", ["peoplesGrid"] = "WorldPanel/guildCont/peopleGridObj" } },
 			.. Children("WorldPanel/guildCont", typeof(UILabel), "guildName", "notice", "peoples", "allCups", "guildWar", "needLevel", "needCup", "areaSet"),
 			new SceneObject("WorldPanel/guildCont/dragPanel", typeof(UIPanel)),
@@ -242,7 +247,7 @@ public static class GameStart
 			// a line template per fight background, found by the line's background name
 			new SceneObject("UnionWarMap/linePrefabs"),
 			.. new[] { "vo", "pvp", "ic", "de", "fo", "st", "pl", "tu" }.SelectMany(bj => (SceneObject[])[
-				new SceneObject("UnionWarMap/linePrefabs/" + bj, typeof(UnionWarLine)), .. Entries("UnionWarMap/linePrefabs/" + bj + "/pointList", 3),
+				new SceneObject("UnionWarMap/linePrefabs/" + bj, typeof(UnionWarLine)) { Inactive = true }, .. Entries("UnionWarMap/linePrefabs/" + bj + "/pointList", 3),
 				// its boss and player point templates, each with its own name, rank and background
 				.. new[] { "bossPoint", "playerPoint" }.SelectMany(point => (SceneObject[])[
 					new SceneObject("UnionWarMap/linePrefabs/" + bj + "/" + point, typeof(UnionWarPoint)),
@@ -316,12 +321,12 @@ public static class GameStart
 			.. Each("PveMission/tishiMission", 6, "fillTimeLabel", typeof(UILabel)),
 			.. Entries("PveMission/moneyLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha)),
 			.. Entries("PveMission/expLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha)),
-			new SceneObject("PveMission/pointCont", typeof(PointCont)) { Links = { ["pveMisssion"] = "PveMission" } },
+			new SceneObject("PveMission/pointCont", typeof(PointCont)) { Inactive = true, Links = { ["pveMisssion"] = "PveMission" } },
 			.. Children("PveMission/pointCont", typeof(UILabel), "pointName", "levelNum", "wearNum", "passRewardLabel", "moneyNum", "exppoolNum", "homeExpNum", "expHomeLevel", "rmbLabel", "starLevelLabel", "pveLevelTip"),
 			new SceneObject("PveMission/pointCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			.. Entries("PveMission/pointCont/levelList", 3, typeof(UISprite)),
 			.. Entries("PveMission/pointCont/lockList", 3),
-			new SceneObject("PveMission/pointCont1", typeof(PointCont1)) { Links = { ["pveMisssion"] = "PveMission", ["BossCont"] = "PveMission/BossCont" } },
+			new SceneObject("PveMission/pointCont1", typeof(PointCont1)) { Inactive = true, Links = { ["pveMisssion"] = "PveMission", ["BossCont"] = "PveMission/BossCont" } },
 			.. Children("PveMission/pointCont1", typeof(UILabel), "warNumLabel", "pointName", "levelNum", "wearNum", "passRewardLabel", "moneyNum", "exppoolNum", "homeExpNum", "expHomeLevel", "rmbLabel", "starLevelLabel", "pname", "pveLevelTip"),
 			new SceneObject("PveMission/pointCont1/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			.. Entries("PveMission/pointCont1/levelList", 3, typeof(UISprite)),
@@ -342,7 +347,7 @@ public static class GameStart
 			new SceneObject("PveMission/pveDiamondUI/buttonPrefab", typeof(PveDiamondButton)),
 			.. Children("PveMission/pveDiamondUI/buttonPrefab", typeof(UILabel), "starNumLabel", "diamondNumLabel"),
 			.. Children("PveMission/pveDiamondUI/buttonPrefab", typeof(UISprite), "lightSprite", "getSprite", "backSprite"),
-			new SceneObject("PveMission/BossCont", typeof(BossContUI)) { Links = { ["pointCont1"] = "PveMission/pointCont1" } },
+			new SceneObject("PveMission/BossCont", typeof(BossContUI)) { Inactive = true, Links = { ["pointCont1"] = "PveMission/pointCont1" } },
 			.. Children("PveMission/BossCont", typeof(UILabel), "nameLabel", "robotContLabel", "bufferContLabel"),
 			new SceneObject("PveMission/BossCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			.. Fade("bjScreenPanel")]);
@@ -353,13 +358,14 @@ public static class GameStart
 			.. Entries("egg2D/headList", 5, typeof(PartsSkinCreator)),
 			.. Entries("egg2D/spriteList", 5, typeof(UISprite)),
 			.. Children("egg2D", typeof(UILabel), "moneyNum", "rmbNum", "reWardNum", "partLabel"),
-			new SceneObject("egg2D/dhEnd", typeof(EggDhEnd)) { Links = { ["egg2D"] = "egg2D" } },
+			// the egg's reward card: Egg2DUI.Start opens it so its Start runs, and its first Update closes it
+			new SceneObject("egg2D/dhEnd", typeof(EggDhEnd)) { Inactive = true, Links = { ["egg2D"] = "egg2D" } },
 			.. Children("egg2D/dhEnd", typeof(UILabel), "partsName", "partsName1", "lossMoneyLabel", "lossExpLabel", "lossMoodLabel", "lossPartLabel", "moneyLabel"),
 			new SceneObject("egg2D/dhEnd/lossPartSprite", typeof(UISprite)),
 			new SceneObject("egg2D/dhEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
 			.. Children("egg2D/dhEnd/partsQutily", typeof(UISprite), "cont", "ban"),
 			new SceneObject("egg2D/dhEnd/partsQutily/label", typeof(UILabel)),
-			new SceneObject("egg2D/dhEnd/lossTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("egg2D/dhEnd/lossTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)) { Inactive = true },
 			.. Entries("egg2D/dhEnd/partsList", 5),
 			.. Entries("egg2D/dhEnd/startList", 5),
 			new SceneObject("edd3D", typeof(Egg3D)),
@@ -543,7 +549,7 @@ public static class GameStart
 					new SceneObject("prefabs/startSkillManager", typeof(SuperSkillManager)),
 					.. Children("prefabs/startSkillManager", typeof(ParticleSystem), "speedLine1", "speedLine2"),
 					new SceneObject("prefabs/startSkillManager/skillCamera", typeof(Camera)) { Disabled = true },
-					new SceneObject("prefabs/eggBase", typeof(Egg)),
+					new SceneObject("prefabs/eggBase", typeof(Egg), typeof(Rigidbody)),
 					new SceneObject("prefabs/damageprefab", typeof(HUDText)),
 					new SceneObject("prefabs/damageprefabPoison", typeof(HUDText)),
 					new SceneObject("prefabs/hpupprefab", typeof(HUDText)),
@@ -589,14 +595,17 @@ public static class GameStart
 	// the war status list template (WarStatusList with its log and rank rows), in the union screen and the war map
 	static SceneObject[] StatusList(string path)
 	{
-		return [new SceneObject(path, typeof(WarStatusList)) { Inactive = true },
+		return [new SceneObject(path, typeof(WarStatusList)) { Inactive = true, Links = { ["logItemRoot"] = path + "/warLogs/logItemRoot", ["rankItemRoot"] = path + "/warRanks/rankItemRoot" } },
 			new SceneObject(path + "/logItemPrefab", typeof(WarStatusLogItem)) { Inactive = true },
 			new SceneObject(path + "/logItemPrefab/logLabel", typeof(UILabel)),
 			new SceneObject(path + "/logItemPrefab/icon", typeof(UISprite)),
 			new SceneObject(path + "/rankItemPrefab", typeof(WarStatusRankItem)) { Inactive = true },
 			.. Children(path + "/rankItemPrefab", typeof(UILabel), "number", "name", "stars", "lefttimes"),
-			new SceneObject(path + "/logItemRoot", typeof(UIGrid)),
-			new SceneObject(path + "/rankItemRoot", typeof(UIGrid))];
+			// each tab's rows sit in the tab it switches
+			new SceneObject(path + "/warLogs"),
+			new SceneObject(path + "/warLogs/logItemRoot", typeof(UIGrid)),
+			new SceneObject(path + "/warRanks"),
+			new SceneObject(path + "/warRanks/rankItemRoot", typeof(UIGrid))];
 	}
 
 	// the robot base HomeRobotManager runs in home and in a visited player's base: stands, line-up slots, cues
@@ -604,7 +613,7 @@ public static class GameStart
 	{
 		return [new SceneObject("Home3D", typeof(HomeRobotManager)),
 			new SceneObject("Home3D/light", typeof(Light)),
-			new SceneObject("Home3D/playerPrefab", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)),
+			new SceneObject("Home3D/playerPrefab", typeof(HomeRbootCreater), typeof(AnimPlayer), typeof(Animation)),
 			new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
 			new SceneObject("Home3D/robotPosion"),
 			.. Slots(),

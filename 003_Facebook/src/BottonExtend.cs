@@ -17,7 +17,8 @@ public class BottonExtend : MonoBehaviour
 	public UILabel numLabel;
 
 	private Parts dragPart;
-	private bool isCont = true;
+	// set by initUI (part buttons); a colour button gets no initUI and opens no content view
+	private bool isCont;
 
 	public void initUI (Parts parts, bool myIsCont, string level)
 	{

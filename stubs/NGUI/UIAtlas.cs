@@ -1,4 +1,5 @@
-// Stands in for NGUI (UI library): UIAtlas with its sprite list, and UIFont. The art itself is not here.
+// Stands in for NGUI (UI library): UIAtlas with its sprite list, and UIFont. The art itself is not here: a sprite
+// asked for by name is a blank placeholder.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -15,7 +16,8 @@ public class UIAtlas : MonoBehaviour
 	public UISpriteData GetSprite(string name)
 	{
 		foreach (UISpriteData sp in spriteList) if (sp.name == name) return sp;
-		return null;
+		spriteList.Add(new UISpriteData { name = name });
+		return spriteList[spriteList.Count - 1];
 	}
 }
 

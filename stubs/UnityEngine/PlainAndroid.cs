@@ -1,6 +1,7 @@
 // Stands in for Unity's Android bridge (Unity engine): AndroidJavaClass / AndroidJavaObject.
 // There is no Java here. The device calls the game makes are answered from settings (environment variables) or
-// from .NET; the store's Pay answers unpaid; any other call does nothing and gives the type's default.
+// from .NET; the store's Pay answers unpaid; the store's update page (GoUpdate) is written to the log; any other
+// call does nothing and gives the type's default.
 using System;
 using System.Globalization;
 using System.Reflection;
@@ -20,7 +21,7 @@ namespace UnityEngine
 			if (methodName == "Pay")
 				UnityPlayer.Post(() => { GameObject buy = GameObject.Find("BuyManage"); if (buy != null) buy.SendMessage("BuyAndroidFail", "unpaid"); });
 		}
-		public void CallStatic(string methodName, params object[] args) { }
+		public void CallStatic(string methodName, params object[] args) { if (methodName == "GoUpdate") Console.WriteLine("[Android] store: update page of this app"); }
 		public T CallStatic<T>(string methodName, params object[] args) { return Answer<T>(methodName); }
 
 		// A static field of object type is an object of that name (e.g. UnityPlayer.currentActivity).
