@@ -50,7 +50,6 @@ public static class GameStart
 				// the robot's repair-done effect, found by its name, shown when a repair is paid off
 				new SceneObject("Home3D/playerPrefab/effectBase"),
 				new SceneObject("Home3D/playerPrefab/effectBase/shengji") { Inactive = true },
-				.. Entries("Home3D/robotObjectList", 5, typeof(TweenPosition), typeof(TweenPosition)),
 				.. Entries("Home3D/vTai", 5),
 				.. Entries("Home3D/vacancyPosion", 5),
 				.. Entries("Home3D/showDhList", 5, typeof(RobotShowDh)),
@@ -87,7 +86,6 @@ public static class GameStart
 				.. Entries("OtherPlayer/bergSprits", 8, typeof(UISprite)),
 				.. Entries("OtherPlayer/bergLabels", 8, typeof(UILabel)),
 				.. Base3D(),
-				.. Entries("Home3D/robotObjectList", 5),
 				.. Fade("bjScreenPanel")]);
 		UnityPlayer.RegisterScene("assemble", [
 			.. Fade("bjScreenPanel"),
@@ -602,7 +600,7 @@ public static class GameStart
 	// the robot base HomeRobotManager runs in home and in a visited player's base: stands, line-up slots, cues
 	static SceneObject[] Base3D()
 	{
-		return [new SceneObject("Home3D", typeof(HomeRobotManager)),
+		return [new SceneObject("Home3D", typeof(HomeRobotManager)) { Links = { ["robotObjectList"] = string.Join(",", Enumerable.Range(0, 5).Select(i => "Home3D/robotPosion/" + i + "/gameObject" + i)) } },
 			new SceneObject("Home3D/light", typeof(Light)),
 			new SceneObject("Home3D/playerPrefab", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation)),
 			new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
@@ -621,11 +619,15 @@ public static class GameStart
 
 	static SceneObject[] Slots()
 	{
-		SceneObject[] slots = new SceneObject[10];
+		SceneObject[] slots = new SceneObject[15];
 		for (int i = 0; i < 5; i++)
 		{
-			slots[2 * i] = new SceneObject("Home3D/robotPosion/" + i, typeof(DragDropSurface3D), typeof(BoxCollider), typeof(TweenPosition), typeof(TweenPosition)) { Links = { ["logic3D"] = "Home3D" } };
-			slots[2 * i + 1] = new SceneObject("Home3D/robotPosion/" + i + "/gameObject" + i, typeof(DragDropItem3D), typeof(BoxCollider)) { Links = { ["logic3D"] = "Home3D" } };
+			slots[3 * i] = new SceneObject("Home3D/robotPosion/" + i, typeof(DragDropSurface3D), typeof(BoxCollider), typeof(TweenPosition), typeof(TweenPosition)) { Links = { ["logic3D"] = "Home3D" },
+				Values = { ["num"] = i.ToString(), ["functionName"] = "openTishiChange" } };
+			slots[3 * i + 1] = new SceneObject("Home3D/robotPosion/" + i + "/gameObject" + i, typeof(DragDropItem3D), typeof(BoxCollider)) { Links = { ["logic3D"] = "Home3D" }, Values = { ["num"] = i.ToString() } };
+			// the robot's lift (HomeRobotManager.robotObjectList): #1 lowers it and then opens assemble, #2 raises it
+			slots[3 * i + 2] = new SceneObject("Home3D/robotPosion/" + i + "/gameObject" + i, typeof(TweenPosition), typeof(TweenPosition)) { Disabled = true,
+				Values = { ["eventReceiver#1"] = "Home3D", ["callWhenFinished#1"] = "loadAssemble" } };
 		}
 		return slots;
 	}

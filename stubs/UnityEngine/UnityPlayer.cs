@@ -14,9 +14,10 @@ using System.Threading;
 
 namespace UnityEngine
 {
-	// an object of a registered scene: its name ("Root/Child" puts it under a root listed before it), the
-	// components it carries, whether it starts inactive or with its scripts off, its tag, and links: a field of
-	// its components set to another object of the scene (field → path) or to a value (UnityPlayer.Link)
+	// an object of a registered scene: its name ("Root/Child" puts it under a root listed before it; a name listed
+	// again adds to that object), the components it carries, whether it starts inactive or with its scripts off, its
+	// tag, and links: a field of its components set to another object of the scene (field → path) or to a value
+	// (UnityPlayer.Link)
 	public sealed class SceneObject
 	{
 		public readonly string Name;
@@ -102,10 +103,16 @@ namespace UnityEngine
 				foreach (SceneObject so in scenes[scene])
 				{
 					int cut = so.Name.LastIndexOf('/');
-					GameObject go = new GameObject(so.Name.Substring(cut + 1), so.Components);
-					if (so.Disabled) foreach (Behaviour b in go.GetComponents<Behaviour>()) b.enabled = false;
+					// a path listed again adds its components to the object made before (Disabled switches off those only)
+					GameObject go = FindIn(made, so.Name);
+					bool again = go != null;
+					int had = again ? go.components.Count : 0;
+					if (again) foreach (Type t in so.Components) go.AddComponent(t);
+					else go = new GameObject(so.Name.Substring(cut + 1), so.Components);
+					if (so.Disabled) foreach (Component c in go.components.GetRange(had, go.components.Count - had)) if (c is Behaviour) ((Behaviour)c).enabled = false;
 					if (so.Tag != null) go.tag = so.Tag;
 					if (so.Inactive) go.SetActive(false);
+					if (again) continue;
 					if (cut < 0) made.Add(go);
 					else go.transform.SetParent(FindIn(made, so.Name.Substring(0, cut)).transform, false);
 				}
@@ -123,9 +130,9 @@ namespace UnityEngine
 		}
 
 		// a field of obj's components set from text: an object field to the object at that path (the GameObject, its
-		// Transform or its component of the field's type; no text keeps the field null, left out of the wiring), any
-		// other field to the text as the field's type (a number, bool, enum name or string); "field#n" sets it on the
-		// n-th of the components that have the field only
+		// Transform or its component of the field's type; no text keeps the field null, left out of the wiring), a list
+		// field to the objects at several paths (separated by commas), any other field to the text as the field's type
+		// (a number, bool, enum name or string); "field#n" sets it on the n-th of the components that have the field only
 		internal static void Link(GameObject obj, string field, string text, Func<string, GameObject> find)
 		{
 			int hash = field.IndexOf('#'), only = hash < 0 ? 0 : int.Parse(field.Substring(hash + 1)), n = 0;
@@ -138,6 +145,14 @@ namespace UnityEngine
 				Type ft = f.FieldType;
 				if (typeof(Object).IsAssignableFrom(ft) && string.IsNullOrEmpty(text)) { f.SetValue(c, null); keptNull.GetOrCreateValue(c).Add(field); }
 				else if (typeof(Object).IsAssignableFrom(ft)) f.SetValue(c, ft == typeof(GameObject) ? find(text) : find(text).GetComponent(ft));
+				else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+				{
+					// a list of objects: their paths, separated by commas
+					IList entries = (IList)Activator.CreateInstance(ft);
+					Type et = ft.GetGenericArguments()[0];
+					foreach (string path in text.Split(',')) entries.Add(et == typeof(GameObject) ? find(path.Trim()) : find(path.Trim()).GetComponent(et));
+					f.SetValue(c, entries);
+				}
 				else f.SetValue(c, ft.IsEnum ? Enum.Parse(ft, text) : Convert.ChangeType(text, ft, System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
