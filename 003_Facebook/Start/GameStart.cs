@@ -292,9 +292,11 @@ public static class GameStart
 			new SceneObject("BergUI/c1", typeof(UISprite), typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("BergUI/c2", typeof(UISprite), typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("BergUI/BergButtonList"),
-			new SceneObject("BergUI/BergButtonList/0", typeof(Bergbutton)) { Links = { ["c1"] = "BergUI/c1", ["c2"] = "BergUI/c2" } },
-			new SceneObject("BergUI/BergButtonList/0/bergSprite", typeof(UISprite), typeof(TweenScale)),
-			.. Children("BergUI/BergButtonList/0", typeof(UILabel), "lvLabel", "banLevelLabel"),
+			// the robot's eight shard slots, each with its index
+			.. Enumerable.Range(0, 8).SelectMany<int, SceneObject>(i => [
+				new SceneObject("BergUI/BergButtonList/" + i, typeof(Bergbutton)) { Links = { ["c1"] = "BergUI/c1", ["c2"] = "BergUI/c2" }, Values = { ["index"] = i.ToString() } },
+				new SceneObject("BergUI/BergButtonList/" + i + "/bergSprite", typeof(UISprite), typeof(TweenScale)),
+				.. Children("BergUI/BergButtonList/" + i, typeof(UILabel), "lvLabel", "banLevelLabel")]),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation))]);
 		UnityPlayer.RegisterScene("pveMisson", [
 			new SceneObject("PveMission", typeof(PveMission)),
@@ -375,7 +377,7 @@ public static class GameStart
 			.. Entries("Illustration/iconQuality", 5),
 			.. Entries("Illustration/iconPart", 5, typeof(UISprite)),
 			.. Entries("Illustration/iconSprites", 25, typeof(UISprite)),
-			.. Entries("Illustration/bonusButton", 11, typeof(BonusButton)),
+			.. Numbered("Illustration/bonusButton", 11, "id", typeof(BonusButton)),
 			.. Each("Illustration/bonusButton", 11, "bonus", typeof(UILabel)),
 			new SceneObject("Illustration/collectRewardRobotIcons", typeof(CollectRewardRobotManager)),
 			.. Entries("Illustration/collectRewardRobotIcons/buttons", 5, typeof(CollectRewardRobotButton)),
@@ -485,7 +487,7 @@ public static class GameStart
 					.. Children("WarUI/loss", typeof(UISprite), "labelBackL", "labelBackR"),
 					new SceneObject("WarUI/loss/words", typeof(UISprite), typeof(TweenScale)),
 					new SceneObject("WarUI/changeButtons", typeof(PlayerChangeButtonsUI)),
-					.. Entries("WarUI/changeButtons/buttons", 3, typeof(PlayerChangeButton)),
+					.. Numbered("WarUI/changeButtons/buttons", 3, "id", typeof(PlayerChangeButton)),
 					.. Children("WarUI/changeButtons/buttons/0", typeof(UISprite), "icon", "cover", "flash", "hp"),
 					.. Children("WarUI/changeButtons/buttons/1", typeof(UISprite), "icon", "cover", "flash", "hp"),
 					.. Children("WarUI/changeButtons/buttons/2", typeof(UISprite), "icon", "cover", "flash", "hp"),
@@ -558,6 +560,15 @@ public static class GameStart
 		entries[0] = new SceneObject(list);
 		for (int i = 0; i < count; i++)
 			entries[i + 1] = new SceneObject(list + "/" + i, components);
+		return entries;
+	}
+
+	// the entries of a list whose scripts know their place: each entry's field (a button's id, a slot's index) is its number
+	static SceneObject[] Numbered(string list, int count, string field, params Type[] components)
+	{
+		SceneObject[] entries = Entries(list, count, components);
+		for (int i = 0; i < count; i++)
+			entries[i + 1].Values[field] = i.ToString();
 		return entries;
 	}
 

@@ -1,5 +1,5 @@
 // Stands in for UnityEngine.Resources (Unity engine). A prefab path reads the view file
-// <UnityPlayer.ResourcesFolder>/<path>.txt: "#" starts a comment; "Type, Type" lists the root's components;
+// <UnityPlayer.ResourcesFolder>/<path>.txt: a line starting with "#" is a comment; "Type, Type" lists the root's components;
 // "child/path: Type, Type" makes that child path carrying those components ("inactive" among them switches the
 // object off, as a prefab's template child is; "disabled" switches off the scripts listed before it, as a tween
 // that waits for the code to play it); "child/path: field = target/path" (or "field = target/path" for the
@@ -55,8 +55,8 @@ namespace UnityEngine
 				List<(GameObject, string, string)> links = new List<(GameObject, string, string)>();
 				foreach (string raw in File.ReadAllLines(file))
 				{
-					string line = raw.Split('#')[0].Trim();
-					if (line.Length == 0) continue;
+					string line = raw.Trim();
+					if (line.Length == 0 || line.StartsWith("#")) continue;
 					Transform at = root.transform;
 					int colon = line.IndexOf(':');
 					if (colon >= 0)
