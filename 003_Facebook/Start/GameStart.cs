@@ -94,7 +94,8 @@ public static class GameStart
 			.. Fade("bjNextRobot", "Logic", "nextRobotLogic"),
 			new SceneObject("UI", typeof(UIRoot)),
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera)),
-			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation))]);
+			// a part or colour dropped on the robot goes to the icon view (its target, set by Logic) and on to Logic.dragLogic
+			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)) { Values = { ["functionName"] = "myDragLogic", ["objectName"] = "defalut" } }]);
 		UnityPlayer.RegisterScene("storage", [
 			new SceneObject("Storage", typeof(Storage)) { Links = { ["moneyLabel"] = "Storage/moneyDialog/moneyLabel", ["timeLabel"] = "Storage/rentMessage/timeLabel",
 				["cancelRendRmbLabel"] = "Storage/rentMessage/cancelRendRmbLabel", ["moneyToGetLabel"] = "Storage/moneyMessage/moneyToGetLabel",
@@ -271,7 +272,7 @@ public static class GameStart
 			new SceneObject("Logic/addUI", typeof(AddNumLogic)) { Inactive = true },
 			.. Children("Logic/addUI", typeof(UILabel), "numLabel", "valueLabel"),
 			new SceneObject("Logic/donateObject", typeof(TweenScale)),
-			new SceneObject("Logic/dragObject", typeof(MyDragDropSurface)),
+			new SceneObject("Logic/dragObject", typeof(MyDragDropSurface)) { Links = { ["target"] = "Logic" }, Values = { ["functionName"] = "dragLogic", ["objectName"] = "dragObject" } },
 			new SceneObject("Logic/addMoneyObject", typeof(DonateAddMoney)) { Inactive = true, Links = { ["logic"] = "Logic" } },
 			.. Children("Logic/addMoneyObject", typeof(UILabel), "myMoneyLabel", "giveMoneyLabel", "mTishi", "label2"),
 			new SceneObject("Logic/myMood", typeof(DonateMoodUI)) { Inactive = true, Links = { ["logic"] = "Logic" } },
