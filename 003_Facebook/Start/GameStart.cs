@@ -182,7 +182,10 @@ public static class GameStart
 			.. Children("GameActivityRoot/ChipsMission", typeof(UILabel), "rmbLabel", "fightTimes", "levelLabel", "rankLabel", "bossLabel", "chipsLabel", "backgroundLabel", "effectLabel"),
 			.. Children("GameActivityRoot/ChipsMission", typeof(UISprite), "spinObj", "backIcon"),
 			new SceneObject("GameActivityRoot/ChipsMission/warTishi", typeof(WarActivityUI)) { Inactive = true },
-			new SceneObject("GameActivityRoot/ChipsMission/warTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			// the prompt's grow and shrink (AnimUILogic plays them); the shrink's end closes it
+			new SceneObject("GameActivityRoot/ChipsMission/warTishi/tweenObj", typeof(AnimUILogic)),
+			new SceneObject("GameActivityRoot/ChipsMission/warTishi/tweenObj", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
+				Values = { ["eventReceiver#2"] = "GameActivityRoot/ChipsMission/warTishi", ["callWhenFinished#2"] = "end" } },
 			.. Children("GameActivityRoot/ChipsMission/warTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel"),
 			new SceneObject("GameActivityRoot/CrystalMission", typeof(CrystalManager)),
 			.. Children("GameActivityRoot/CrystalMission", typeof(UILabel), "okLabel", "resetLabel", "pageText", "rmbText", "usePowerLabel"),
@@ -190,7 +193,9 @@ public static class GameStart
 			.. Children("GameActivityRoot/TreasureIsLand", typeof(UILabel), "okLabel", "rmbText", "challengeLabel", "numberLabel", "bossExpNumLabel", "alertLabel"),
 			new SceneObject("GameActivityRoot/TreasureIsLand/startBtn", typeof(UISprite)),
 			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi", typeof(WarActivityUI)) { Inactive = true },
-			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(AnimUILogic)),
+			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
+				Values = { ["eventReceiver#2"] = "GameActivityRoot/TreasureIsLand/warTishi", ["callWhenFinished#2"] = "end" } },
 			.. Children("GameActivityRoot/TreasureIsLand/warTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel")]);
 		UnityPlayer.RegisterScene("PartRewardGame", [
 			.. Fade("bjScreenPanel"),
@@ -433,7 +438,8 @@ public static class GameStart
 					// the end screen's three stars, each switched on by ShowStar
 					new SceneObject("FightSceneManager/ui/endUI/stars"),
 					.. new[] { 0, 1, 2 }.Select(i => new SceneObject("FightSceneManager/ui/endUI/stars/" + i, typeof(UISprite)) { Inactive = true }),
-					new SceneObject("FightSceneManager/ui/endUI/tweenObject", typeof(TweenPosition)),
+					new SceneObject("FightSceneManager/ui/endUI/tweenObject", typeof(TweenPosition)) { Disabled = true,
+						Values = { ["eventReceiver"] = "FightSceneManager/ui/endUI", ["callWhenFinished"] = "TweenEnd" } },
 					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel", typeof(PveEnd)),
 					.. Children("FightSceneManager/ui/endUI/pveEndPanel", typeof(UILabel), "failContLabel", "starNum", "eggNum", "expHomeLevel", "reward2MoneyAdd", "reward2MoneyTotal", "reward2ExpAdd", "reward2ExpTotal"),
 					.. Children("FightSceneManager/ui/endUI/pveEndPanel", typeof(UISprite), "expHomeLevelbj", "eggSprite"),

@@ -1,7 +1,7 @@
 // Stands in for UnityEngine.Resources (Unity engine). A prefab path reads the view file
 // <UnityPlayer.ResourcesFolder>/<path>.txt: a line starting with "#" is a comment; "Type, Type" lists the root's components;
 // "child/path: Type, Type" makes that child path carrying those components ("inactive" among them switches the
-// object off, as a prefab's template child is; "disabled" switches off the scripts listed before it, as a tween
+// object off, as a prefab's template child is; "disabled" switches off the scripts listed before it on its line, as a tween
 // that waits for the code to play it); "child/path: field = target/path" (or "field = target/path" for the
 // root) points a field of that object's components at another object of the view ("." is the root, nothing
 // keeps the field null) or sets a number or string field to the text ("field#2 = ..." on the second component
@@ -71,11 +71,12 @@ namespace UnityEngine
 					}
 					string[] link = line.Split('=');
 					if (link.Length == 2) { links.Add((at.gameObject, link[0].Trim(), link[1].Trim())); continue; }
+					int had = at.gameObject.components.Count;
 					foreach (string name in line.Split(','))
 					{
 						if (name.Trim().Length == 0) continue;
 						if (name.Trim() == "inactive") { at.gameObject.SetActive(false); continue; }
-						if (name.Trim() == "disabled") { foreach (Behaviour b in at.gameObject.GetComponents<Behaviour>()) b.enabled = false; continue; }
+						if (name.Trim() == "disabled") { foreach (Component c in at.gameObject.components.GetRange(had, at.gameObject.components.Count - had)) if (c is Behaviour) ((Behaviour)c).enabled = false; continue; }
 						Type t = UnityPlayer.FindType(name.Trim());
 						if (t == null) Debug.LogError("View " + path + ": no component type " + name.Trim());
 						else if (t != typeof(Transform)) at.gameObject.AddComponent(t);
