@@ -50,7 +50,6 @@ public static class GameStart
 				// the robot's repair-done effect, found by its name, shown when a repair is paid off
 				new SceneObject("Home3D/playerPrefab/effectBase"),
 				new SceneObject("Home3D/playerPrefab/effectBase/shengji") { Inactive = true },
-				.. Entries("Home3D/robotObjectList", 5, typeof(TweenPosition), typeof(TweenPosition)),
 				.. Entries("Home3D/vTai", 5),
 				.. Entries("Home3D/vacancyPosion", 5),
 				.. Entries("Home3D/showDhList", 5, typeof(RobotShowDh)),
@@ -87,7 +86,6 @@ public static class GameStart
 				.. Entries("OtherPlayer/bergSprits", 8, typeof(UISprite)),
 				.. Entries("OtherPlayer/bergLabels", 8, typeof(UILabel)),
 				.. Base3D(),
-				.. Entries("Home3D/robotObjectList", 5),
 				.. Fade("bjScreenPanel")]);
 		UnityPlayer.RegisterScene("assemble", [
 			.. Fade("bjScreenPanel"),
@@ -98,7 +96,8 @@ public static class GameStart
 			.. Fade("bjNextRobot", "Logic", "nextRobotLogic"),
 			new SceneObject("UI", typeof(UIRoot)),
 			new SceneObject("UI/Camera", typeof(Camera), typeof(UICamera)),
-			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation))]);
+			// a part or colour dropped on the robot goes to the icon view (its target, set by Logic) and on to Logic.dragLogic
+			new SceneObject("defalut", typeof(GameAvatarActor), typeof(MyDragDropSurface), typeof(AnimPlayer), typeof(Animation)) { Values = { ["functionName"] = "myDragLogic", ["objectName"] = "defalut" } }]);
 		UnityPlayer.RegisterScene("storage", [
 			new SceneObject("Storage", typeof(Storage)) { Links = { ["moneyLabel"] = "Storage/moneyDialog/moneyLabel", ["timeLabel"] = "Storage/rentMessage/timeLabel",
 				["cancelRendRmbLabel"] = "Storage/rentMessage/cancelRendRmbLabel", ["moneyToGetLabel"] = "Storage/moneyMessage/moneyToGetLabel",
@@ -188,7 +187,10 @@ public static class GameStart
 			.. Children("GameActivityRoot/ChipsMission", typeof(UILabel), "rmbLabel", "fightTimes", "levelLabel", "rankLabel", "bossLabel", "chipsLabel", "backgroundLabel", "effectLabel"),
 			.. Children("GameActivityRoot/ChipsMission", typeof(UISprite), "spinObj", "backIcon"),
 			new SceneObject("GameActivityRoot/ChipsMission/warTishi", typeof(WarActivityUI)) { Inactive = true },
-			new SceneObject("GameActivityRoot/ChipsMission/warTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			// the prompt's grow and shrink (AnimUILogic plays them); the shrink's end closes it
+			new SceneObject("GameActivityRoot/ChipsMission/warTishi/tweenObj", typeof(AnimUILogic)),
+			new SceneObject("GameActivityRoot/ChipsMission/warTishi/tweenObj", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
+				Values = { ["eventReceiver#2"] = "GameActivityRoot/ChipsMission/warTishi", ["callWhenFinished#2"] = "end" } },
 			.. Children("GameActivityRoot/ChipsMission/warTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel"),
 			new SceneObject("GameActivityRoot/CrystalMission", typeof(CrystalManager)),
 			.. Children("GameActivityRoot/CrystalMission", typeof(UILabel), "okLabel", "resetLabel", "pageText", "rmbText", "usePowerLabel"),
@@ -196,7 +198,9 @@ public static class GameStart
 			.. Children("GameActivityRoot/TreasureIsLand", typeof(UILabel), "okLabel", "rmbText", "challengeLabel", "numberLabel", "bossExpNumLabel", "alertLabel"),
 			new SceneObject("GameActivityRoot/TreasureIsLand/startBtn", typeof(UISprite)),
 			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi", typeof(WarActivityUI)) { Inactive = true },
-			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(AnimUILogic)),
+			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
+				Values = { ["eventReceiver#2"] = "GameActivityRoot/TreasureIsLand/warTishi", ["callWhenFinished#2"] = "end" } },
 			.. Children("GameActivityRoot/TreasureIsLand/warTishi", typeof(UILabel), "titleLabel", "contLabel", "rmbLabel")]);
 		UnityPlayer.RegisterScene("PartRewardGame", [
 			.. Fade("bjScreenPanel"),
@@ -278,7 +282,7 @@ public static class GameStart
 			new SceneObject("Logic/addUI", typeof(AddNumLogic)) { Inactive = true },
 			.. Children("Logic/addUI", typeof(UILabel), "numLabel", "valueLabel"),
 			new SceneObject("Logic/donateObject", typeof(TweenScale)),
-			new SceneObject("Logic/dragObject", typeof(MyDragDropSurface)),
+			new SceneObject("Logic/dragObject", typeof(MyDragDropSurface)) { Links = { ["target"] = "Logic" }, Values = { ["functionName"] = "dragLogic", ["objectName"] = "dragObject" } },
 			new SceneObject("Logic/addMoneyObject", typeof(DonateAddMoney)) { Inactive = true, Links = { ["logic"] = "Logic" } },
 			.. Children("Logic/addMoneyObject", typeof(UILabel), "myMoneyLabel", "giveMoneyLabel", "mTishi", "label2"),
 			new SceneObject("Logic/myMood", typeof(DonateMoodUI)) { Inactive = true, Links = { ["logic"] = "Logic" } },
@@ -299,9 +303,11 @@ public static class GameStart
 			new SceneObject("BergUI/c1", typeof(UISprite), typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("BergUI/c2", typeof(UISprite), typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("BergUI/BergButtonList"),
-			new SceneObject("BergUI/BergButtonList/0", typeof(Bergbutton)) { Links = { ["c1"] = "BergUI/c1", ["c2"] = "BergUI/c2" } },
-			new SceneObject("BergUI/BergButtonList/0/bergSprite", typeof(UISprite), typeof(TweenScale)),
-			.. Children("BergUI/BergButtonList/0", typeof(UILabel), "lvLabel", "banLevelLabel"),
+			// the robot's eight shard slots, each with its index
+			.. Enumerable.Range(0, 8).SelectMany<int, SceneObject>(i => [
+				new SceneObject("BergUI/BergButtonList/" + i, typeof(Bergbutton)) { Links = { ["c1"] = "BergUI/c1", ["c2"] = "BergUI/c2" }, Values = { ["index"] = i.ToString() } },
+				new SceneObject("BergUI/BergButtonList/" + i + "/bergSprite", typeof(UISprite), typeof(TweenScale)),
+				.. Children("BergUI/BergButtonList/" + i, typeof(UILabel), "lvLabel", "banLevelLabel")]),
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation))]);
 		UnityPlayer.RegisterScene("pveMisson", [
 			new SceneObject("PveMission", typeof(PveMission)),
@@ -383,7 +389,7 @@ public static class GameStart
 			.. Entries("Illustration/iconQuality", 5),
 			.. Entries("Illustration/iconPart", 5, typeof(UISprite)),
 			.. Entries("Illustration/iconSprites", 25, typeof(UISprite)),
-			.. Entries("Illustration/bonusButton", 11, typeof(BonusButton)),
+			.. Numbered("Illustration/bonusButton", 11, "id", typeof(BonusButton)),
 			.. Each("Illustration/bonusButton", 11, "bonus", typeof(UILabel)),
 			new SceneObject("Illustration/collectRewardRobotIcons", typeof(CollectRewardRobotManager)),
 			.. Entries("Illustration/collectRewardRobotIcons/buttons", 5, typeof(CollectRewardRobotButton)),
@@ -438,7 +444,8 @@ public static class GameStart
 					// the end screen's three stars, each switched on by ShowStar
 					new SceneObject("FightSceneManager/ui/endUI/stars"),
 					.. new[] { 0, 1, 2 }.Select(i => new SceneObject("FightSceneManager/ui/endUI/stars/" + i, typeof(UISprite)) { Inactive = true }),
-					new SceneObject("FightSceneManager/ui/endUI/tweenObject", typeof(TweenPosition)),
+					new SceneObject("FightSceneManager/ui/endUI/tweenObject", typeof(TweenPosition)) { Disabled = true,
+						Values = { ["eventReceiver"] = "FightSceneManager/ui/endUI", ["callWhenFinished"] = "TweenEnd" } },
 					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel", typeof(PveEnd)),
 					.. Children("FightSceneManager/ui/endUI/pveEndPanel", typeof(UILabel), "failContLabel", "starNum", "eggNum", "expHomeLevel", "reward2MoneyAdd", "reward2MoneyTotal", "reward2ExpAdd", "reward2ExpTotal"),
 					.. Children("FightSceneManager/ui/endUI/pveEndPanel", typeof(UISprite), "expHomeLevelbj", "eggSprite"),
@@ -493,7 +500,7 @@ public static class GameStart
 					.. Children("WarUI/loss", typeof(UISprite), "labelBackL", "labelBackR"),
 					new SceneObject("WarUI/loss/words", typeof(UISprite), typeof(TweenScale)),
 					new SceneObject("WarUI/changeButtons", typeof(PlayerChangeButtonsUI)),
-					.. Entries("WarUI/changeButtons/buttons", 3, typeof(PlayerChangeButton)),
+					.. Numbered("WarUI/changeButtons/buttons", 3, "id", typeof(PlayerChangeButton)),
 					.. Children("WarUI/changeButtons/buttons/0", typeof(UISprite), "icon", "cover", "flash", "hp"),
 					.. Children("WarUI/changeButtons/buttons/1", typeof(UISprite), "icon", "cover", "flash", "hp"),
 					.. Children("WarUI/changeButtons/buttons/2", typeof(UISprite), "icon", "cover", "flash", "hp"),
@@ -569,6 +576,15 @@ public static class GameStart
 		return entries;
 	}
 
+	// the entries of a list whose scripts know their place: each entry's field (a button's id, a slot's index) is its number
+	static SceneObject[] Numbered(string list, int count, string field, params Type[] components)
+	{
+		SceneObject[] entries = Entries(list, count, components);
+		for (int i = 0; i < count; i++)
+			entries[i + 1].Values[field] = i.ToString();
+		return entries;
+	}
+
 	// children of one object, each named after the field of the object's script that uses it
 	static SceneObject[] Children(string parent, Type component, params string[] names)
 	{
@@ -611,7 +627,7 @@ public static class GameStart
 	// the robot base HomeRobotManager runs in home and in a visited player's base: stands, line-up slots, cues
 	static SceneObject[] Base3D()
 	{
-		return [new SceneObject("Home3D", typeof(HomeRobotManager)),
+		return [new SceneObject("Home3D", typeof(HomeRobotManager)) { Links = { ["robotObjectList"] = string.Join(",", Enumerable.Range(0, 5).Select(i => "Home3D/robotPosion/" + i + "/gameObject" + i)) } },
 			new SceneObject("Home3D/light", typeof(Light)),
 			new SceneObject("Home3D/playerPrefab", typeof(HomeRbootCreater), typeof(AnimPlayer), typeof(Animation)),
 			new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
@@ -630,11 +646,15 @@ public static class GameStart
 
 	static SceneObject[] Slots()
 	{
-		SceneObject[] slots = new SceneObject[10];
+		SceneObject[] slots = new SceneObject[15];
 		for (int i = 0; i < 5; i++)
 		{
-			slots[2 * i] = new SceneObject("Home3D/robotPosion/" + i, typeof(DragDropSurface3D), typeof(BoxCollider), typeof(TweenPosition), typeof(TweenPosition)) { Links = { ["logic3D"] = "Home3D" } };
-			slots[2 * i + 1] = new SceneObject("Home3D/robotPosion/" + i + "/gameObject" + i, typeof(DragDropItem3D), typeof(BoxCollider)) { Links = { ["logic3D"] = "Home3D" } };
+			slots[3 * i] = new SceneObject("Home3D/robotPosion/" + i, typeof(DragDropSurface3D), typeof(BoxCollider), typeof(TweenPosition), typeof(TweenPosition)) { Links = { ["logic3D"] = "Home3D" },
+				Values = { ["num"] = i.ToString(), ["functionName"] = "openTishiChange" } };
+			slots[3 * i + 1] = new SceneObject("Home3D/robotPosion/" + i + "/gameObject" + i, typeof(DragDropItem3D), typeof(BoxCollider)) { Links = { ["logic3D"] = "Home3D" }, Values = { ["num"] = i.ToString() } };
+			// the robot's lift (HomeRobotManager.robotObjectList): #1 lowers it and then opens assemble, #2 raises it
+			slots[3 * i + 2] = new SceneObject("Home3D/robotPosion/" + i + "/gameObject" + i, typeof(TweenPosition), typeof(TweenPosition)) { Disabled = true,
+				Values = { ["eventReceiver#1"] = "Home3D", ["callWhenFinished#1"] = "loadAssemble" } };
 		}
 		return slots;
 	}
