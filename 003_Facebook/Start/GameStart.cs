@@ -167,6 +167,9 @@ public static class GameStart
 			new SceneObject("MyGuildPanel", typeof(MyGuildManage)) { Links = { ["guildRoot"] = "guild", ["world"] = "WorldPanel", ["areaObject"] = "guild/areaObj" } },
 			.. Children("MyGuildPanel", typeof(UILabel), "myGuildName", "guildNotice", "peoples", "allCups", "guildWar", "needLevel", "needCup", "areaSet", "setNeedLevel", "setNeedCup", "setArea", "editNoticeInputText"),
 			.. Children("MyGuildPanel", typeof(UIButton), "editNotice", "editGuildNeed"),
+			// the notice input (editNoticeInput) and its label, which shows what is typed
+			new SceneObject("MyGuildPanel/editNoticeInput", typeof(UIInput)),
+			new SceneObject("MyGuildPanel/editNoticeInput/label", typeof(UILabel)),
 			new SceneObject("MyGuildPanel/dragPanel", typeof(UIPanel)),
 			new SceneObject("MyGuildPanel/peopleGridObj", typeof(UIGrid)),
 			new SceneObject("MyGuildPanel/isSelectUI", typeof(IsChangeUI)) { Inactive = true },

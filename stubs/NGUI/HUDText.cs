@@ -6,7 +6,7 @@ using UnityEngine;
 public class HUDText : MonoBehaviour
 {
 	class Entry { public float time, stay; public UILabel label; }
-	List<Entry> mList = new List<Entry>();
+	List<Entry> shown = new List<Entry>();
 
 	// The game's form of Add: a number in a colour, kept for stayDuration and one more second, over target.
 	public void Add (int value, Color c, float stayDuration, Transform target)
@@ -18,16 +18,16 @@ public class HUDText : MonoBehaviour
 		e.label = NGUITools.AddWidget<UILabel>(gameObject);
 		e.label.text = (value < 0 ? "" : "+") + value;
 		e.label.color = c;
-		mList.Add(e);
+		shown.Add(e);
 	}
 
 	void Update ()
 	{
-		for (int i = mList.Count; i-- > 0;)
+		for (int i = shown.Count; i-- > 0;)
 		{
-			Entry e = mList[i];
+			Entry e = shown[i];
 			if (Time.time - e.time < e.stay + 1f) continue;
-			mList.RemoveAt(i);
+			shown.RemoveAt(i);
 			Destroy(e.label.gameObject);
 		}
 	}

@@ -1,91 +1,88 @@
 // Stands in for NGUI (UI library): Localization (key = value texts of the current language), UILocalize and ByteReader.
-using System;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 
 public class Localization : MonoBehaviour
 {
-	static Localization mInstance;
-	Dictionary<string, string> mDictionary = new Dictionary<string, string>();
-	string mLanguage;
+	static Localization made;
+	Dictionary<string, string> texts = new Dictionary<string, string>();
+	string language;
 
-	// Made on first use; starts with the phone's language and that language's texts from Resources, when there are any.
+	// Made on first use, kept across scenes; its language is the phone's, its texts that language's file in
+	// Resources when there is one.
 	static public Localization instance
 	{
 		get
 		{
-			if (mInstance == null)
+			if (made == null)
 			{
-				GameObject go = new GameObject("_Localization");
+				GameObject go = new GameObject("Localization");
 				DontDestroyOnLoad(go);
-				mInstance = go.AddComponent<Localization>();
-				mInstance.mLanguage = Application.systemLanguage.ToString();
-				TextAsset asset = Resources.Load(mInstance.mLanguage, typeof(TextAsset)) as TextAsset;
-				if (asset != null) mInstance.mDictionary = new ByteReader(asset.bytes).ReadDictionary();
+				made = go.AddComponent<Localization>();
+				made.language = Application.systemLanguage.ToString();
+				TextAsset file = Resources.Load(made.language, typeof(TextAsset)) as TextAsset;
+				if (file != null) made.texts = new ByteReader(file.bytes).ReadDictionary();
 			}
-			return mInstance;
+			return made;
 		}
 	}
 
-	public string currentLanguage { get { return mLanguage; } }
+	public string currentLanguage { get { return language; } }
 
 	// The game's own addition: replaces the texts with the key = value lines given.
 	public void ReSet (byte[] bytes)
 	{
-		mDictionary = new ByteReader(bytes).ReadDictionary();
+		texts = new ByteReader(bytes).ReadDictionary();
 	}
 
 	// The text of the key, or the key itself when there is none.
 	public string Get (string key)
 	{
-		string val;
-		return (key != null && mDictionary.TryGetValue(key, out val)) ? val : key;
+		string text;
+		return key != null && texts.TryGetValue(key, out text) ? text : key;
 	}
 
 	static public string Localize (string key) { return instance.Get(key); }
 }
 
-// Sets the label (or sprite) on this object to the text of key when it starts or is enabled again.
+// Shows the text of key in the label on this object (on a sprite: the sprite of that name) whenever the object
+// is switched on, and again when it starts, so that a key the code sets in between shows too.
 public class UILocalize : MonoBehaviour
 {
 	public string key;
-	bool mStarted;
 
-	void OnEnable () { if (mStarted) Localize(); }
-	void Start () { mStarted = true; Localize(); }
+	void OnEnable () { Show(); }
+	void Start () { Show(); }
 
-	void Localize ()
+	void Show ()
 	{
 		if (string.IsNullOrEmpty(key)) return;
-		string val = Localization.instance.Get(key);
-		UILabel lbl = GetComponent<UILabel>();
-		if (lbl != null) { lbl.text = val; return; }
-		UISprite sp = GetComponent<UISprite>();
-		if (sp != null) sp.spriteName = val;
+		string text = Localization.instance.Get(key);
+		UILabel label = GetComponent<UILabel>();
+		UISprite sprite = GetComponent<UISprite>();
+		if (label != null) label.text = text;
+		else if (sprite != null) sprite.spriteName = text;
 	}
 }
 
-// Reads UTF-8 text lines; ReadDictionary takes `key = value` lines (`//` lines are comments, `\n` in a value is a line break).
+// Reads UTF-8 text (a byte order mark is skipped). ReadDictionary takes each line `key = value` (both trimmed,
+// `\n` in the value a line break); lines without a key and an `=`, and lines starting with `//`, are skipped.
 public class ByteReader
 {
-	string[] mLines;
+	readonly string text;
 
-	public ByteReader (byte[] bytes)
-	{
-		string text = bytes != null ? Encoding.UTF8.GetString(bytes) : "";
-		mLines = text.TrimStart('\uFEFF').Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
-	}
+	public ByteReader (byte[] bytes) { text = bytes == null ? "" : Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); }
 
 	public Dictionary<string, string> ReadDictionary ()
 	{
-		Dictionary<string, string> dict = new Dictionary<string, string>();
-		foreach (string line in mLines)
+		Dictionary<string, string> pairs = new Dictionary<string, string>();
+		foreach (string line in text.Split('\r', '\n'))
 		{
-			if (line.StartsWith("//")) continue;
-			string[] split = line.Split(new char[] { '=' }, 2, StringSplitOptions.RemoveEmptyEntries);
-			if (split.Length == 2) dict[split[0].Trim()] = split[1].Trim().Replace("\\n", "\n");
+			int at = line.IndexOf('=');
+			if (line.StartsWith("//") || at < 0 || line.Substring(0, at).Trim().Length == 0) continue;
+			pairs[line.Substring(0, at).Trim()] = line.Substring(at + 1).Trim().Replace("\\n", "\n");
 		}
-		return dict;
+		return pairs;
 	}
 }

@@ -95,16 +95,12 @@ static public class NGUITools
 	// NGUI would re-link the widgets to their new panel for drawing; nothing is drawn here.
 	static public void MarkParentAsChanged (GameObject go) { }
 
-	// The children of t (only active ones when hideInactive), by name when sorted; used by UIGrid and UITable.
-	static internal List<Transform> Children (Transform t, bool hideInactive, bool sorted)
+	// The active children of t in their order; used by UIGrid and UITable.
+	static internal List<Transform> Children (Transform t)
 	{
 		List<Transform> list = new List<Transform>();
 		for (int i = 0; i < t.childCount; ++i)
-		{
-			Transform c = t.GetChild(i);
-			if (!hideInactive || GetActive(c.gameObject)) list.Add(c);
-		}
-		if (sorted) list.Sort((a, b) => string.Compare(a.name, b.name));
+			if (GetActive(t.GetChild(i).gameObject)) list.Add(t.GetChild(i));
 		return list;
 	}
 }

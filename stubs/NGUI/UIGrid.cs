@@ -1,80 +1,49 @@
-// Stands in for NGUI (UI library): UIGrid and UITable, which lay their children out
-// (on Reposition, or in the next update after repositionNow is set).
-using System.Collections.Generic;
+// Stands in for NGUI (UI library): UIGrid and UITable, which set their active children side by side from the
+// left (when they start, on Reposition, or in the next update after repositionNow is set).
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	public int maxPerLine = 0;
-	public float cellWidth = 200f;
+	// The size of a cell (cells are square); the game reads it to scroll its lists by whole cells.
 	public float cellHeight = 200f;
-	public bool sorted = false;
-	public bool hideInactive = true;
-	public bool repositionNow = false;
-	bool mStarted;
+	public bool repositionNow;
 
-	void Start () { mStarted = true; Reposition(); }
+	void Start () { repositionNow = true; }
 
 	void Update ()
 	{
 		if (repositionNow) { repositionNow = false; Reposition(); }
 	}
 
-	// Rows of cells from the top left: each child one cellWidth right of the last, and after maxPerLine of them
-	// (all in one row when 0) a new row one cellHeight lower. A child keeps its z.
+	// Each active child one cell right of the one before it; a child keeps its z.
 	public void Reposition ()
 	{
-		if (!mStarted) { repositionNow = true; return; }
-		int n = 0;
-		foreach (Transform t in NGUITools.Children(transform, hideInactive, sorted))
+		float x = 0f;
+		foreach (Transform t in NGUITools.Children(transform))
 		{
-			int row = maxPerLine > 0 ? n / maxPerLine : 0;
-			t.localPosition = new Vector3(cellWidth * (n - row * maxPerLine), -cellHeight * row, t.localPosition.z);
-			++n;
+			t.localPosition = new Vector3(x, 0f, t.localPosition.z);
+			x += cellHeight;
 		}
 	}
 }
 
-// Rows run down from the top. Cells are as wide and high as the largest widget of their column and row, plus
-// padding on each side.
+// Each active child as far right of the one before it as the first widget in that one is wide.
 public class UITable : MonoBehaviour
 {
-	public int columns = 0;
-	public Vector2 padding = Vector2.zero;
-	public bool sorted = false;
-	public bool hideInactive = true;
-	public bool repositionNow = false;
-	bool mStarted;
+	public bool repositionNow;
 
-	void Start () { mStarted = true; Reposition(); }
+	void Start () { repositionNow = true; }
 
 	void LateUpdate ()
 	{
-		if (repositionNow) { repositionNow = false; Reposition(); }
-	}
-
-	public void Reposition ()
-	{
-		if (!mStarted) { repositionNow = true; return; }
-		List<Transform> list = NGUITools.Children(transform, hideInactive, sorted);
-		if (list.Count == 0) return;
-		int cols = columns > 0 ? columns : list.Count;
-		float[] colW = new float[cols];
-		float[] rowH = new float[(list.Count + cols - 1) / cols];
-		for (int i = 0; i < list.Count; ++i)
+		if (!repositionNow) return;
+		repositionNow = false;
+		float x = 0f;
+		foreach (Transform t in NGUITools.Children(transform))
 		{
-			UIWidget w = list[i].GetComponentInChildren<UIWidget>();
-			if (w == null) continue;
-			colW[i % cols] = Mathf.Max(colW[i % cols], w.width);
-			rowH[i / cols] = Mathf.Max(rowH[i / cols], w.height);
-		}
-		for (int i = 0; i < list.Count; ++i)
-		{
-			float x = padding.x, y = padding.y;
-			for (int c = 0; c < i % cols; ++c) x += colW[c] + padding.x * 2f;
-			for (int r = 0; r < i / cols; ++r) y += rowH[r] + padding.y * 2f;
-			Transform t = list[i];
-			t.localPosition = new Vector3(x, -y, t.localPosition.z);
+			t.localPosition = new Vector3(x, 0f, t.localPosition.z);
+			UIWidget w = t.GetComponentInChildren<UIWidget>();
+			if (w != null) x += w.width;
 		}
 	}
 }

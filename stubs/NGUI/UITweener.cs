@@ -8,7 +8,6 @@ public abstract class UITweener : MonoBehaviour
 {
 	public float delay = 0f;
 	public float duration = 1f;
-	public int tweenGroup = 0;
 	public GameObject eventReceiver;
 	public string callWhenFinished;
 
@@ -160,16 +159,14 @@ public class TweenColor : UITweener
 	}
 }
 
-// Plays the tweens of one group on the target object.
+// Plays the tweens on the target object (this object when there is none).
 public class UIPlayTween : MonoBehaviour
 {
 	public GameObject tweenTarget;
-	public int tweenGroup = 0;
 
 	public void Play (bool forward)
 	{
 		GameObject go = (tweenTarget == null) ? gameObject : tweenTarget;
-		foreach (UITweener tw in go.GetComponents<UITweener>())
-			if (tw.tweenGroup == tweenGroup) tw.Play(forward);
+		foreach (UITweener tw in go.GetComponents<UITweener>()) tw.Play(forward);
 	}
 }

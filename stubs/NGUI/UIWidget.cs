@@ -4,14 +4,14 @@ using UnityEngine;
 
 public class UIWidget : MonoBehaviour
 {
-	Color mColor = Color.white;
-	int mDepth, mWidth = 100, mHeight = 100;
+	Color tint = Color.white;
+	int order, wide = 100, high = 100;
 
-	public Color color { get { return mColor; } set { mColor = value; } }
-	public float alpha { get { return mColor.a; } set { mColor.a = value; } }
-	public int depth { get { return mDepth; } set { mDepth = value; } }
-	public int width { get { return mWidth; } set { mWidth = value; } }
-	public int height { get { return mHeight; } set { mHeight = value; } }
+	public Color color { get { return tint; } set { tint = value; } }
+	public float alpha { get { return tint.a; } set { tint.a = value; } }
+	public int depth { get { return order; } set { order = value; } }
+	public int width { get { return wide; } set { wide = value; } }
+	public int height { get { return high; } set { high = value; } }
 	public Transform cachedTransform { get { return transform; } }
 }
 
@@ -20,12 +20,12 @@ public class UISprite : UIWidget
 	public enum FillDirection { Horizontal, Radial360 }
 
 	public UIAtlas atlas;
-	public string spriteName;
+	public string spriteName = "";
 	public FillDirection fillDirection = FillDirection.Radial360;
 	public bool invert;
-	float mFillAmount = 1f;
+	float filled = 1f;
 
-	public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
+	public float fillAmount { get { return filled; } set { filled = Mathf.Clamp01(value); } }
 
 	// The game's own addition: sizes the sprite to its picture in the atlas (called after the atlas or sprite name changes).
 	public void SpritWH()
@@ -41,11 +41,11 @@ public class UILabel : UIWidget
 {
 	public enum Effect { }
 
-	string mText = "";
+	string shown = "";
 	public int fontSize = 16;
 	public Color effectColor = Color.black;
 
-	public string text { get { return mText; } set { mText = value ?? ""; } }
+	public string text { get { return shown; } set { shown = value ?? ""; } }
 }
 
 public class UITexture : UIWidget

@@ -22,7 +22,7 @@ public static class FBComponentFactory
 	{
 		if (holder == null)
 		{
-			holder = new GameObject("UnityFacebookSDKPlugin");
+			holder = new GameObject("facebook");
 			Object.DontDestroyOnLoad(holder);
 		}
 		T component = holder.GetComponent<T>();

@@ -76,7 +76,7 @@ public class iTween : MonoBehaviour
 	public static GameObject CameraFadeAdd()
 	{
 		if (cameraFade == null)
-			cameraFade = new GameObject("iTween Camera Fade");
+			cameraFade = new GameObject("screenFade");
 		return cameraFade;
 	}
 

@@ -8,7 +8,7 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
 		public Transform transform { get { return owner != null ? owner.transform : null; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
+		public string tag { get { return owner.tag; } }
 		public bool CompareTag(string tag) { return owner.tag == tag; }
 
 		// Unity 4's shortcuts to the first component of a kind

@@ -5,7 +5,7 @@ namespace UnityEngine
 {
 	public static class Mathf
 	{
-		public const float PI = 3.14159274f;
+		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 
@@ -22,7 +22,6 @@ namespace UnityEngine
 		// Unity rounds halves to even, as .NET's default does.
 		public static float Round(float f) { return (float)Math.Round(f); }
 		public static int RoundToInt(float f) { return (int)Math.Round(f); }
-		public static float Floor(float f) { return (float)Math.Floor(f); }
 		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 
 		public static float Clamp(float value, float min, float max) { return value < min ? min : (value > max ? max : value); }

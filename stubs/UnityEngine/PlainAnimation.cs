@@ -15,7 +15,7 @@ namespace UnityEngine
 		public bool enabled { get; set; }
 		public float speed { get; set; } = 1f;
 		public float normalizedTime { get; set; }
-		public WrapMode wrapMode { get; set; }
+		public WrapMode wrapMode { get; }
 	}
 
 	public class Animation : Behaviour, IEnumerable

@@ -11,7 +11,7 @@ namespace UnityEngine
 		public int cullingMask { get; set; } = -1;
 		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
 		public float orthographicSize { get; set; } = 5f;
-		public float nearClipPlane { get; set; } = 0.3f;
+		public float nearClipPlane { get; } = 0.3f;
 
 		public float pixelWidth { get { return Screen.width; } }
 		public float pixelHeight { get { return Screen.height; } }

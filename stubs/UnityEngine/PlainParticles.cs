@@ -7,8 +7,8 @@ namespace UnityEngine
 		public float startSize { get; set; } = 1f;
 		public Color startColor { get; set; } = Color.white;
 		public float startDelay { get; set; }
-		public float emissionRate { get; set; } = 10f;
-		public int maxParticles { get; set; } = 1000;
+		public float emissionRate { get; set; }
+		public int maxParticles { get; set; }
 		public float playbackSpeed { get; set; } = 1f;
 		public float time { get; set; }
 

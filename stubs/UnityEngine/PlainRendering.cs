@@ -29,7 +29,7 @@ namespace UnityEngine
 	public class SkinnedMeshRenderer : Renderer
 	{
 		public bool updateWhenOffscreen { get; set; }
-		public Mesh sharedMesh { get; set; }
+		public Mesh sharedMesh { get; }
 		public Transform[] bones { get; set; } = new Transform[0];
 	}
 

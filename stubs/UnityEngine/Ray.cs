@@ -1,20 +1,14 @@
-// Stands in for UnityEngine.Ray (Unity engine): a half-line from origin along a unit direction.
-using System.Globalization;
-
+// Stands in for UnityEngine.Ray (Unity engine): a half-line from a point along a direction of length 1.
 namespace UnityEngine
 {
 	public struct Ray
 	{
-		Vector3 m_Origin;
-		Vector3 m_Direction;
+		public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
 
-		public Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
+		public Vector3 origin { get; }
+		public Vector3 direction { get; }
 
-		public Vector3 origin { get { return m_Origin; } }
-		public Vector3 direction { get { return m_Direction; } }
-
-		public Vector3 GetPoint(float distance) { return m_Origin + m_Direction * distance; }
-
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "Origin: {0}, Dir: {1}", m_Origin, m_Direction); }
+		// the point that far along the ray from its origin
+		public Vector3 GetPoint(float distance) { return origin + direction * distance; }
 	}
 }

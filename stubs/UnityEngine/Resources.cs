@@ -6,7 +6,7 @@
 // root) points a field of that object's components at another object of the view ("." is the root, nothing
 // keeps the field null) or sets a number or string field to the text ("field#2 = ..." on the second component
 // that has the field only; UnityPlayer.Link); "list/0: Type" is an entry of the list or array field "list" (UnityPlayer.Wire). The prefab is a template outside the
-// scene, wired once (UnityPlayer.Wire); Instantiate clones it into the scene. A path with no file gives a blank
+// scene, its game scripts wired once (UnityPlayer.Wire); Instantiate clones it into the scene. A path with no file gives a blank
 // placeholder of the asked type (a blank GameObject for a prefab, an empty TextAsset, a blank Texture ...).
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,8 @@
-// Stands in for the Unity player (the engine's native loop): the scene table and scene loading with inspector
-// wiring, the frame (posted actions, Time, Start, Update, coroutines, invokes, LateUpdate, end-of-frame destroys),
-// life-cycle calls by reflection, SendMessage delivery, Instantiate's tree copy, and the hooks the start uses
-// (FindPath, Describe). Everything runs on the loop thread; only Post may be called from other threads.
+// Stands in for the Unity player (the engine's native loop): the scene table and scene loading with the inspector
+// wiring of the game's scripts, the frame (posted actions, Time, Start, Update, coroutines, invokes, LateUpdate,
+// end-of-frame destroys), life-cycle calls by reflection, SendMessage delivery, Instantiate's tree copy, and the
+// hooks the start uses (FindPath, Describe). Everything runs on the loop thread; only Post may be called from
+// other threads.
 using System;
 using System.Collections;
 using System.Collections.Concurrent;
@@ -42,7 +43,6 @@ namespace UnityEngine
 		const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 		static readonly Stopwatch watch = Stopwatch.StartNew();
 		static readonly Dictionary<string, SceneObject[]> scenes = new Dictionary<string, SceneObject[]>();
-		static readonly List<string> sceneOrder = new List<string>();
 		static readonly List<GameObject> roots = new List<GameObject>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -56,7 +56,7 @@ namespace UnityEngine
 		static bool inFrame;
 		static string pendingScene;
 		static int yieldCounter;
-		static double fixedTime, frameStart;
+		static double frameStart;
 		internal static int building;   // > 0 while templates or clones are put together: no scene, no life cycle
 
 		public static bool RealTime { get; set; } = true;
@@ -68,7 +68,6 @@ namespace UnityEngine
 
 		public static void RegisterScene(string scene, params SceneObject[] roots)
 		{
-			if (!scenes.ContainsKey(scene)) sceneOrder.Add(scene);
 			scenes[scene] = roots;
 		}
 
@@ -142,11 +141,13 @@ namespace UnityEngine
 			}
 		}
 
-		// inspector wiring: null serialized fields of GameObject/component type point at the child named after the
-		// field, or a carrier in the pool (not for a game script's UI widgets), or get a blank child named after the
-		// field; arrays and lists get their entries (below); strings ""
+		// inspector wiring of the game's scripts (the game assembly's types; the UI library's and the other stand-ins'
+		// fields are left as they are): null serialized fields of GameObject/component type point at the child named
+		// after the field, or a carrier in the pool (not for a game script's UI widgets), or get a blank child named
+		// after the field; arrays and lists get their entries (below); strings ""
 		internal static void Wire(Component c, List<GameObject> pool, HashSet<Type> wiring)
 		{
+			if (c.GetType().Assembly.GetName().Name != "Facebook") return;
 			foreach (FieldInfo f in Fields(c.GetType(), false))
 			{
 				Type ft = f.FieldType;
@@ -250,8 +251,6 @@ namespace UnityEngine
 				Time.time += Time.deltaTime;
 				Time.frameCount++;
 				RunStarts();
-				for (fixedTime += Time.deltaTime; fixedTime >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0; fixedTime -= Time.fixedDeltaTime)
-					Each("FixedUpdate");
 				Each("Update");
 				Resume(false);
 				RunInvokes();
