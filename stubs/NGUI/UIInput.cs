@@ -1,21 +1,21 @@
-// Stands in for NGUI (UI library): UIInput, a text input whose value shows in its label.
-// Typing comes from whoever sets value (the start's type command).
+// Stands in for NGUI (UI library): UIInput, a text input whose value shows in its label (when none is set, the first
+// label on it or below it). Typing comes from whoever sets value (the start's type command).
 using UnityEngine;
 
 public class UIInput : MonoBehaviour
 {
 	public UILabel label;
 	public bool isSelected;
-	string mValue = "";
+	string typed = "";
 
 	public string value
 	{
-		get { return mValue; }
+		get { return typed; }
 		set
 		{
-			mValue = value ?? "";
+			typed = value ?? "";
 			if (label == null) label = GetComponentInChildren<UILabel>();
-			if (label != null) label.text = mValue;
+			if (label != null) label.text = typed;
 		}
 	}
 
