@@ -141,7 +141,7 @@ public static class GameStart
 			new SceneObject("guild/CommonObj", typeof(CommonGuildManage)),
 			.. Children("guild/CommonObj", typeof(UILabel), "guildName", "guildWarState", "guildWarTime", "myGuildOfferLabel"),
 			new SceneObject("guild/CommonObj/tgUI", typeof(TgUI)),
-			new SceneObject("guild/CommonObj/tgUI/inputLabel", typeof(UILabel), typeof(UIInput)) { Links = { ["label"] = "guild/CommonObj/tgUI/inputLabel" } },
+			new SceneObject("guild/CommonObj/tgUI/inputLabel", typeof(UILabel), typeof(UIInput)),
 			new SceneObject("guild/GetReceivedPanel", typeof(WarGetReceived)) { Inactive = true },
 			.. Children("guild/GetReceivedPanel", typeof(UILabel), "moneyNum", "expNum", "bergNum", "chipNum"),
 			.. Children("guild/GetReceivedPanel", typeof(UISprite), "bergSprite", "chipSprite"),
@@ -151,7 +151,7 @@ public static class GameStart
 			new SceneObject("WorldPanel", typeof(WorldGuildManage)) { Links = { ["gRoot"] = "guild", ["areaObject"] = "guild/areaObj" } },
 			.. Children("WorldPanel", typeof(UILabel), "needLevelLabel", "needCupLabel", "areaSetLabel", "setNeedLevelLabel", "setNeedCupLabel", "setAreaSetLabel", "createGuildMoneyLabel", "setSyncLoadingLabel", "rmbTishiMoneyLabel", "rmbTishirmbLabel"),
 			// the search text, the new union's name and its advert: typed into their input, read from the label
-			.. new[] { "searchLabel", "setGuildInputText", "setUnionNotice" }.Select(input => new SceneObject("WorldPanel/" + input, typeof(UILabel), typeof(UIInput)) { Links = { ["label"] = "WorldPanel/" + input } }),
+			.. new[] { "searchLabel", "setGuildInputText", "setUnionNotice" }.Select(input => new SceneObject("WorldPanel/" + input, typeof(UILabel), typeof(UIInput))),
 			new SceneObject("WorldPanel/setGuildBtn", typeof(UIButton)),
 			new SceneObject("WorldPanel/setGuildBtnBg", typeof(UISprite)),
 			new SceneObject("WorldPanel/guildGridObj", typeof(UIGrid)),
@@ -225,13 +225,14 @@ public static class GameStart
 			new SceneObject("PartReward2D/rewardParts/tweenO", typeof(TweenScale)),
 			// the robot draw's robot, copied under robotUI
 			new SceneObject("PartReward2D/rewardParts/deault", typeof(GameAvatarActor)) { Inactive = true },
+			// the end screen waits on the parts the draw builds into RewardParts.headList
 			new SceneObject("PartReward2D/rewardParts/rewardEnd", typeof(RewardEnd)) { Inactive = true, Links = { ["partReward2D"] = "PartReward2D", ["payUI"] = "PartReward2D/pai", ["rewardParts"] = "PartReward2D/rewardParts",
+				["partsList"] = string.Join(",", Enumerable.Range(0, 5).Select(i => "PartReward2D/rewardParts/headList/" + i)),
 				["lossMoneyLabel"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossMoneyLabel", ["lossExpLabel"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossExpLabel",
 				["lossMoodLabel"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossMoodLabel", ["lossPartLabel"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossPartLabel",
 				["lossPartSprite"] = "PartReward2D/rewardParts/rewardEnd/lossTishi/lossPartSprite" } },
 			.. Children("PartReward2D/rewardParts/rewardEnd", typeof(UILabel), "partsName", "partsName1", "moneyLabel", "moneyLabel2"),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/reNewS", typeof(UISprite)),
-			.. Entries("PartReward2D/rewardParts/rewardEnd/partsList", 5),
 			.. Entries("PartReward2D/rewardParts/rewardEnd/startList", 5),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/off", typeof(TweenPosition)),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
