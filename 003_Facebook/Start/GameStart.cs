@@ -475,7 +475,6 @@ public static class GameStart
 		return children;
 	}
 
-	// the home line-up: five robot slots (drop surfaces) under Home3D, each holding its robot "gameObject<i>" (drag item)
 	// the war status list template (WarStatusList with its log and rank rows), in the union screen and the war map
 	static SceneObject[] StatusList(string path)
 	{
@@ -503,6 +502,7 @@ public static class GameStart
 			.. Entries("Home3D/fractionCueList", 5, typeof(FractionCue))];
 	}
 
+	// the home line-up: five robot slots (drop surfaces) under Home3D, each holding its robot "gameObject<i>" (drag item)
 	static SceneObject[] Slots()
 	{
 		SceneObject[] slots = new SceneObject[15];
