@@ -21,31 +21,31 @@ namespace UnityEngine
 
 	public class AnimationCurve
 	{
-		Keyframe[] m_Keys;
+		Keyframe[] points;
 
 		public AnimationCurve(params Keyframe[] keys)
 		{
-			m_Keys = keys == null ? new Keyframe[0] : (Keyframe[])keys.Clone();
-			Array.Sort(m_Keys, (p, q) => p.time.CompareTo(q.time));
+			points = keys == null ? new Keyframe[0] : (Keyframe[])keys.Clone();
+			Array.Sort(points, (p, q) => p.time.CompareTo(q.time));
 		}
 
-		public Keyframe[] keys { get { return (Keyframe[])m_Keys.Clone(); } }
+		public Keyframe[] keys { get { return (Keyframe[])points.Clone(); } }
 
-		public int length { get { return m_Keys.Length; } }
+		public int length { get { return points.Length; } }
 
 		public float Evaluate(float time)
 		{
-			int n = m_Keys.Length;
+			int n = points.Length;
 			if (n == 0)
 				return 0f;
-			if (time <= m_Keys[0].time)
-				return m_Keys[0].value;
-			if (time >= m_Keys[n - 1].time)
-				return m_Keys[n - 1].value;
+			if (time <= points[0].time)
+				return points[0].value;
+			if (time >= points[n - 1].time)
+				return points[n - 1].value;
 			int i = 1;
-			while (m_Keys[i].time < time)
+			while (points[i].time < time)
 				i++;
-			Keyframe k0 = m_Keys[i - 1], k1 = m_Keys[i];
+			Keyframe k0 = points[i - 1], k1 = points[i];
 			float dt = k1.time - k0.time;
 			if (dt <= 0f)
 				return k1.value;

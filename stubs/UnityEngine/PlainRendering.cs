@@ -11,16 +11,16 @@ namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		Material[] m_Materials = { new Material((Shader)null) };
+		Material[] materialList = { new Material((Shader)null) };
 
 		public bool receiveShadows { get; set; }
 		public bool castShadows { get; set; }
 
-		public Material[] materials { get { return m_Materials; } set { m_Materials = value ?? new Material[0]; } }
+		public Material[] materials { get { return materialList; } set { materialList = value ?? new Material[0]; } }
 		public Material material
 		{
-			get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
-			set { if (m_Materials.Length > 0) m_Materials[0] = value; else m_Materials = new Material[] { value }; }
+			get { return materialList.Length > 0 ? materialList[0] : null; }
+			set { if (materialList.Length > 0) materialList[0] = value; else materialList = new Material[] { value }; }
 		}
 	}
 

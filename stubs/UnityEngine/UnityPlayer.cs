@@ -351,7 +351,7 @@ namespace UnityEngine
 				return null;
 			}
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-				if (r.m_Type0 != null && go.GetComponent(r.m_Type0) == null) AddComponent(go, r.m_Type0);
+				if (r.required != null && go.GetComponent(r.required) == null) AddComponent(go, r.required);
 			// the component knows its GameObject before its constructor (field initialisers) runs, as in Unity
 			Component c = (Component)RuntimeHelpers.GetUninitializedObject(type);
 			c.owner = go;
