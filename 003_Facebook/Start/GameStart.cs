@@ -18,11 +18,11 @@ public static class GameStart
 	{
 		UnityPlayer.RegisterScene("logo", [
 			new SceneObject("TotalLogo", typeof(TotalLogo)),
-			.. Bar("TotalLogo/loadingBar"),
+			new SceneObject("TotalLogo/loadingBar", typeof(LoadingBar)),
 			new SceneObject("ResourceLoader", typeof(ResourceLoader)),
 			new SceneObject("LogoLogic", typeof(LogoLogic)) { Disabled = true },
 			new SceneObject("PartSkinLoader", typeof(PartSkinLoader))]);
-		UnityPlayer.RegisterScene("load", [new SceneObject("Load", typeof(Load)), .. Bar("Load/loadingBar")]);
+		UnityPlayer.RegisterScene("load", [new SceneObject("Load", typeof(Load)), new SceneObject("Load/loadingBar", typeof(LoadingBar))]);
 		UnityPlayer.RegisterScene("startGame2", new SceneObject("StartLogic", typeof(StartLogic)));
 		foreach (string home in new[] { "home", "homeNoon", "homeNight" })
 			UnityPlayer.RegisterScene(home, [
@@ -458,12 +458,6 @@ public static class GameStart
 	static SceneObject[] Children(string parent, Type component, params string[] names)
 	{
 		return Array.ConvertAll(names, name => new SceneObject(parent + "/" + name, component));
-	}
-
-	// the loading bar: its step text, the progress bar with its light, and the activity bar
-	static SceneObject[] Bar(string path)
-	{
-		return [new SceneObject(path, typeof(LoadingBar))];
 	}
 
 	// a child of the same name under each entry of a list
