@@ -116,15 +116,19 @@ public static class GameStart
 			.. StatusList("UnionWarResultPanel/warStatusListPrefab"),
 			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel", ["tgUI"] = "guild/CommonObj/tgUI" } },
 			new SceneObject("guild/CommonObj", typeof(CommonGuildManage)),
-			new SceneObject("guild/CommonObj/tgUI", typeof(TgUI)),
+			// the union's advert (OpenTg opens it)
+			new SceneObject("guild/CommonObj/tgUI", typeof(TgUI)) { Inactive = true },
 			new SceneObject("guild/CommonObj/tgUI/inputLabel", typeof(UILabel), typeof(UIInput)),
 			new SceneObject("guild/GetReceivedPanel", typeof(WarGetReceived)) { Inactive = true },
 			// the area picker: areas 0-13 and the world, 14 (MyGuildManage.AreaNum)
 			.. Entries("guild/areaObj", 15, typeof(LangUi)),
+			new SceneObject("guild/areaObj") { Inactive = true },
 			new SceneObject("WorldPanel", typeof(WorldGuildManage)) { Links = { ["gRoot"] = "guild", ["areaObject"] = "guild/areaObj" } },
 			// the search text, the new union's name and its advert: typed into their input, read from the label
 			.. new[] { "searchLabel", "setGuildInputText", "setUnionNotice" }.Select(input => new SceneObject("WorldPanel/" + input, typeof(UILabel), typeof(UIInput))),
 			new SceneObject("WorldPanel/guildGridObj", typeof(UIGrid)),
+			// the search settings and the prompt to pay the new union's missing money in gems, opened by their buttons
+			.. new[] { "searchTopObj", "rmbTishi" }.Select(tip => new SceneObject("WorldPanel/" + tip) { Inactive = true }),
 			.. Entries("WorldPanel/selectList", 15),
 			new SceneObject("WorldPanel/guildCont", typeof(GuildCont)) { Inactive = true, Links = { ["worldGuild"] = "WorldPanel", ["peoplesGrid"] = "WorldPanel/guildCont/peopleGridObj" } },
 			new SceneObject("WorldPanel/guildCont/peopleGridObj", typeof(UIGrid)),
@@ -139,6 +143,8 @@ public static class GameStart
 			new SceneObject("MyGuildPanel/editNoticeInput", typeof(UIInput)),
 			new SceneObject("MyGuildPanel/editNoticeInput/label", typeof(UILabel)),
 			new SceneObject("MyGuildPanel/peopleGridObj", typeof(UIGrid)),
+			// the leave prompts, the kick prompt and the notice and entry settings editors, opened by their buttons
+			.. new[] { "exitGuildTip1", "exitGuildTip2", "shotPeopleTipObj", "editNoticeObj", "editGuildNeedObj" }.Select(tip => new SceneObject("MyGuildPanel/" + tip) { Inactive = true }),
 			new SceneObject("MyGuildPanel/isSelectUI", typeof(IsChangeUI)) { Inactive = true }]);
 		UnityPlayer.RegisterScene("gameactivity", [
 			new SceneObject("GameActivityRoot", typeof(GameActivityRoot)),
@@ -153,6 +159,10 @@ public static class GameStart
 			new SceneObject("GameActivityRoot/ChipsMission/warTishi/tweenObj", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
 				Values = { ["eventReceiver#2"] = "GameActivityRoot/ChipsMission/warTishi", ["callWhenFinished#2"] = "end" } },
 			new SceneObject("GameActivityRoot/CrystalMission", typeof(CrystalManager)),
+			new SceneObject("GameActivityRoot/CrystalMission/warTishi", typeof(WarActivityUI)) { Inactive = true },
+			new SceneObject("GameActivityRoot/CrystalMission/warTishi/tweenObj", typeof(AnimUILogic)),
+			new SceneObject("GameActivityRoot/CrystalMission/warTishi/tweenObj", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
+				Values = { ["eventReceiver#2"] = "GameActivityRoot/CrystalMission/warTishi", ["callWhenFinished#2"] = "end" } },
 			new SceneObject("GameActivityRoot/TreasureIsLand", typeof(TreasureLandManager)),
 			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi", typeof(WarActivityUI)) { Inactive = true },
 			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(AnimUILogic)),
@@ -162,16 +172,26 @@ public static class GameStart
 			.. Fade("bjScreenPanel"),
 			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)) { Links = { ["reward2D"] = "PartReward2D" } },
 			new SceneObject("PartsRewardLogic/reward3D", typeof(PrintConcol)),
-			new SceneObject("PartsRewardLogic/reward3D/cameroObject", typeof(TweenPosition)),
+			// the camera's move to the chest; its end shows the hand
+			new SceneObject("PartsRewardLogic/reward3D/cameroObject", typeof(TweenPosition)) { Disabled = true,
+				Values = { ["eventReceiver"] = "PartsRewardLogic/reward3D", ["callWhenFinished"] = "cameroGoDhEnd" } },
 			new SceneObject("PartReward2D", typeof(PartRewardUI)),
-			new SceneObject("PartReward2D/white", typeof(TweenAlpha), typeof(TweenAlpha)) { Inactive = true },
+			// the white flash: the chest's open sends closeWhite, the fade-out's end closes it
+			new SceneObject("PartReward2D/white", typeof(TweenAlpha), typeof(TweenAlpha)) { Inactive = true, Disabled = true,
+				Values = { ["eventReceiver#2"] = "PartReward2D", ["callWhenFinished#2"] = "closeWhiteEnd" } },
+			// the hand pointing at the chest, shown when the camera's move ends
+			new SceneObject("PartReward2D/hand") { Inactive = true },
 			new SceneObject("PartReward2D/pai", typeof(PaiUI)) { Inactive = true, Links = { ["rewardEnd"] = "PartReward2D/rewardParts/rewardEnd", ["rewardParts"] = "PartReward2D/rewardParts", ["lossTishi"] = "PartReward2D/rewardParts/rewardEnd/lossTishi" } },
-			new SceneObject("PartReward2D/pai/white2", typeof(TweenAlpha), typeof(TweenAlpha)),
+			// the next part's white flash: the fade-in's end shows the next part, the fade-out's end closes it
+			new SceneObject("PartReward2D/pai/white2", typeof(TweenAlpha), typeof(TweenAlpha)) { Inactive = true, Disabled = true,
+				Values = { ["eventReceiver#1"] = "PartReward2D/pai", ["callWhenFinished#1"] = "closeWhite2", ["eventReceiver#2"] = "PartReward2D/pai", ["callWhenFinished#2"] = "closeWhite2End" } },
 			new SceneObject("PartReward2D/rewardParts", typeof(RewardParts)) { Inactive = true },
 			.. Entries("PartReward2D/rewardParts/headList", 5, typeof(PartsSkinCreator), typeof(SpinParts)),
 			.. Entries("PartReward2D/rewardParts/spriteList", 5),
 			new SceneObject("PartReward2D/rewardParts/adUi", typeof(RewardPartsAD)),
 			new SceneObject("PartReward2D/rewardParts/tweenO", typeof(TweenScale)),
+			// the help page (openHelp opens it)
+			new SceneObject("PartReward2D/rewardParts/helpO") { Inactive = true },
 			// the robot draw's robot, copied under robotUI
 			new SceneObject("PartReward2D/rewardParts/deault", typeof(GameAvatarActor)) { Inactive = true },
 			// the end screen waits on the parts the draw builds into RewardParts.headList
@@ -183,7 +203,10 @@ public static class GameStart
 			.. Entries("PartReward2D/rewardParts/rewardEnd/startList", 5),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/off", typeof(TweenPosition)),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
-			new SceneObject("PartReward2D/rewardParts/rewardEnd/lossTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)) { Inactive = true },
+			// the sell prompt: the shrink's end closes it
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/lossTishi", typeof(AnimUILogic)) { Inactive = true },
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/lossTishi", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
+				Values = { ["eventReceiver#2"] = "PartReward2D/rewardParts/rewardEnd", ["callWhenFinished#2"] = "cancelLossTishClick" } },
 			.. Children("PartReward2D/rewardParts/rewardEnd/lossTishi", typeof(UILabel), "lossMoneyLabel", "lossExpLabel", "lossMoodLabel", "lossPartLabel"),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/lossTishi/lossPartSprite", typeof(UISprite)),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject", typeof(RenewUI)) { Inactive = true },
@@ -275,13 +298,18 @@ public static class GameStart
 		UnityPlayer.RegisterScene("eggWar", [
 			.. Fade("bjScreenPanel"),
 			new SceneObject("egg2D", typeof(Egg2DUI)),
-			new SceneObject("egg2D/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
+			// the egg's white flash: the fade-in's end opens the reward card, the fade-out's end closes the flash
+			new SceneObject("egg2D/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)) { Inactive = true, Disabled = true,
+				Values = { ["eventReceiver#1"] = "egg2D", ["callWhenFinished#1"] = "openDhEnd", ["eventReceiver#2"] = "egg2D", ["callWhenFinished#2"] = "closeWhiteEnd" } },
 			.. Entries("egg2D/headList", 5, typeof(PartsSkinCreator)),
 			.. Entries("egg2D/spriteList", 5),
 			// the egg's reward card: Egg2DUI.Start opens it so its Start runs, and its first Update closes it
 			new SceneObject("egg2D/dhEnd", typeof(EggDhEnd)) { Inactive = true, Links = { ["egg2D"] = "egg2D" } },
 			new SceneObject("egg2D/dhEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
-			new SceneObject("egg2D/dhEnd/lossTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)) { Inactive = true },
+			// the sell prompt: the shrink's end closes it
+			new SceneObject("egg2D/dhEnd/lossTishi", typeof(AnimUILogic)) { Inactive = true },
+			new SceneObject("egg2D/dhEnd/lossTishi", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
+				Values = { ["eventReceiver#2"] = "egg2D/dhEnd", ["callWhenFinished#2"] = "cancelLossTishClick" } },
 			.. Entries("egg2D/dhEnd/partsList", 5),
 			.. Entries("egg2D/dhEnd/startList", 5),
 			new SceneObject("edd3D", typeof(Egg3D)),
@@ -310,7 +338,7 @@ public static class GameStart
 			new SceneObject("SecretMillRoot/dragPanel/grid/goodsSource", typeof(InitSecretGood)) { Inactive = true },
 			new SceneObject("SecretMillRoot/dragPanel/grid/goodsSource/partObj", typeof(PartsSkinCreator)),
 			new SceneObject("SecretMillRoot/dragPanel/grid/goodsSource/haveBuyed") { Inactive = true },
-			new SceneObject("SecretMillRoot/buyTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("SecretMillRoot/buyTishi", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)) { Inactive = true },
 			new SceneObject("UI")]);
 		// Fight scenes are named by GameResources.backgroundName (+"ld" on low-detail devices).
 		foreach (string fight in new[] { "vo", "pvp", "ic", "de", "fo", "st", "pl", "tu" })
