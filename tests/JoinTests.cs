@@ -76,6 +76,28 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ATalkBringsTheNextSpeakerOnceThePortraitSlidesOutAndClosesAfterTheLastLine()
+		{
+			Start("logo");
+			GameObject total = GameObject.Find("netTotalLogic");
+			total.SendMessage("openNoteachTalk", "0|first|1|second");
+			GameObject talk = total.GetComponent<TotalLogicUI>().talk;
+			TalkUI ui = talk.GetComponent<TalkUI>();
+			UnityPlayer.RunFrames(40);
+
+			// the bubble's tap: the girl's line is followed by the dog's
+			talk.SendMessage("clickTalk");
+			UnityPlayer.RunFrames(40);
+			Assert.Equal("second", ui.talkLabel.text);
+			Assert.True(ui.headDog.activeSelf);
+
+			UnityPlayer.RunFrames(40);
+			talk.SendMessage("clickTalk");
+			UnityPlayer.RunFrames(40);
+			Assert.False(talk.activeSelf);
+		}
+
+		[Fact]
 		public void TappingTheDrawsChestLightsItsGlowThenShakesItOpen()
 		{
 			Start("PartRewardGame");
