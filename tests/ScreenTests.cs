@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The persistent screens netTotalLogic carries over every scene: its error view and its tips; a screen's fade.
+	// The persistent screens netTotalLogic carries over every scene: its error view and its tips; a screen's fade; a popup's close.
 	public class ScreenTests
 	{
 		static void StartLogo()
@@ -67,6 +67,21 @@ namespace Tests
 			UnityPlayer.RunFrames(60);
 
 			Assert.Equal("load", UnityPlayer.CurrentScene);
+		}
+
+		[Fact]
+		public void APopupsCloseHidesItOnceItsShrinkEnds()
+		{
+			StartLogo();
+			UnityPlayer.LoadScene("pveMisson");
+			UnityPlayer.Frame();
+			GameObject pointCont = GameObject.Find("PveMission").transform.Find("pointCont").gameObject;
+			pointCont.SetActive(true);
+
+			pointCont.GetComponent<PointCont>().closeUI();
+			UnityPlayer.RunFrames(40);
+
+			Assert.False(pointCont.activeSelf);
 		}
 	}
 }

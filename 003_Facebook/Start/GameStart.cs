@@ -20,6 +20,8 @@ public static class GameStart
 			new SceneObject("TotalLogo", typeof(TotalLogo)),
 			new SceneObject("TotalLogo/loadingBar", typeof(LoadingBar)),
 			new SceneObject("ResourceLoader", typeof(ResourceLoader)),
+			// the update dialog, opened only when the server's version is newer
+			new SceneObject("ResourceLoader/versonTishi") { Inactive = true },
 			new SceneObject("LogoLogic", typeof(LogoLogic)) { Disabled = true },
 			new SceneObject("PartSkinLoader", typeof(PartSkinLoader))]);
 		UnityPlayer.RegisterScene("load", [new SceneObject("Load", typeof(Load)), new SceneObject("Load/loadingBar", typeof(LoadingBar))]);
@@ -34,9 +36,16 @@ public static class GameStart
 				new SceneObject("myHome/taskTishi", typeof(TweenScale)),
 				.. Entries("myHome/taskLabelList", 2),
 				.. Entries("myHome/taskBgList", 3),
-				new SceneObject("myHome/newRobotCont", typeof(UISprite)),
-				new SceneObject("myHome/down"),
+				// the new robot's banner, the robot bar, the level-up burst and the level tip, each opened by code
+				new SceneObject("myHome/newRobotCont", typeof(UISprite)) { Inactive = true },
+				new SceneObject("myHome/down") { Inactive = true },
 				new SceneObject("myHome/down/tween", typeof(TweenPosition), typeof(TweenPosition)),
+				// the bar's third slide takes it out, and its end closes the bar
+				new SceneObject("myHome/down/tween", typeof(TweenPosition)) { Disabled = true, Values = { ["eventReceiver#3"] = "myHome", ["callWhenFinished#3"] = "showDownIcon3" } },
+				// the burst's first grow's end plays the second, whose end closes it
+				new SceneObject("myHome/light", typeof(TweenScale), typeof(TweenScale)) { Inactive = true, Disabled = true,
+					Values = { ["eventReceiver#1"] = "myHome", ["callWhenFinished#1"] = "startlight2", ["eventReceiver#2"] = "myHome", ["callWhenFinished#2"] = "lightEnd" } },
+				new SceneObject("myHome/levelHomeTishi") { Inactive = true },
 				.. Entries("myHome/timeCueList", 3, typeof(TimeCue), typeof(TweenScale)),
 				.. Entries("myHome/wearCueList", 3, typeof(WearCue)),
 				new SceneObject("homeMain2D", typeof(HomeLogic)) { Links = { ["Home"] = "myHome" } },
@@ -241,36 +250,48 @@ public static class GameStart
 			new SceneObject("defalut", typeof(GameAvatarActor), typeof(AnimPlayer), typeof(Animation))]);
 		UnityPlayer.RegisterScene("pveMisson", [
 			new SceneObject("PveMission", typeof(PveMission)),
-			new SceneObject("PveMission/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
+			// the white flash of a passed mission: its fade-in's end moves on to the next mission and fades out, whose end closes it
+			new SceneObject("PveMission/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)) { Inactive = true, Disabled = true,
+				Values = { ["eventReceiver#1"] = "PveMission", ["callWhenFinished#1"] = "whiteStartEnd", ["eventReceiver#2"] = "PveMission", ["callWhenFinished#2"] = "whiteSEndEnd" } },
 			new SceneObject("PveMission/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
 			new SceneObject("PveMission/expNumLabel", typeof(UILabel), typeof(LabelNumAdd)),
 			.. Children("PveMission", typeof(GetMoneyDh), "getMoneyDh", "getExpDH"),
 			.. Entries("PveMission/missionImagelist", 6, typeof(TweenScale)),
 			.. Entries("PveMission/missionButton", 6, typeof(BoxCollider), typeof(UISprite), typeof(MoneyDH)),
 			.. Entries("PveMission/moneyButton", 6, typeof(MoneyTishi)),
-			.. Entries("PveMission/tishiMission", 6, typeof(TishiMission), typeof(TweenScale), typeof(TweenScale)),
-			.. Entries("PveMission/moneyLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha)),
-			.. Entries("PveMission/expLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha)),
+			// a mission's tip, opened by code: it grows in, and its shrink's end closes it
+			.. Entries("PveMission/tishiMission", 6, typeof(TishiMission)),
+			.. Enumerable.Range(0, 6).Select(i => new SceneObject("PveMission/tishiMission/" + i, typeof(TweenScale), typeof(TweenScale)) { Inactive = true, Disabled = true,
+				Values = { ["eventReceiver#2"] = "PveMission/tishiMission/" + i, ["callWhenFinished#2"] = "end" } }),
+			// the money and experience a mission pays out, each shown by code when collected
+			.. Closed(Entries("PveMission/moneyLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha))),
+			.. Closed(Entries("PveMission/expLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha))),
 			new SceneObject("PveMission/pointCont", typeof(PointCont)) { Inactive = true, Links = { ["pveMisssion"] = "PveMission" } },
-			new SceneObject("PveMission/pointCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			// each panel's grow and shrink (AnimUILogic plays them); the shrink's end closes it
+			new SceneObject("PveMission/pointCont/tweenObject", typeof(AnimUILogic)),
+			new SceneObject("PveMission/pointCont/tweenObject", typeof(TweenScale), typeof(TweenScale)) { Disabled = true, Values = { ["eventReceiver#2"] = "PveMission/pointCont", ["callWhenFinished#2"] = "endUI" } },
 			.. Entries("PveMission/pointCont/levelList", 3),
 			.. Entries("PveMission/pointCont/lockList", 3),
 			new SceneObject("PveMission/pointCont1", typeof(PointCont1)) { Inactive = true, Links = { ["pveMisssion"] = "PveMission", ["BossCont"] = "PveMission/BossCont" } },
-			new SceneObject("PveMission/pointCont1/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("PveMission/pointCont1/tweenObject", typeof(AnimUILogic)),
+			new SceneObject("PveMission/pointCont1/tweenObject", typeof(TweenScale), typeof(TweenScale)) { Disabled = true, Values = { ["eventReceiver#2"] = "PveMission/pointCont1", ["callWhenFinished#2"] = "endUI" } },
 			.. Entries("PveMission/pointCont1/levelList", 3),
 			.. Entries("PveMission/pointCont1/lockList", 3),
 			.. Entries("PveMission/pointCont1/headlist", 5, typeof(PartsSkinCreator)),
 			.. Entries("PveMission/pointCont1/redioList", 5),
 			new SceneObject("PveMission/pointCont1/adUI", typeof(PveMissionAD)),
-			new SceneObject("PveMission/pointCont1/isLet", typeof(IsLet)),
+			// the betting question, which nothing opens
+			new SceneObject("PveMission/pointCont1/isLet", typeof(IsLet)) { Inactive = true },
 			new SceneObject("PveMission/pointCont1/isLet/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			new SceneObject("PveMission/wearTishi", typeof(WearTishi)) { Inactive = true },
-			new SceneObject("PveMission/wearTishi/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("PveMission/wearTishi/tweenObj", typeof(AnimUILogic)),
+			new SceneObject("PveMission/wearTishi/tweenObj", typeof(TweenScale), typeof(TweenScale)) { Disabled = true, Values = { ["eventReceiver#2"] = "PveMission/wearTishi", ["callWhenFinished#2"] = "end" } },
 			new SceneObject("PveMission/setPvpFieldDialog", typeof(SetPvpFieldDialog)),
 			new SceneObject("PveMission/pveDiamondUI", typeof(PveDiamond)),
 			new SceneObject("PveMission/pveDiamondUI/buttonPrefab", typeof(PveDiamondButton)),
 			new SceneObject("PveMission/BossCont", typeof(BossContUI)) { Inactive = true, Links = { ["pointCont1"] = "PveMission/pointCont1" } },
-			new SceneObject("PveMission/BossCont/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
+			new SceneObject("PveMission/BossCont/tweenObject", typeof(AnimUILogic)),
+			new SceneObject("PveMission/BossCont/tweenObject", typeof(TweenScale), typeof(TweenScale)) { Disabled = true, Values = { ["eventReceiver#2"] = "PveMission/BossCont", ["callWhenFinished#2"] = "endUI" } },
 			.. Fade("bjScreenPanel")]);
 		UnityPlayer.RegisterScene("eggWar", [
 			.. Fade("bjScreenPanel"),
@@ -333,7 +354,9 @@ public static class GameStart
 					new SceneObject("FightSceneManager/ui/clickCross", typeof(ClickCross), typeof(Animation)),
 					new SceneObject("FightSceneManager/ui/teachUI", typeof(TeachUI)),
 					// the super's slide hints, one for each super ("Super1", "Super2"), opened by the tutorial's type 15 event
-					.. Entries("FightSceneManager/ui/teachUI/bsTeacher", 2),
+					.. Closed(Entries("FightSceneManager/ui/teachUI/bsTeacher", 2)),
+					// the tutorial's other hints, each opened by its step
+					.. new[] { "xuliUI", "xuliUI1", "fangunUI", "breakUI", "bsAddUI", "clickUI" }.Select(hint => new SceneObject("FightSceneManager/ui/teachUI/" + hint) { Inactive = true }),
 					new SceneObject("FightSceneManager/ui/teachUI/centerLabel", typeof(UILabel), typeof(Animation)),
 					new SceneObject("FightSceneManager/ui/endUI", typeof(WarEndUI)),
 					// the end screen's three stars, each switched on by ShowStar
@@ -352,7 +375,11 @@ public static class GameStart
 					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/goldNum", typeof(UILabel), typeof(LabelNumAdd)),
 					// the egg's light (its fade), the white flash's two fades and the won part's view (closed until a part is shown: its quality icon, up to five rarity stars)
 					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/eggLightPrefab", typeof(TweenAlpha)),
-					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)),
+					// the flash's fade-in's end shows the next won part and fades out, whose end closes the flash and its camera
+					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/whiteObject", typeof(TweenAlpha), typeof(TweenAlpha)) { Inactive = true, Disabled = true,
+						Values = { ["eventReceiver#1"] = "FightSceneManager/ui/endUI/pveEndPanel", ["callWhenFinished#1"] = "closeWhite", ["eventReceiver#2"] = "FightSceneManager/ui/endUI/pveEndPanel", ["callWhenFinished#2"] = "closeWhiteEnd" } },
+					// the flash's camera, the egg and the hand that points at it, each opened by code
+					.. new[] { "whiteCamero", "eggUI", "handObject" }.Select(part => new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/" + part) { Inactive = true }),
 					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/rewardEnd", typeof(WarReardEnd)) { Inactive = true },
 					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/rewardEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
 					.. Entries("FightSceneManager/ui/endUI/pveEndPanel/rewardEnd/startList", 5),
@@ -377,10 +404,11 @@ public static class GameStart
 					new SceneObject("FightSceneManager/ui/endUI/treasureLandPanel", typeof(TreasureLandUI)),
 					new SceneObject("WarUI", typeof(WarUI), typeof(Animation)),
 					new SceneObject("WarUI/readLabel", typeof(UISprite), typeof(ReadyDH)),
-					new SceneObject("WarUI/win", typeof(FightOverAnim)),
-					new SceneObject("WarUI/win/words", typeof(UISprite), typeof(TweenScale)),
-					new SceneObject("WarUI/loss", typeof(FightOverAnim)),
-					new SceneObject("WarUI/loss/words", typeof(UISprite), typeof(TweenScale)),
+					// the win and loss banners, opened at the fight's end: the words' grow ends in a shake
+					.. new[] { "win", "loss" }.SelectMany(end => (SceneObject[])[
+						new SceneObject("WarUI/" + end, typeof(FightOverAnim)) { Inactive = true },
+						new SceneObject("WarUI/" + end + "/words", typeof(UISprite)),
+						new SceneObject("WarUI/" + end + "/words", typeof(TweenScale)) { Disabled = true, Values = { ["eventReceiver"] = "WarUI/" + end, ["callWhenFinished"] = "ScaleOver" } }]),
 					new SceneObject("WarUI/changeButtons", typeof(PlayerChangeButtonsUI)),
 					.. Numbered("WarUI/changeButtons/buttons", 3, "id", typeof(PlayerChangeButton)),
 					new SceneObject("WarUI/playerUI", typeof(RoleMessageUIPlayer)),
@@ -445,6 +473,14 @@ public static class GameStart
 		return entries;
 	}
 
+	// entries that start closed, each opened by code
+	static SceneObject[] Closed(SceneObject[] entries)
+	{
+		foreach (SceneObject entry in entries.Skip(1))
+			entry.Inactive = true;
+		return entries;
+	}
+
 	// the entries of a list whose scripts know their place: each entry's field (a button's id, a slot's index) is its number
 	static SceneObject[] Numbered(string list, int count, string field, params Type[] components)
 	{
@@ -487,6 +523,8 @@ public static class GameStart
 	{
 		return [new SceneObject("Home3D", typeof(HomeRobotManager)) { Links = { ["robotObjectList"] = string.Join(",", Enumerable.Range(0, 5).Select(i => "Home3D/robotPosion/" + i + "/gameObject" + i)) } },
 			new SceneObject("Home3D/light", typeof(Light)),
+			// the tutorial's drag hint, opened by it
+			new SceneObject("Home3D/dragHand") { Inactive = true },
 			new SceneObject("Home3D/playerPrefab", typeof(HomeRbootCreater), typeof(AnimPlayer), typeof(Animation)),
 			new SceneObject("Home3D/camero", typeof(Camera), typeof(UICamera)),
 			new SceneObject("Home3D/robotPosion"),
