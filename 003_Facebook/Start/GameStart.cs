@@ -384,7 +384,7 @@ public static class GameStart
 					// the super's slide hints, one for each super ("Super1", "Super2"), opened by the tutorial's type 15 event
 					.. Closed(Entries("FightSceneManager/ui/teachUI/bsTeacher", 2)),
 					// the tutorial's other hints, each opened by its step
-					.. new[] { "xuliUI", "xuliUI1", "fangunUI", "breakUI", "bsAddUI", "clickUI" }.Select(hint => new SceneObject("FightSceneManager/ui/teachUI/" + hint) { Inactive = true }),
+					.. new[] { "xuliUI", "xuliUI1", "xuliUI2", "fangunUI", "breakUI", "bsAddUI", "clickUI" }.Select(hint => new SceneObject("FightSceneManager/ui/teachUI/" + hint) { Inactive = true }),
 					new SceneObject("FightSceneManager/ui/teachUI/centerLabel", typeof(UILabel), typeof(Animation)),
 					new SceneObject("FightSceneManager/ui/endUI", typeof(WarEndUI)),
 					// the end screen's three stars, each switched on by ShowStar
