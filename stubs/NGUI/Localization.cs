@@ -9,8 +9,8 @@ public class Localization : MonoBehaviour
 	Dictionary<string, string> texts = new Dictionary<string, string>();
 	string language;
 
-	// Made on first use, kept across scenes; its language is the phone's, its texts that language's file in
-	// Resources when there is one.
+	// Made on first use, kept across scenes; its language is the phone's. It has no texts until the game's
+	// ReSet gives it its language table.
 	static public Localization instance
 	{
 		get
@@ -21,8 +21,6 @@ public class Localization : MonoBehaviour
 				DontDestroyOnLoad(go);
 				made = go.AddComponent<Localization>();
 				made.language = Application.systemLanguage.ToString();
-				TextAsset file = Resources.Load(made.language, typeof(TextAsset)) as TextAsset;
-				if (file != null) made.texts = new ByteReader(file.bytes).ReadDictionary();
 			}
 			return made;
 		}
@@ -66,13 +64,12 @@ public class UILocalize : MonoBehaviour
 	}
 }
 
-// Reads UTF-8 text (a byte order mark is skipped). ReadDictionary takes each line `key = value` (both trimmed,
-// `\n` in the value a line break); lines without a key and an `=`, and lines starting with `//`, are skipped.
+// Reads UTF-8 text. ReadDictionary takes each line `key = value` (both trimmed); a line without an `=` is skipped.
 public class ByteReader
 {
 	readonly string text;
 
-	public ByteReader (byte[] bytes) { text = bytes == null ? "" : Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); }
+	public ByteReader (byte[] bytes) { text = bytes == null ? "" : Encoding.UTF8.GetString(bytes); }
 
 	public Dictionary<string, string> ReadDictionary ()
 	{
@@ -80,8 +77,7 @@ public class ByteReader
 		foreach (string line in text.Split('\r', '\n'))
 		{
 			int at = line.IndexOf('=');
-			if (line.StartsWith("//") || at < 0 || line.Substring(0, at).Trim().Length == 0) continue;
-			pairs[line.Substring(0, at).Trim()] = line.Substring(at + 1).Trim().Replace("\\n", "\n");
+			if (at >= 0) pairs[line.Substring(0, at).Trim()] = line.Substring(at + 1).Trim();
 		}
 		return pairs;
 	}

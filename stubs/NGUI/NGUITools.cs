@@ -52,17 +52,12 @@ static public class NGUITools
 
 	static public void SetActive (GameObject go, bool state) { if (go != null) go.SetActive(state); }
 
-	// A new 100 x 100 widget on a child of go, above the widgets already there.
+	// A new widget on a child of go named after its type; the game's callers set its depth.
 	static public T AddWidget<T> (GameObject go) where T : UIWidget
 	{
-		int depth = CalculateNextDepth(go);
 		GameObject child = AddChild(go);
 		child.name = typeof(T).Name;
-		T widget = child.AddComponent<T>();
-		widget.width = 100;
-		widget.height = 100;
-		widget.depth = depth;
-		return widget;
+		return child.AddComponent<T>();
 	}
 
 	static public int CalculateNextDepth (GameObject go)

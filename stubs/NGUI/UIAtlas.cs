@@ -24,6 +24,6 @@ public class UIAtlas : MonoBehaviour
 public class UIFont : MonoBehaviour
 {
 	public Font dynamicFont;
-	public int defaultSize = 16;
+	public int defaultSize;
 	public bool isDynamic { get { return dynamicFont != null; } }
 }

@@ -1,43 +1,41 @@
-// Stands in for NGUI (UI library): UIButton (darkens the widget on it or below it while pressed, greys it while
-// disabled) and UIImageButton.
+// Stands in for NGUI (UI library): UIButton (its collider takes clicks while it is enabled; the first widget on it or
+// below it shows at half brightness while it is disabled or pressed) and UIImageButton.
 using UnityEngine;
 
 public class UIButton : MonoBehaviour
 {
 	UIWidget widget;
-	Color normal;
+	Color own;
 
-	// Whether its collider takes clicks; the widget greys when not.
+	// Whether its collider takes clicks.
 	public bool isEnabled
 	{
 		set
 		{
 			Collider c = GetComponent<Collider>();
 			if (c != null) c.enabled = value;
-			UpdateColor(value, false);
+			Show(value);
 		}
 	}
 
-	// Finds the widget the first time and keeps its colour then as the button's own.
-	bool HasWidget ()
-	{
-		if (widget == null && (widget = GetComponentInChildren<UIWidget>()) != null) normal = widget.color;
-		return widget != null;
-	}
-
-	// Its own colour when enabled, grey when not; at once, or over a fifth of a second.
-	public void UpdateColor (bool shouldBeEnabled, bool immediate)
-	{
-		if (!HasWidget()) return;
-		Color c = shouldBeEnabled ? normal : Color.grey;
-		TweenColor tc = TweenColor.Begin(widget.gameObject, 0.2f, c);
-		if (immediate) { tc.enabled = false; widget.color = c; }
-	}
+	// Nothing is drawn, so the colour changes at once whether or not immediate is asked.
+	public void UpdateColor (bool shouldBeEnabled, bool immediate) { Show(shouldBeEnabled); }
 
 	public void OnPress (bool isPressed)
 	{
-		if (enabled && HasWidget())
-			TweenColor.Begin(widget.gameObject, 0.2f, isPressed ? new Color(normal.r * 0.7f, normal.g * 0.7f, normal.b * 0.7f, normal.a) : normal);
+		if (enabled) Show(!isPressed);
+	}
+
+	// The widget in the colour it had when first found, or at half that brightness.
+	void Show (bool bright)
+	{
+		if (widget == null)
+		{
+			widget = GetComponentInChildren<UIWidget>();
+			if (widget == null) return;
+			own = widget.color;
+		}
+		widget.color = bright ? own : new Color(own.r * 0.5f, own.g * 0.5f, own.b * 0.5f, own.a);
 	}
 }
 

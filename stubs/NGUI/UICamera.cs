@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class UICamera : MonoBehaviour
 {
-	static public List<UICamera> list = new List<UICamera>();
+	static List<UICamera> list = new List<UICamera>();
 
 	static public UICamera current;
 	static public Camera currentCamera;

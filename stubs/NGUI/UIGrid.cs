@@ -1,28 +1,28 @@
-// Stands in for NGUI (UI library): UIGrid and UITable, which set their active children side by side from the
-// left (when they start, on Reposition, or in the next update after repositionNow is set).
+// Stands in for NGUI (UI library): UIGrid, which sets its active children in rows going down, and UITable, which
+// sets them side by side from the left. Each lays its children out on Reposition, or after the scripts' updates
+// of a frame in which repositionNow was set.
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
-	// The size of a cell (cells are square); the game reads it to scroll its lists by whole cells.
-	public float cellHeight = 200f;
+	// The height of a row. The game's callers divide by it and scroll the grid by whole rows, so it is not 0;
+	// 100 is the example in rightUI's own comment.
+	public float cellHeight = 100f;
 	public bool repositionNow;
 
-	void Start () { repositionNow = true; }
-
-	void Update ()
+	void LateUpdate ()
 	{
 		if (repositionNow) { repositionNow = false; Reposition(); }
 	}
 
-	// Each active child one cell right of the one before it; a child keeps its z.
+	// Each active child one row below the one before it; a child keeps its z.
 	public void Reposition ()
 	{
-		float x = 0f;
+		float y = 0f;
 		foreach (Transform t in NGUITools.Children(transform))
 		{
-			t.localPosition = new Vector3(x, 0f, t.localPosition.z);
-			x += cellHeight;
+			t.localPosition = new Vector3(0f, y, t.localPosition.z);
+			y -= cellHeight;
 		}
 	}
 }
@@ -31,8 +31,6 @@ public class UIGrid : MonoBehaviour
 public class UITable : MonoBehaviour
 {
 	public bool repositionNow;
-
-	void Start () { repositionNow = true; }
 
 	void LateUpdate ()
 	{

@@ -1,11 +1,10 @@
-// Stands in for NGUI (UI library): UIPanel (clipRange, alpha), UIDraggablePanel, UIDragPanelContents, SpringPanel.
+// Stands in for NGUI (UI library): UIPanel (clipRange), UIDraggablePanel, UIDragPanelContents, SpringPanel.
 // Clipping and dragging are drawing/input work and are not done.
 using UnityEngine;
 
 public class UIPanel : MonoBehaviour
 {
 	public Vector4 clipRange;
-	public float alpha = 1f;
 }
 
 public class UIDraggablePanel : MonoBehaviour

@@ -72,7 +72,7 @@ public class TweenPosition : UITweener
 {
 	public Vector3 from, to;
 
-	public Vector3 position { get { return transform.localPosition; } set { transform.localPosition = value; } }
+	public Vector3 position { set { transform.localPosition = value; } }
 
 	protected override void OnUpdate (float factor) { position = from * (1f - factor) + to * factor; }
 }
@@ -98,26 +98,17 @@ public class TweenScale : UITweener
 	}
 }
 
-// Fades the widget on this object (or below it), or else the panel on this object.
+// Fades the widget on this object (or below it); fading a panel is drawing and is not done.
 public class TweenAlpha : UITweener
 {
 	public float from = 1f, to = 1f;
 
 	public float alpha
 	{
-		get
-		{
-			UIWidget w = GetComponentInChildren<UIWidget>();
-			if (w != null) return w.alpha;
-			UIPanel p = GetComponent<UIPanel>();
-			return p != null ? p.alpha : 1f;
-		}
 		set
 		{
 			UIWidget w = GetComponentInChildren<UIWidget>();
-			if (w != null) { w.alpha = value; return; }
-			UIPanel p = GetComponent<UIPanel>();
-			if (p != null) p.alpha = value;
+			if (w != null) w.alpha = value;
 		}
 	}
 
@@ -159,14 +150,11 @@ public class TweenColor : UITweener
 	}
 }
 
-// Plays the tweens on the target object (this object when there is none).
+// Plays the tweens on its own object.
 public class UIPlayTween : MonoBehaviour
 {
-	public GameObject tweenTarget;
-
 	public void Play (bool forward)
 	{
-		GameObject go = (tweenTarget == null) ? gameObject : tweenTarget;
-		foreach (UITweener tw in go.GetComponents<UITweener>()) tw.Play(forward);
+		foreach (UITweener tw in GetComponents<UITweener>()) tw.Play(forward);
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 public class UIWidget : MonoBehaviour
 {
 	Color tint = Color.white;
-	int order, wide = 100, high = 100;
+	int order, wide, high;
 
 	public Color color { get { return tint; } set { tint = value; } }
 	public float alpha { get { return tint.a; } set { tint.a = value; } }
@@ -21,7 +21,7 @@ public class UISprite : UIWidget
 
 	public UIAtlas atlas;
 	public string spriteName = "";
-	public FillDirection fillDirection = FillDirection.Radial360;
+	public FillDirection fillDirection;
 	public bool invert;
 	float filled = 1f;
 
@@ -43,7 +43,7 @@ public class UILabel : UIWidget
 
 	string shown = "";
 	public int fontSize = 16;
-	public Color effectColor = Color.black;
+	public Color effectColor;
 
 	public string text { get { return shown; } set { shown = value ?? ""; } }
 }

@@ -86,14 +86,14 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!UnityPlayer.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+				Debug.LogError("SendMessage " + methodName + ": no script on " + name + " takes it.");
 		}
 
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
 		{
 			bool received = false;
 			for (Transform t = tf; t != null; t = t.parent) received |= UnityPlayer.Send(t.gameObject, methodName, value);
-			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessageUpwards " + methodName + ": no script on " + name + " or above takes it.");
 		}
 
 		public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
@@ -101,7 +101,7 @@ namespace UnityEngine
 		{
 			bool received = false;
 			foreach (Transform t in tf.Tree()) received |= UnityPlayer.Send(t.gameObject, methodName, parameter);
-			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+			if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + ": no script on " + name + " or below takes it.");
 		}
 
 		public static GameObject Find(string name)

@@ -55,7 +55,7 @@ namespace UnityEngine
 
 		public Shader shader { get; set; }
 		public int renderQueue { get; set; }
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+		public Color color { set { SetColor("_Color", value); } }
 
 		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
 		public Color GetColor(string propertyName) { Color c; return colors.TryGetValue(propertyName, out c) ? c : Color.white; }

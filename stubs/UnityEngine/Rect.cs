@@ -1,5 +1,4 @@
 // Stands in for UnityEngine.Rect (Unity engine): an axis-aligned rectangle (x, y, width, height).
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -13,11 +12,9 @@ namespace UnityEngine
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
 
 		// setting one edge keeps the opposite edge where it is
-		public float xMin { get { return x; } set { float max = xMax; x = value; width = max - x; } }
-		public float yMin { get { return y; } set { float max = yMax; y = value; height = max - y; } }
+		public float xMin { set { float max = xMax; x = value; width = max - x; } }
+		public float yMin { set { float max = yMax; y = value; height = max - y; } }
 		public float xMax { get { return x + width; } set { width = value - x; } }
 		public float yMax { get { return y + height; } set { height = value - y; } }
-
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", x, y, width, height); }
 	}
 }

@@ -23,7 +23,7 @@ namespace UnityEngine
 			if (p == parentTf) return;
 			if (p != null && p.gameObject.inScene && !gameObject.inScene)
 			{
-				Debug.LogError("Setting the parent of a transform which resides in a prefab is disabled to prevent data corruption.");
+				Debug.LogError("A prefab's object cannot be put under a scene object; " + name + " keeps its parent.");
 				return;
 			}
 			Vector3 pos = position; Quaternion rot = rotation; Vector3 scale = lossyScale;

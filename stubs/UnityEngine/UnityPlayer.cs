@@ -84,7 +84,7 @@ namespace UnityEngine
 		{
 			if (!scenes.ContainsKey(scene))
 			{
-				Debug.LogError("Level '" + scene + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+				Debug.LogError("No scene named " + scene + " is registered; it is not loaded.");
 				return;
 			}
 			if (op != null) loadOps.Add(op);
@@ -310,7 +310,7 @@ namespace UnityEngine
 				if (inv.rate < 0) { invocations.Remove(inv); inv.owner.invokes.Remove(inv); }
 				else inv.due += Math.Max(inv.rate, 0.0001f);
 				MethodInfo m = Method(inv.owner.GetType(), inv.method, 0);
-				if (m == null) Debug.LogError("Trying to Invoke method: " + inv.owner.GetType().Name + "." + inv.method + " couldn't be called.");
+				if (m == null) Debug.LogError("Invoke: " + inv.owner.GetType().Name + " has no method " + inv.method + " without parameters.");
 				else Guard(() => m.Invoke(inv.owner, null));
 			}
 		}
@@ -347,7 +347,7 @@ namespace UnityEngine
 		{
 			if (type == null || !typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Transform))
 			{
-				Debug.LogError("AddComponent asking for invalid type " + type);
+				Debug.LogError("AddComponent: " + type + " is not a component that can be added.");
 				return null;
 			}
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
@@ -406,7 +406,7 @@ namespace UnityEngine
 				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
 				return;
 			}
-			if (obj is Transform) { Debug.LogError("Destroying the transform component is not permitted."); return; }
+			if (obj is Transform) { Debug.LogError("Destroy: a Transform goes only with its object."); return; }
 			Component comp = obj as Component;
 			if (comp != null) { Retire(comp); if (comp.owner != null) comp.owner.components.Remove(comp); return; }
 			obj.destroyed = true;
@@ -438,7 +438,7 @@ namespace UnityEngine
 			if (routine == null) return null;
 			if (mb.owner != null && mb.owner.inScene && !mb.owner.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
+				Debug.LogError("StartCoroutine on " + mb.name + ": the object is switched off, so the coroutine does not start.");
 				return null;
 			}
 			Coroutine co = new Coroutine { owner = mb };
@@ -628,7 +628,7 @@ namespace UnityEngine
 
 		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
-			if ((object)original == null) throw new ArgumentException("The Object you want to instantiate is null.");
+			if ((object)original == null) throw new ArgumentException("Instantiate: nothing to copy (null).");
 			GameObject src = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
 			if (src == null)
 			{

@@ -28,10 +28,11 @@ namespace UnityEngine
 
 		public void Normalize() { this = Normalize(this); }
 
+		// The same direction at length 1; a vector with no length stays zero.
 		public static Vector3 Normalize(Vector3 value)
 		{
-			float m = value.magnitude;
-			return m > 1E-05f ? value / m : zero;
+			float length = value.magnitude;
+			return length > 0f ? value / length : zero;
 		}
 
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
@@ -39,13 +40,11 @@ namespace UnityEngine
 		public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
-		// Angle in degrees between two directions, 0..180.
+		// Angle in degrees between two directions, 0..180 (0 when either has no length), from the
+		// lengths of their cross and dot products.
 		public static float Angle(Vector3 from, Vector3 to)
 		{
-			float d = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
-			if (d < 1E-15f)
-				return 0f;
-			return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / d, -1f, 1f)) * Mathf.Rad2Deg;
+			return (float)Math.Atan2(Cross(from, to).magnitude, Dot(from, to)) * Mathf.Rad2Deg;
 		}
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t); }
