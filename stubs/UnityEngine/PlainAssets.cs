@@ -1,5 +1,6 @@
 // Stands in for Unity's loaded assets (Unity engine): AssetBundle and TextAsset.
-// Plain: a downloaded asset bundle is blank (it holds no assets); a text asset holds its text/bytes.
+// Plain: a downloaded asset bundle is blank art: a model asked for by name is a blank model of that name (one skinned
+// mesh with its one material, as a part is), and it lists no assets; a text asset holds its text/bytes.
 using System;
 using System.Text;
 
@@ -7,8 +8,13 @@ namespace UnityEngine
 {
 	public class AssetBundle : Object
 	{
-		// A blank bundle holds nothing: no asset of any name, no assets of any type.
-		public Object Load(string name, Type type) { return null; }
+		// a template outside the scene, as a loaded prefab is; Instantiate copies it in
+		public Object Load(string name, Type type)
+		{
+			UnityPlayer.building++;
+			try { return new GameObject(name, typeof(SkinnedMeshRenderer)); }
+			finally { UnityPlayer.building--; }
+		}
 		public Object[] LoadAll(Type type) { return new Object[0]; }
 		public void Unload(bool unloadAllLoadedObjects) { }
 	}
