@@ -1,5 +1,11 @@
 using System;
+using System.Buffers.Binary;
+using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -9,9 +15,9 @@ namespace Tests
 	// driven the way its button, drag or tween reaches it.
 	public class JoinTests
 	{
-		static void Start(string scene)
+		static void Start(string scene, string server = "http://127.0.0.1:9/robot")
 		{
-			GameStart.Configure(new[] { "--server", "http://127.0.0.1:9/robot", "--data", Path.Combine(Path.GetTempPath(), "robot-game-test-" + Guid.NewGuid()) });
+			GameStart.Configure(new[] { "--server", server, "--data", Path.Combine(Path.GetTempPath(), "robot-game-test-" + Guid.NewGuid()) });
 			GameStart.RegisterScenes();
 			UnityPlayer.RealTime = false;
 			UnityPlayer.LoadScene("logo");
@@ -28,6 +34,20 @@ namespace Tests
 			GameObject view = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path));
 			UnityPlayer.Frame();
 			return view;
+		}
+
+		// what the data tables would make (they cannot be read), blank but for what a test gives it
+		static T Blank<T>()
+		{
+			return (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
+		}
+
+		static Player BlankPlayer()
+		{
+			Player player = Blank<Player>();
+			typeof(Player).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, player);
+			player.uCode = "-1";
+			return player;
 		}
 
 		// as NGUI delivers a drop: the dragged object let go over the target
@@ -136,6 +156,73 @@ namespace Tests
 			Egg egg = eggs.GetComponentInChildren<Egg>();
 			Assert.Equal(Egg.State.Drop, egg.state);
 			Assert.Equal(5f, egg.rigidbody.velocity.y);
+		}
+
+		[Fact]
+		public void AUnionSearchSendsTheAreaOfTheRowPicked()
+		{
+			GameServerSettings settings = GameServerSettings.Read(Path.Combine(AppContext.BaseDirectory, "settings.json"));
+			settings.port = 0;
+			GameServer server = new GameServer(settings);
+			server.Start();
+			Start("gameguild", server.GameUrl);
+			BlankPlayer().myunion = new MyUnion();
+			// closed, as GuildRoot.Start leaves it for a player in no union
+			GameObject.Find("MyGuildPanel").SetActive(false);
+			WorldGuildManage world = GameObject.Find("WorldPanel").GetComponent<WorldGuildManage>();
+
+			world.areaObject.transform.Find("2").GetComponent<LangUi>().setSelet();
+			world.searchTopOkClick();
+
+			byte[] search = null;
+			for (Stopwatch watch = Stopwatch.StartNew(); search == null && watch.Elapsed.TotalSeconds < 20; Thread.Sleep(5))
+			{
+				UnityPlayer.Frame();
+				lock (server.Received) search = server.Received.Find(r => BinaryPrimitives.ReadInt16BigEndian(r.AsSpan(6)) == CmdID.CMD_UNION_SEARCH);
+			}
+			server.Stop();
+			Player.setInstanceNull();
+			Assert.EndsWith("0|0|French", Encoding.UTF8.GetString(search));
+		}
+
+		[Fact]
+		public void AColourDroppedOnTheRobotSpendsTheColourPressed()
+		{
+			// the colour screen, which Logic opens on its second frame
+			Logic.UiType = 2;
+			Start("assemble");
+			Player player = BlankPlayer();
+			player.colorList = new() { new ColorRobot { type = 0, num = 2 }, new ColorRobot { type = 1, num = 2 } };
+			// the painting's achievement and task counts
+			player.friendlist = new();
+			player.achieveGame = Blank<AchieveGame>();
+			player.achieveGame.achieveNum = new AchieveNum();
+			player.achieveGame.achieveMap = new();
+			player.taskManage = Blank<TaskManage>();
+			typeof(TaskManage).GetField("taskMap", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(player.taskManage, new System.Collections.Generic.Dictionary<int, CareerTask>());
+			UnityPlayer.RunFrames(3);
+			Logic.UiType = 1;
+			Logic logic = GameObject.Find("Logic").GetComponent<Logic>();
+			Parts head = new Parts { name = "Spear_head_iron", type = Constant.PartsTYPE.HEAD };
+			head.initNameList();
+			logic.robot = new Robot();
+			logic.robot.addParts(Constant.PartsTYPE.HEAD, head);
+			logic.selectType = Constant.PartsTYPE.HEAD;
+			// the head's colours, the drop's target as Logic.loadIcon makes them
+			GameObject icons = View("UI/prefab/assemble/Icon");
+			icons.SendMessage("addIconColor", new IconDate { iconNameList = { "0", "1" }, numList = { "2", "2" } });
+			GameObject robot = GameObject.Find("defalut");
+			robot.GetComponent<MyDragDropSurface>().target = icons;
+
+			GameObject colour = icons.GetComponent<AssembleIcon>().getAconList()[1];
+			UICamera.lastHit = new RaycastHit { collider = colour.GetComponent<Collider>() };
+			UICamera.Notify(colour, "OnPress", true);
+			Drop(colour, robot);
+
+			Player.setInstanceNull();
+			Assert.Equal(1, player.colorList[1].num);
+			Assert.Equal(2, player.colorList[0].num);
+			Assert.Equal(1, head.colorType);
 		}
 	}
 }

@@ -126,6 +126,10 @@ public static class GameStart
 			.. new[] { "searchLabel", "setGuildInputText", "setUnionNotice" }.Select(input => new SceneObject("WorldPanel/" + input, typeof(UILabel), typeof(UIInput))),
 			new SceneObject("WorldPanel/guildGridObj", typeof(UIGrid)),
 			.. Entries("WorldPanel/selectList", 15),
+			// each area row's code, the string MyGuildManage.AreaNum turns into the row's number ("-1" the world, as
+			// WorldGuildManage starts), and its mark in selectList (setMyLanage closes them all, then the row opens its own)
+			.. new[] { "Chinese", "English", "French", "German", "Spanish", "Italian", "Russian", "Vietnamese", "Arabic", "Dutch", "Portuguese", "Japanese", "Korean", "Thai", "-1" }
+				.Select((area, i) => new SceneObject("guild/areaObj/" + i) { Values = { ["setTo"] = area, ["select"] = "WorldPanel/selectList/" + i } }),
 			new SceneObject("WorldPanel/guildCont", typeof(GuildCont)) { Inactive = true, Links = { ["worldGuild"] = "WorldPanel", ["peoplesGrid"] = "WorldPanel/guildCont/peopleGridObj" } },
 			new SceneObject("WorldPanel/guildCont/peopleGridObj", typeof(UIGrid)),
 			new SceneObject("WorldPanel/invNotice", typeof(InvNoticeUI)) { Inactive = true },
@@ -169,6 +173,9 @@ public static class GameStart
 			new SceneObject("PartReward2D/pai/white2", typeof(TweenAlpha), typeof(TweenAlpha)),
 			new SceneObject("PartReward2D/rewardParts", typeof(RewardParts)) { Inactive = true },
 			.. Entries("PartReward2D/rewardParts/headList", 5, typeof(PartsSkinCreator), typeof(SpinParts)),
+			// each head's first child, its bubble: RewardEnd counts the part in only past it. It is off, as the part's
+			// PartsSkinCreator.delete, which clears the head's active children, leaves it there for the next part
+			.. Enumerable.Range(0, 5).Select(i => new SceneObject("PartReward2D/rewardParts/headList/" + i + "/bubble") { Inactive = true }),
 			.. Entries("PartReward2D/rewardParts/spriteList", 5),
 			new SceneObject("PartReward2D/rewardParts/adUi", typeof(RewardPartsAD)),
 			new SceneObject("PartReward2D/rewardParts/tweenO", typeof(TweenScale)),
@@ -190,15 +197,22 @@ public static class GameStart
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject/partO", typeof(PartsSkinCreator), typeof(TweenScale)),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject/sp", typeof(UISprite), typeof(TweenPosition))]);
 		UnityPlayer.RegisterScene("unionWar", [
-			new SceneObject("UnionWarMap", typeof(UnionWarMap)) { Links = { ["warPersonItemPrefab"] = "UnionWarMap/warPersonListPanel/warPersonItemPrefab" } },
-			new SceneObject("UnionWarMap/lineButtonPrefab", typeof(UnionWarLineButton)),
-			new SceneObject("UnionWarMap/lineButtonPrefab/image", typeof(UISprite), typeof(TweenScale)),
+			new SceneObject("UnionWarMap", typeof(UnionWarMap)) { Links = { ["warPersonItemPrefab"] = "UnionWarMap/warPersonListPanel/warPersonItemPrefab",
+				["lineButtonPrefab"] = "UnionWarMap/prefabs/lineButtonPrefab" } },
+			// the line button template: its copies are never switched on, so it waits out of view under an inactive holder
+			new SceneObject("UnionWarMap/prefabs") { Inactive = true },
+			new SceneObject("UnionWarMap/prefabs/lineButtonPrefab", typeof(UnionWarLineButton)),
+			new SceneObject("UnionWarMap/prefabs/lineButtonPrefab/image", typeof(UISprite), typeof(TweenScale)),
 			// a line template per fight background, found by the line's background name
 			new SceneObject("UnionWarMap/linePrefabs"),
 			.. new[] { "vo", "pvp", "ic", "de", "fo", "st", "pl", "tu" }.SelectMany(bj => (SceneObject[])[
-				new SceneObject("UnionWarMap/linePrefabs/" + bj, typeof(UnionWarLine)) { Inactive = true }, .. Entries("UnionWarMap/linePrefabs/" + bj + "/pointList", 3),
-				// its boss and player point templates, each with its own name, rank and background
-				.. new[] { "bossPoint", "playerPoint" }.Select(point => new SceneObject("UnionWarMap/linePrefabs/" + bj + "/" + point, typeof(UnionWarPoint)))]),
+				new SceneObject("UnionWarMap/linePrefabs/" + bj, typeof(UnionWarLine)) { Inactive = true,
+					Links = { ["bossPoint"] = "UnionWarMap/linePrefabs/" + bj + "/prefabs/bossPoint", ["playerPoint"] = "UnionWarMap/linePrefabs/" + bj + "/prefabs/playerPoint" } },
+				.. Entries("UnionWarMap/linePrefabs/" + bj + "/pointList", 3),
+				// its boss and player point templates, each with its own name, rank and background; their copies are
+				// never switched on either, so they wait under an inactive holder that the line's copies carry along
+				new SceneObject("UnionWarMap/linePrefabs/" + bj + "/prefabs") { Inactive = true },
+				.. new[] { "bossPoint", "playerPoint" }.Select(point => new SceneObject("UnionWarMap/linePrefabs/" + bj + "/prefabs/" + point, typeof(UnionWarPoint)))]),
 			new SceneObject("UnionWarMap/warPersonListPanel"),
 			new SceneObject("UnionWarMap/warPersonListPanel/warPersonItemPrefab", typeof(WarPersonItem)),
 			new SceneObject("UnionWarMap/bossPanel", typeof(BossPanel)),
@@ -297,11 +311,17 @@ public static class GameStart
 			.. Entries("Illustration/iconPart", 5),
 			.. Entries("Illustration/iconSprites", 25),
 			.. Numbered("Illustration/bonusButton", 11, "id", typeof(BonusButton)),
+			// the robot preview's template: Start switches it off, each preview is a copy beside it
+			new SceneObject("Illustration/robotAvatarPrefab", typeof(GameAvatarActor)),
 			new SceneObject("Illustration/collectRewardRobotIcons", typeof(CollectRewardRobotManager)),
 			.. Entries("Illustration/collectRewardRobotIcons/buttons", 5),
 			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "partsParent", typeof(PartsSkinCreator)),
-			new SceneObject("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(CollectRewardRobotDialog)),
-			.. Children("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(PartsSkinCreator), "partsCreator", "rewardPartsCreator")]);
+			new SceneObject("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(CollectRewardRobotDialog)) {
+				Links = { ["robotAvatarPrefab"] = "Illustration/collectRewardRobotIcons/rewardRobotDialog/robot3D/robotAvatarPrefab" } },
+			.. Children("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(PartsSkinCreator), "partsCreator", "rewardPartsCreator"),
+			// the reward robot's own model in the dialog's robot view (not Illustration's template, which its Start switches off)
+			new SceneObject("Illustration/collectRewardRobotIcons/rewardRobotDialog/robot3D"),
+			new SceneObject("Illustration/collectRewardRobotIcons/rewardRobotDialog/robot3D/robotAvatarPrefab", typeof(GameAvatarActor))]);
 		UnityPlayer.RegisterScene("secretmill", [
 			new SceneObject("SecretMillRoot", typeof(SecretMill)) { Links = { ["grid"] = "SecretMillRoot/dragPanel/grid", ["goodsSource"] = "SecretMillRoot/dragPanel/grid/goodsSource" } },
 			new SceneObject("SecretMillRoot/dragPanel", typeof(UIPanel)),

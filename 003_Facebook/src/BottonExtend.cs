@@ -4,8 +4,9 @@ using UnityEngine;
 /// One button of the assemble parts grid, built by AssembleIcon. It shows its part's level and,
 /// for stacked parts (EXP, SAMEPART), how many are left; pressing it previews the part on the robot
 /// through the Logic object (clickLogic / clearClickLogic with its index mySelect) and passes the
-/// press to the grid it sits in (aconPress / aconRelease: tap for the part's content, long press
-/// for its loss view) while its content is open. Dragging it is done by the MyDragDropItem on the same button.
+/// press to the grid it sits in (aconPress: the pressed button becomes the grid's choice, which a drop
+/// uses) and, while its content is open, the release (aconRelease: tap for the part's content, long
+/// press for its loss view). Dragging it is done by the MyDragDropItem on the same button.
 /// </summary>
 public class BottonExtend : MonoBehaviour
 {
@@ -95,7 +96,7 @@ public class BottonExtend : MonoBehaviour
 	{
 		AssembleIcon icon = NGUITools.FindInParents<AssembleIcon> (gameObject);
 		if (isPressed) {
-			if (isCont && icon != null) {
+			if (icon != null) {
 				icon.aconPress ();
 			}
 			logic.SendMessage ("clickLogic", mySelect, SendMessageOptions.DontRequireReceiver);
