@@ -138,6 +138,8 @@ public static class GameStart
 			new SceneObject("WorldPanel/guildGridObj", typeof(UIGrid)),
 			// the search settings and the prompt to pay the new union's missing money in gems, opened by their buttons
 			.. new[] { "searchTopObj", "rmbTishi" }.Select(tip => new SceneObject("WorldPanel/" + tip) { Inactive = true }),
+			// the wait overlays, each opened while a request is out and closed by its answer (the advert's wait closes the advert)
+			.. new[] { "guild/syncLoadObj", "guild/CommonObj/tgUI/waitObj", "WorldPanel/viewSyncObj", "WorldPanel/setSyncLoading" }.Select(wait => new SceneObject(wait) { Inactive = true }),
 			.. Entries("WorldPanel/selectList", 15),
 			// each area row's code, the string MyGuildManage.AreaNum turns into the row's number ("-1" the world, as
 			// WorldGuildManage starts), and its mark in selectList (setMyLanage closes them all, then the row opens its own)
@@ -247,6 +249,8 @@ public static class GameStart
 				.. new[] { "bossPoint", "playerPoint" }.Select(point => new SceneObject("UnionWarMap/linePrefabs/" + bj + "/prefabs/" + point, typeof(UnionWarPoint)))]),
 			new SceneObject("UnionWarMap/warPersonListPanel"),
 			new SceneObject("UnionWarMap/warPersonListPanel/warPersonItemPrefab", typeof(WarPersonItem)),
+			// the wait overlay, opened while a point's or the status's data is asked for
+			new SceneObject("UnionWarMap/loading") { Inactive = true },
 			new SceneObject("UnionWarMap/bossPanel", typeof(BossPanel)),
 			new SceneObject("UnionWarMap/playerPanel", typeof(PlayerPanel)),
 			.. Entries("UnionWarMap/playerPanel/rankLabel", 3),
@@ -262,6 +266,8 @@ public static class GameStart
 			new SceneObject("Logic", typeof(Donate)),
 			.. Fade("bjScreenPanel"),
 			new SceneObject("Logic/addUI", typeof(AddNumLogic)) { Inactive = true },
+			// the blocker and the wait label, opened while a donation is out and closed by its answer
+			.. new[] { "Logic/colRect", "Logic/waitLabel" }.Select(wait => new SceneObject(wait) { Inactive = true }),
 			new SceneObject("Logic/donateObject", typeof(TweenScale)),
 			new SceneObject("Logic/dragObject", typeof(MyDragDropSurface)) { Links = { ["target"] = "Logic" }, Values = { ["functionName"] = "dragLogic", ["objectName"] = "dragObject" } },
 			new SceneObject("Logic/addMoneyObject", typeof(DonateAddMoney)) { Inactive = true, Links = { ["logic"] = "Logic" } },
@@ -365,8 +371,10 @@ public static class GameStart
 			new SceneObject("Illustration/collectRewardRobotIcons", typeof(CollectRewardRobotManager)),
 			.. Entries("Illustration/collectRewardRobotIcons/buttons", 5),
 			.. Each("Illustration/collectRewardRobotIcons/buttons", 5, "partsParent", typeof(PartsSkinCreator)),
+			// the dialog hides the book's main view while it is open and shows it again when closed
+			new SceneObject("Illustration/mainUi"),
 			new SceneObject("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(CollectRewardRobotDialog)) {
-				Links = { ["robotAvatarPrefab"] = "Illustration/collectRewardRobotIcons/rewardRobotDialog/robot3D/robotAvatarPrefab" } },
+				Links = { ["robotAvatarPrefab"] = "Illustration/collectRewardRobotIcons/rewardRobotDialog/robot3D/robotAvatarPrefab", ["mainUi"] = "Illustration/mainUi" } },
 			.. Children("Illustration/collectRewardRobotIcons/rewardRobotDialog", typeof(PartsSkinCreator), "partsCreator", "rewardPartsCreator"),
 			// the reward robot's own model in the dialog's robot view (not Illustration's template, which its Start switches off)
 			new SceneObject("Illustration/collectRewardRobotIcons/rewardRobotDialog/robot3D"),
