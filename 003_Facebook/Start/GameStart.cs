@@ -161,7 +161,9 @@ public static class GameStart
 			new SceneObject("MyGuildPanel/isSelectUI", typeof(IsChangeUI)) { Inactive = true }]);
 		UnityPlayer.RegisterScene("gameactivity", [
 			new SceneObject("GameActivityRoot", typeof(GameActivityRoot)),
-			new SceneObject("GameActivityRoot/GameActivityUI", typeof(GameActivityUI)) { Links = { ["activityCont"] = "GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont" } },
+			// the activity cards are copied beside their template, into the grid initDragPanel lays out
+			new SceneObject("GameActivityRoot/GameActivityUI", typeof(GameActivityUI)) { Links = { ["activityCont"] = "GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont",
+				["grid"] = "GameActivityRoot/GameActivityUI/dragPanel/grid" } },
 			new SceneObject("GameActivityRoot/GameActivityUI/dragPanel", typeof(UIPanel)),
 			new SceneObject("GameActivityRoot/GameActivityUI/dragPanel/grid", typeof(UIGrid)),
 			new SceneObject("GameActivityRoot/GameActivityUI/dragPanel/grid/activityCont", typeof(InitGameActivityCont)) { Inactive = true },
