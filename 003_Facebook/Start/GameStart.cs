@@ -46,6 +46,10 @@ public static class GameStart
 				new SceneObject("myHome/light", typeof(TweenScale), typeof(TweenScale)) { Inactive = true, Disabled = true,
 					Values = { ["eventReceiver#1"] = "myHome", ["callWhenFinished#1"] = "startlight2", ["eventReceiver#2"] = "myHome", ["callWhenFinished#2"] = "lightEnd" } },
 				new SceneObject("myHome/levelHomeTishi") { Inactive = true },
+				// the level-up banner: levelDH opens it only while it is closed, and its shrink's end closes it
+				new SceneObject("myHome/updateLevel", typeof(UISprite)) { Inactive = true },
+				// the daily jobs' red dot, a sprite initTips sizes when a reward waits
+				new SceneObject("myHome/missionTip", typeof(UISprite)),
 				.. Entries("myHome/timeCueList", 3, typeof(TimeCue), typeof(TweenScale)),
 				.. Entries("myHome/wearCueList", 3, typeof(WearCue)),
 				new SceneObject("homeMain2D", typeof(HomeLogic)) { Links = { ["Home"] = "myHome" } },
@@ -476,11 +480,14 @@ public static class GameStart
 					new SceneObject("WarUI/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
 					new SceneObject("WarUI/expNum", typeof(UILabel), typeof(LabelNumAdd)),
 					// the combo counter: three digits with their pulse, its four sprites (the fourth the word) and their fades
-					new SceneObject("WarUI/hitDh", typeof(WarHitDh)),
+					// the combo counter: each hit opens it (hitDH), its fade's end closes it
+					new SceneObject("WarUI/hitDh", typeof(WarHitDh)) { Inactive = true },
 					.. new[] { "num1", "num2", "num3" }.Select(num => new SceneObject("WarUI/hitDh/" + num, typeof(UISprite), typeof(TweenScale))),
 					.. Entries("WarUI/hitDh/spriteList", 4),
 					.. Entries("WarUI/hitDh/tweenList", 4, typeof(TweenAlpha), typeof(UISprite)),
 					new SceneObject("WarUI/buttonAutoFight", typeof(ButtonAutoFight)),
+					// the crystal tower's panel, opened only in its fights (ShowCrystalPanel); its Start adds the shop under it
+					new SceneObject("WarUI/crystalPanel", typeof(CrystalPanel)) { Inactive = true },
 					new SceneObject("FightTimeManager", typeof(FightTimeManager)),
 					new SceneObject("EggManager", typeof(EggManager)) { Links = { ["eggBase"] = "prefabs/eggBase" } },
 					new SceneObject("EffectManager", typeof(EffectManager)) { Links = { ["damageprefab"] = "prefabs/damageprefab",
