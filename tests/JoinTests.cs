@@ -208,6 +208,23 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ThePartListBuildsAButtonForEachPartOnceItHasSlidIn()
+		{
+			Start("assemble");
+			BlankPlayer();
+			Parts head = new Parts { name = "Spear_head_iron", type = Constant.PartsTYPE.HEAD };
+			head.initNameList();
+			// as Logic.loadIcon hands the new list its parts
+			GameObject icons = View("UI/prefab/assemble/Icon1");
+			icons.SendMessage("addIcon", new IconDate { PartsList = { head }, levelList = { "1" }, numList = { "1" }, isIconCont = true });
+
+			UnityPlayer.RunFrames(60);
+
+			Player.setInstanceNull();
+			Assert.Equal("0", Assert.Single(icons.GetComponent<AssembleIcon>().getAconList()).name);
+		}
+
+		[Fact]
 		public void AColourDroppedOnTheRobotSpendsTheColourPressed()
 		{
 			// the colour screen, which Logic opens on its second frame
