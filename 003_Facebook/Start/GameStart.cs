@@ -351,16 +351,21 @@ public static class GameStart
 			.. Entries("egg2D/headList", 5, typeof(PartsSkinCreator)),
 			.. Entries("egg2D/spriteList", 5),
 			// the egg's reward card: Egg2DUI.Start opens it so its Start runs, and its first Update closes it
-			new SceneObject("egg2D/dhEnd", typeof(EggDhEnd)) { Inactive = true, Links = { ["egg2D"] = "egg2D" } },
+			// it shows the opened egg's model, the one initParts built into Egg2DUI.headList (its loading mark waits on it)
+			new SceneObject("egg2D/dhEnd", typeof(EggDhEnd)) { Inactive = true, Links = { ["egg2D"] = "egg2D",
+				["partsList"] = string.Join(",", Enumerable.Range(0, 5).Select(i => "egg2D/headList/" + i)) } },
 			new SceneObject("egg2D/dhEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
 			// the sell prompt: the shrink's end closes it
 			new SceneObject("egg2D/dhEnd/lossTishi", typeof(AnimUILogic)) { Inactive = true },
 			new SceneObject("egg2D/dhEnd/lossTishi", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
 				Values = { ["eventReceiver#2"] = "egg2D/dhEnd", ["callWhenFinished#2"] = "cancelLossTishClick" } },
-			.. Entries("egg2D/dhEnd/partsList", 5),
 			.. Entries("egg2D/dhEnd/startList", 5),
 			new SceneObject("edd3D", typeof(Egg3D)),
-			new SceneObject("eggConcel", typeof(EggConcel), typeof(TweenRotation)),
+			// the next egg's price: the selected egg opens it, paying closes it
+			new SceneObject("egg2D/moneyTishi"),
+			// the ring's turn to the next egg; its end lights that egg and makes it clickable again
+			new SceneObject("eggConcel", typeof(EggConcel)) { Links = { ["moneyTishi"] = "egg2D/moneyTishi" } },
+			new SceneObject("eggConcel", typeof(TweenRotation)) { Disabled = true, Values = { ["eventReceiver"] = "eggConcel", ["callWhenFinished"] = "openSelectTx" } },
 			.. Entries("eggConcel/eggList", 5, typeof(TweenScale)),
 			new SceneObject("drag")]);
 		UnityPlayer.RegisterScene("illustrations", [
