@@ -66,7 +66,9 @@ public static class GameStart
 				new SceneObject("HomeTotalLogic", typeof(HomeTotalLogic))]);
 		UnityPlayer.RegisterScene("radar", [
 			new SceneObject("RadarManage", typeof(RadarManage)),
-			new SceneObject("RadarManage/loadLine", typeof(TweenAlpha))]);
+			// the sweep line, opened with its fade switched on when the search starts, and the found rival's mark
+			new SceneObject("RadarManage/loadLine", typeof(TweenAlpha)) { Inactive = true, Disabled = true },
+			new SceneObject("RadarManage/redParticle") { Inactive = true }]);
 		foreach (string other in new[] { "otherPlayer", "otherPlayerNoon", "otherPlayerNight" })
 			UnityPlayer.RegisterScene(other, [
 				new SceneObject("OtherPlayer", typeof(OtherPlayer)),
@@ -79,7 +81,9 @@ public static class GameStart
 				.. Entries("OtherPlayer/qualityList", 5, typeof(UISprite), typeof(pIconUI)),
 				.. Entries("OtherPlayer/weaponBuffBtns", 3),
 				.. Entries("OtherPlayer/weaponBuffs", 3),
-				.. Entries("OtherPlayer/weaponBuffTips", 3),
+				// the buff tips, each opened by its button (it grows in and closes after 3 seconds)
+				.. Closed(Entries("OtherPlayer/weaponBuffTips", 3)),
+				.. new[] { "sameNameBuffTip", "sameQualityBuffTip" }.Select(tip => new SceneObject("OtherPlayer/" + tip) { Inactive = true }),
 				.. Entries("OtherPlayer/weaponBuffTipLabels", 3),
 				.. Entries("OtherPlayer/rightLabel", 5),
 				.. Entries("OtherPlayer/bergSprits", 8),
