@@ -46,7 +46,7 @@ public static class GameStart
 				new SceneObject("myHome/light", typeof(TweenScale), typeof(TweenScale)) { Inactive = true, Disabled = true,
 					Values = { ["eventReceiver#1"] = "myHome", ["callWhenFinished#1"] = "startlight2", ["eventReceiver#2"] = "myHome", ["callWhenFinished#2"] = "lightEnd" } },
 				new SceneObject("myHome/levelHomeTishi") { Inactive = true },
-				// the level-up banner: levelDH opens it only while it is closed, and its shrink's end closes it
+				// the level-up banner: levelDH opens it only while it is closed, and the end of its stretch (sclayXDHEnd) closes it
 				new SceneObject("myHome/updateLevel", typeof(UISprite)) { Inactive = true },
 				// the daily jobs' red dot, a sprite initTips sizes when a reward waits
 				new SceneObject("myHome/missionTip", typeof(UISprite)),
