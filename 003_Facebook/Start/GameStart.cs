@@ -180,6 +180,8 @@ public static class GameStart
 			new SceneObject("GameActivityRoot/ChipsMission/warTishi/tweenObj", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
 				Values = { ["eventReceiver#2"] = "GameActivityRoot/ChipsMission/warTishi", ["callWhenFinished#2"] = "end" } },
 			new SceneObject("GameActivityRoot/CrystalMission", typeof(CrystalManager)),
+			// a label for each of the six crystal levels (SetButtonText)
+			.. Entries("GameActivityRoot/CrystalMission/levelLabels", 6),
 			new SceneObject("GameActivityRoot/CrystalMission/warTishi", typeof(WarActivityUI)) { Inactive = true },
 			new SceneObject("GameActivityRoot/CrystalMission/warTishi/tweenObj", typeof(AnimUILogic)),
 			new SceneObject("GameActivityRoot/CrystalMission/warTishi/tweenObj", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
@@ -304,7 +306,14 @@ public static class GameStart
 				Values = { ["eventReceiver#1"] = "PveMission", ["callWhenFinished#1"] = "whiteStartEnd", ["eventReceiver#2"] = "PveMission", ["callWhenFinished#2"] = "whiteSEndEnd" } },
 			new SceneObject("PveMission/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
 			new SceneObject("PveMission/expNumLabel", typeof(UILabel), typeof(LabelNumAdd)),
-			.. Children("PveMission", typeof(GetMoneyDh), "getMoneyDh", "getExpDH"),
+			// the coins' and experience's flights: the coin template sits in the layer its copies fly in, and the flight
+			// is over when only the template is left there (isDHEnd)
+			.. new[] { "getMoneyDh", "getExpDH" }.SelectMany(fly => (SceneObject[])[
+				new SceneObject("PveMission/" + fly, typeof(GetMoneyDh)) { Links = { ["bullet"] = "PveMission/" + fly + "/dh/bullet" } },
+				new SceneObject("PveMission/" + fly + "/dh"),
+				new SceneObject("PveMission/" + fly + "/dh/bullet")]),
+			// the bonus tip's fade, played a second after the coins land; its end closes the tip
+			new SceneObject("PveMission/ta", typeof(TweenAlpha)) { Disabled = true, Values = { ["eventReceiver"] = "PveMission", ["callWhenFinished"] = "CloseHiddenedTip" } },
 			.. Entries("PveMission/missionImagelist", 6, typeof(TweenScale)),
 			.. Entries("PveMission/missionButton", 6, typeof(BoxCollider), typeof(UISprite), typeof(MoneyDH)),
 			.. Entries("PveMission/moneyButton", 6, typeof(MoneyTishi)),
@@ -489,8 +498,7 @@ public static class GameStart
 					new SceneObject("WarUI/eggNum", typeof(UILabel), typeof(TweenScale)),
 					new SceneObject("WarUI/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
 					new SceneObject("WarUI/expNum", typeof(UILabel), typeof(LabelNumAdd)),
-					// the combo counter: three digits with their pulse, its four sprites (the fourth the word) and their fades
-					// the combo counter: each hit opens it (hitDH), its fade's end closes it
+					// the combo counter, opened by each hit (hitDH): three digits with their pulse, its four sprites (the fourth the word) and their fades
 					new SceneObject("WarUI/hitDh", typeof(WarHitDh)) { Inactive = true },
 					.. new[] { "num1", "num2", "num3" }.Select(num => new SceneObject("WarUI/hitDh/" + num, typeof(UISprite), typeof(TweenScale))),
 					.. Entries("WarUI/hitDh/spriteList", 4),
