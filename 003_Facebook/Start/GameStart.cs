@@ -106,6 +106,7 @@ public static class GameStart
 				["cancelRendRmbLabel"] = "Storage/rentMessage/cancelRendRmbLabel", ["moneyToGetLabel"] = "Storage/moneyMessage/moneyToGetLabel",
 				["rentOvertimeLabel"] = "Storage/rentOverMessage/rentOvertimeLabel", ["rentOverTitleLabel"] = "Storage/rentOverMessage/rentOverTitleLabel", ["rentOverRmb"] = "Storage/rentOverMessage/rentOverRmb" } },
 			new SceneObject("Storage/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+			.. Flight("Storage/getMoneyDh"),
 			// the rent price, the rental's countdown and cancel price, the earnings, and the early payout's wait and price
 			new SceneObject("Storage/moneyDialog"),
 			new SceneObject("Storage/moneyDialog/moneyLabel", typeof(UILabel)),
@@ -310,12 +311,8 @@ public static class GameStart
 				Values = { ["eventReceiver#1"] = "PveMission", ["callWhenFinished#1"] = "whiteStartEnd", ["eventReceiver#2"] = "PveMission", ["callWhenFinished#2"] = "whiteSEndEnd" } },
 			new SceneObject("PveMission/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
 			new SceneObject("PveMission/expNumLabel", typeof(UILabel), typeof(LabelNumAdd)),
-			// the coins' and experience's flights: the coin template sits in the layer its copies fly in, and the flight
-			// is over when only the template is left there (isDHEnd)
-			.. new[] { "getMoneyDh", "getExpDH" }.SelectMany(fly => (SceneObject[])[
-				new SceneObject("PveMission/" + fly, typeof(GetMoneyDh)) { Links = { ["bullet"] = "PveMission/" + fly + "/dh/bullet" } },
-				new SceneObject("PveMission/" + fly + "/dh"),
-				new SceneObject("PveMission/" + fly + "/dh/bullet")]),
+			.. Flight("PveMission/getMoneyDh"),
+			.. Flight("PveMission/getExpDH"),
 			// the bonus tip's fade, played a second after the coins land; its end closes the tip
 			new SceneObject("PveMission/ta", typeof(TweenAlpha)) { Disabled = true, Values = { ["eventReceiver"] = "PveMission", ["callWhenFinished"] = "CloseHiddenedTip" } },
 			.. Entries("PveMission/missionImagelist", 6, typeof(TweenScale)),
@@ -384,6 +381,7 @@ public static class GameStart
 		UnityPlayer.RegisterScene("illustrations", [
 			new SceneObject("Illustration", typeof(Illustration)) { Links = { ["itemPrefab"] = "Illustration/itemPanel/itemPrefab" } },
 			new SceneObject("Illustration/moneyNum", typeof(UILabel), typeof(LabelNumAdd)),
+			.. Flight("Illustration/getMoneyDh"),
 			new SceneObject("Illustration/itemPanel", typeof(UIDraggablePanel), typeof(UIPanel)),
 			new SceneObject("Illustration/itemPanel/itemPrefab", typeof(RobotItem)),
 			.. Entries("Illustration/iconQuality", 5),
@@ -585,6 +583,13 @@ public static class GameStart
 		for (int i = 0; i < count; i++)
 			children[i] = new SceneObject(list + "/" + i + "/" + child, component);
 		return children;
+	}
+
+	// a coin flight (GetMoneyDh): the coin template sits in the layer its copies fly in, and the flight is over when
+	// only the template is left there (isDHEnd)
+	static SceneObject[] Flight(string path)
+	{
+		return [new SceneObject(path, typeof(GetMoneyDh)) { Links = { ["bullet"] = path + "/dh/bullet" } }, new SceneObject(path + "/dh"), new SceneObject(path + "/dh/bullet")];
 	}
 
 	// the war status list template (WarStatusList with its log and rank rows), in the union screen and the war map
