@@ -267,6 +267,8 @@ public static class GameStart
 			new SceneObject("UnionWarMap/bossPanel", typeof(BossPanel)),
 			new SceneObject("UnionWarMap/playerPanel", typeof(PlayerPanel)),
 			.. Entries("UnionWarMap/playerPanel/rankLabel", 3),
+			// the rival's three places, one star each (all three taken ends the tip)
+			.. Entries("UnionWarMap/playerPanel/stars", 3),
 			.. StatusList("UnionWarMap/warStatusListPrefab")]);
 		UnityPlayer.RegisterScene("showRobot", [
 			new SceneObject("ShowRobotScene", typeof(ShowRobotScene)),
