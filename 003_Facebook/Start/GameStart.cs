@@ -426,8 +426,9 @@ public static class GameStart
 					new SceneObject("FightSceneManager/pveCollider", typeof(HitCollider), typeof(SphereCollider)),
 					new SceneObject("FightSceneManager/cameraMove", typeof(CameraMoveNew), typeof(Camera), typeof(MotionBlur)) { Tag = "MainCamera" },
 					new SceneObject("FightSceneManager/startCamera", typeof(Camera), typeof(Animation)),
-					new SceneObject("FightSceneManager/ui", typeof(War2DUILogic)) { Links = { ["warUI"] = "WarUI" } },
+					new SceneObject("FightSceneManager/ui", typeof(War2DUILogic)) { Links = { ["warUI"] = "WarUI", ["blackScreen"] = "FightSceneManager/ui/black/blackScreen" } },
 					new SceneObject("FightSceneManager/ui/uiCamera", typeof(Camera), typeof(UICamera)),
+					// the black screen (blackScreen) in its own holder, which Awake opens as blackScreen.transform.parent
 					new SceneObject("FightSceneManager/ui/black"),
 					new SceneObject("FightSceneManager/ui/black/blackScreen", typeof(UISprite)),
 					new SceneObject("FightSceneManager/ui/superUI", typeof(SuperUI), typeof(Animation)),
@@ -471,6 +472,8 @@ public static class GameStart
 					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/cupNumAttacker", typeof(UILabel), typeof(LabelNumAdd)),
 					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/cupNumDefender", typeof(UILabel), typeof(LabelNumAdd)),
 					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/expHomeExps", typeof(UILabel), typeof(LabelNumAdd)),
+					// the two sides' results, opened by startLevelDH when the panel's slide ends
+					new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/pvpCenter") { Inactive = true },
 					// the won medals' and chips' icon templates, cloned per reward with their level and counting number
 					.. new[] { "aBerg", "dBerg" }.SelectMany(berg => (SceneObject[])[
 						new SceneObject("FightSceneManager/ui/endUI/pvpEndPanel/" + berg, typeof(UISprite)),
@@ -491,13 +494,18 @@ public static class GameStart
 						new SceneObject("WarUI/" + end + "/words", typeof(TweenScale)) { Disabled = true, Values = { ["eventReceiver"] = "WarUI/" + end, ["callWhenFinished"] = "ScaleOver" } }]),
 					new SceneObject("WarUI/changeButtons", typeof(PlayerChangeButtonsUI)),
 					.. Numbered("WarUI/changeButtons/buttons", 3, "id", typeof(PlayerChangeButton)),
+					// a button's dead mark, opened by setDie (while it shows, the button's cool-down stands still)
+					.. new[] { 0, 1, 2 }.Select(i => new SceneObject("WarUI/changeButtons/buttons/" + i + "/die") { Inactive = true }),
 					new SceneObject("WarUI/playerUI", typeof(RoleMessageUIPlayer)),
 					new SceneObject("WarUI/playerUI/buffIcons", typeof(BuffIcons)),
 					.. Entries("WarUI/playerUI/lifeBars", 1),
 					new SceneObject("WarUI/enemyUI", typeof(RoleMessageUIEnemy)),
 					new SceneObject("WarUI/enemyUI/buffIcons", typeof(BuffIcons)),
 					.. Entries("WarUI/enemyUI/lifeBars", 3),
-					.. Entries("WarUI/stars", 5),
+					// the point's difficulty stars, opened by showTopUI (one star: 1; two: 3 and 4; three: 0 to 2)
+					.. Closed(Entries("WarUI/stars", 5)),
+					// the island's time warning, opened only by SetTime in the treasure island's last seconds
+					new SceneObject("WarUI/alertLabel", typeof(UILabel)) { Inactive = true },
 					.. Entries("WarUI/teambuffers", 2),
 					new SceneObject("WarUI/teambuffers/0/icon", typeof(UISprite)),
 					new SceneObject("WarUI/teambuffers/0/num", typeof(UILabel)),
