@@ -461,6 +461,8 @@ public static class GameStart
 						Values = { ["eventReceiver#1"] = "FightSceneManager/ui/endUI/pveEndPanel", ["callWhenFinished#1"] = "closeWhite", ["eventReceiver#2"] = "FightSceneManager/ui/endUI/pveEndPanel", ["callWhenFinished#2"] = "closeWhiteEnd" } },
 					// the flash's camera, the egg and the hand that points at it, each opened by code
 					.. new[] { "whiteCamero", "eggUI", "handObject" }.Select(part => new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/" + part) { Inactive = true }),
+					// the won fight's common part, opened by Init only on a win
+					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/commonSuccessEnd") { Inactive = true },
 					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/rewardEnd", typeof(WarReardEnd)) { Inactive = true },
 					new SceneObject("FightSceneManager/ui/endUI/pveEndPanel/rewardEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
 					.. Entries("FightSceneManager/ui/endUI/pveEndPanel/rewardEnd/startList", 5),
