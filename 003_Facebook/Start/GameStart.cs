@@ -286,7 +286,10 @@ public static class GameStart
 			new SceneObject("Logic/donateObject", typeof(TweenScale)),
 			new SceneObject("Logic/dragObject", typeof(MyDragDropSurface)) { Links = { ["target"] = "Logic" }, Values = { ["functionName"] = "dragLogic", ["objectName"] = "dragObject" } },
 			new SceneObject("Logic/addMoneyObject", typeof(DonateAddMoney)) { Inactive = true, Links = { ["logic"] = "Logic" } },
-			new SceneObject("Logic/myMood", typeof(DonateMoodUI)) { Inactive = true, Links = { ["logic"] = "Logic" } },
+			new SceneObject("Logic/myMood", typeof(DonateMoodUI)) { Inactive = true, Links = { ["logic"] = "Logic", ["label2"] = "Logic/myMood/leftBj/label2" } },
+			// the experience gift's left panel with the day's allowance left, written only while init opens the panel
+			new SceneObject("Logic/myMood/leftBj"),
+			new SceneObject("Logic/myMood/leftBj/label2", typeof(UILabel)),
 			.. Entries("Logic/titleList", 5),
 			.. Entries("Logic/iconSprite", 3),
 			new SceneObject("UI", typeof(UIRoot)),
