@@ -92,9 +92,11 @@ public static class GameStart
 				.. Fade("bjScreenPanel")]);
 		UnityPlayer.RegisterScene("assemble", [
 			.. Fade("bjScreenPanel"),
-			new SceneObject("Logic", typeof(Logic)) { Links = { ["bjNext"] = "bjNextRobot" } },
-			// the tutorial's drag hints, each slid to the model by its TweenPosition
-			.. Children("Logic", typeof(TweenPosition), "dragDH", "dragUpDH"),
+			new SceneObject("Logic", typeof(Logic)) { Links = { ["bjNext"] = "bjNextRobot", ["dragDH"] = "Logic/teachDH/dragDH", ["dragUpDH"] = "Logic/teachDH/dragUpDH" } },
+			// the tutorial's drag hints, each slid to the model by its TweenPosition: they sit in the tutorial layer with its
+			// hand (init closes it, OpenTeach opens it, the end of a step closes it with the hint the step opened)
+			new SceneObject("Logic/teachDH"),
+			.. Children("Logic/teachDH", typeof(TweenPosition), "dragDH", "dragUpDH"),
 			// the next robot's fade: out before the switch, in once the new robot's parts are on (found by name)
 			.. Fade("bjNextRobot", "Logic", "nextRobotLogic"),
 			new SceneObject("UI", typeof(UIRoot)),
