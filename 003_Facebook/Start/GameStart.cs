@@ -243,6 +243,8 @@ public static class GameStart
 			.. Children("PartReward2D/rewardParts/rewardEnd/lossTishi", typeof(UILabel), "lossMoneyLabel", "lossExpLabel", "lossMoodLabel", "lossPartLabel"),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/lossTishi/lossPartSprite", typeof(UISprite)),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject", typeof(RenewUI)) { Inactive = true },
+			// the reroll's wait cover: reNewLogic opens it, and the reroll's reply closes it
+			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject/wait") { Inactive = true },
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject/partO", typeof(PartsSkinCreator), typeof(TweenScale)),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject/sp", typeof(UISprite), typeof(TweenPosition))]);
 		UnityPlayer.RegisterScene("unionWar", [
@@ -370,12 +372,18 @@ public static class GameStart
 			// the egg's reward card: Egg2DUI.Start opens it so its Start runs, and its first Update closes it
 			// it shows the opened egg's model, the one initParts built into Egg2DUI.headList (its loading mark waits on it)
 			new SceneObject("egg2D/dhEnd", typeof(EggDhEnd)) { Inactive = true, Links = { ["egg2D"] = "egg2D",
-				["partsList"] = string.Join(",", Enumerable.Range(0, 5).Select(i => "egg2D/headList/" + i)) } },
+				["partsList"] = string.Join(",", Enumerable.Range(0, 5).Select(i => "egg2D/headList/" + i)),
+				["lossMoneyLabel"] = "egg2D/dhEnd/lossTishi/lossMoneyLabel", ["lossExpLabel"] = "egg2D/dhEnd/lossTishi/lossExpLabel",
+				["lossMoodLabel"] = "egg2D/dhEnd/lossTishi/lossMoodLabel", ["lossPartLabel"] = "egg2D/dhEnd/lossTishi/lossPartLabel",
+				["lossPartSprite"] = "egg2D/dhEnd/lossTishi/lossPartSprite" } },
 			new SceneObject("egg2D/dhEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
 			// the sell prompt: the shrink's end closes it
 			new SceneObject("egg2D/dhEnd/lossTishi", typeof(AnimUILogic)) { Inactive = true },
 			new SceneObject("egg2D/dhEnd/lossTishi", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
 				Values = { ["eventReceiver#2"] = "egg2D/dhEnd", ["callWhenFinished#2"] = "cancelLossTishClick" } },
+			// the prompt's sale figures, written as sellClick opens it (as the draw's sell prompt holds its own)
+			.. Children("egg2D/dhEnd/lossTishi", typeof(UILabel), "lossMoneyLabel", "lossExpLabel", "lossMoodLabel", "lossPartLabel"),
+			new SceneObject("egg2D/dhEnd/lossTishi/lossPartSprite", typeof(UISprite)),
 			.. Entries("egg2D/dhEnd/startList", 5),
 			new SceneObject("edd3D", typeof(Egg3D)),
 			// the next egg's price: the selected egg opens it, paying closes it
