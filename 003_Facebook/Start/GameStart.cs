@@ -247,7 +247,12 @@ public static class GameStart
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject/sp", typeof(UISprite), typeof(TweenPosition))]);
 		UnityPlayer.RegisterScene("unionWar", [
 			new SceneObject("UnionWarMap", typeof(UnionWarMap)) { Links = { ["warPersonItemPrefab"] = "UnionWarMap/warPersonListPanel/warPersonItemPrefab",
-				["lineButtonPrefab"] = "UnionWarMap/prefabs/lineButtonPrefab" } },
+				["lineButtonPrefab"] = "UnionWarMap/prefabs/lineButtonPrefab", ["ownLineButtonRoot"] = "UnionWarMap/ownPanel/ownLineButtonRoot",
+				["oppLineButtonRoot"] = "UnionWarMap/oppPanel/oppLineButtonRoot" } },
+			// each side's line buttons sit in that side's panel, the only thing SelectOwnPanel switches (a line button
+			// opens that line of the side shown, so the other side's buttons must be out of view)
+			new SceneObject("UnionWarMap/ownPanel"), new SceneObject("UnionWarMap/ownPanel/ownLineButtonRoot"),
+			new SceneObject("UnionWarMap/oppPanel"), new SceneObject("UnionWarMap/oppPanel/oppLineButtonRoot"),
 			// the line button template: its copies are never switched on, so it waits out of view under an inactive holder
 			new SceneObject("UnionWarMap/prefabs") { Inactive = true },
 			new SceneObject("UnionWarMap/prefabs/lineButtonPrefab", typeof(UnionWarLineButton)),
