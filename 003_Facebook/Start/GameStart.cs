@@ -134,8 +134,13 @@ public static class GameStart
 			new SceneObject("UnionWarResultPanel/itemPrefab", typeof(WarResultItem)) { Inactive = true },
 			new SceneObject("UnionWarResultPanel/itemRoot", typeof(UIGrid)),
 			.. StatusList("UnionWarResultPanel/warStatusListPrefab"),
-			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel", ["tgUI"] = "guild/CommonObj/tgUI" } },
+			new SceneObject("guild", typeof(GuildRoot)) { Links = { ["WorldGuildObj"] = "WorldPanel", ["MyGuildObj"] = "MyGuildPanel", ["tgUI"] = "guild/CommonObj/tgUI",
+				["tjButton"] = "guild/CommonObj/tjButton", ["wz1"] = "guild/CommonObj/tjButton/wz1", ["wz2"] = "guild/CommonObj/tjButton/wz2", ["time"] = "guild/CommonObj/tjButton/time" } },
 			new SceneObject("guild/CommonObj", typeof(CommonGuildManage)),
+			// the advert button, shown by isTjOpen only as the common view opens (the world and my-union views close that
+			// view), with its words: wz1, or wz2 and the time left (for a low rank only the button closes)
+			new SceneObject("guild/CommonObj/tjButton"),
+			.. new[] { "wz1", "wz2", "time" }.Select(label => new SceneObject("guild/CommonObj/tjButton/" + label, typeof(UILabel))),
 			// the union's advert (OpenTg opens it)
 			new SceneObject("guild/CommonObj/tgUI", typeof(TgUI)) { Inactive = true },
 			new SceneObject("guild/CommonObj/tgUI/inputLabel", typeof(UILabel), typeof(UIInput)),
@@ -143,19 +148,31 @@ public static class GameStart
 			// the area picker: areas 0-13 and the world, 14 (MyGuildManage.AreaNum)
 			.. Entries("guild/areaObj", 15, typeof(LangUi)),
 			new SceneObject("guild/areaObj") { Inactive = true },
-			new SceneObject("WorldPanel", typeof(WorldGuildManage)) { Links = { ["gRoot"] = "guild", ["areaObject"] = "guild/areaObj" } },
+			new SceneObject("WorldPanel", typeof(WorldGuildManage)) { Links = { ["gRoot"] = "guild", ["areaObject"] = "guild/areaObj",
+				["selectList"] = string.Join(", ", Enumerable.Range(0, 15).Select(i => "guild/areaObj/" + i + "/select")),
+				["needCupLabel"] = "WorldPanel/searchTopObj/needCupLabel", ["needLevelLabel"] = "WorldPanel/searchTopObj/needLevelLabel",
+				["areaSetLabel"] = "WorldPanel/searchTopObj/areaSetLabel", ["setNeedCupLabel"] = "WorldPanel/setObj/setNeedCupLabel",
+				["setNeedLevelLabel"] = "WorldPanel/setObj/setNeedLevelLabel", ["setAreaSetLabel"] = "WorldPanel/setObj/setAreaSetLabel",
+				["rmbTishiMoneyLabel"] = "WorldPanel/rmbTishi/rmbTishiMoneyLabel", ["rmbTishirmbLabel"] = "WorldPanel/rmbTishi/rmbTishirmbLabel" } },
 			// the search text, the new union's name and its advert: typed into their input, read from the label
 			.. new[] { "searchLabel", "setGuildInputText", "setUnionNotice" }.Select(input => new SceneObject("WorldPanel/" + input, typeof(UILabel), typeof(UIInput))),
 			new SceneObject("WorldPanel/guildGridObj", typeof(UIGrid)),
 			// the search settings and the prompt to pay the new union's missing money in gems, opened by their buttons
 			.. new[] { "searchTopObj", "rmbTishi" }.Select(tip => new SceneObject("WorldPanel/" + tip) { Inactive = true }),
+			// the labels each of these panels shows, written only while or as it opens: the search settings' and the
+			// create panel's requirements (Update, while searchTopObj / setObj is open) and the gem prompt's two sums
+			new SceneObject("WorldPanel/setObj"),
+			.. new[] { "searchTopObj/needCupLabel", "searchTopObj/needLevelLabel", "searchTopObj/areaSetLabel", "setObj/setNeedCupLabel",
+				"setObj/setNeedLevelLabel", "setObj/setAreaSetLabel", "rmbTishi/rmbTishiMoneyLabel", "rmbTishi/rmbTishirmbLabel" }
+				.Select(label => new SceneObject("WorldPanel/" + label, typeof(UILabel))),
 			// the wait overlays, each opened while a request is out and closed by its answer (the advert's wait closes the advert)
 			.. new[] { "guild/syncLoadObj", "guild/CommonObj/tgUI/waitObj", "WorldPanel/viewSyncObj", "WorldPanel/setSyncLoading" }.Select(wait => new SceneObject(wait) { Inactive = true }),
-			.. Entries("WorldPanel/selectList", 15),
 			// each area row's code, the string MyGuildManage.AreaNum turns into the row's number ("-1" the world, as
-			// WorldGuildManage starts), and its mark in selectList (setMyLanage closes them all, then the row opens its own)
+			// WorldGuildManage starts), and its mark, entry i of selectList (setMyLanage closes them all, then the row opens
+			// its own); the marks sit in the rows, as the picker shows them from my union too, where WorldPanel is closed
 			.. new[] { "Chinese", "English", "French", "German", "Spanish", "Italian", "Russian", "Vietnamese", "Arabic", "Dutch", "Portuguese", "Japanese", "Korean", "Thai", "-1" }
-				.Select((area, i) => new SceneObject("guild/areaObj/" + i) { Values = { ["setTo"] = area, ["select"] = "WorldPanel/selectList/" + i } }),
+				.SelectMany((area, i) => (SceneObject[])[new SceneObject("guild/areaObj/" + i) { Values = { ["setTo"] = area, ["select"] = "guild/areaObj/" + i + "/select" } },
+					new SceneObject("guild/areaObj/" + i + "/select")]),
 			new SceneObject("WorldPanel/guildCont", typeof(GuildCont)) { Inactive = true, Links = { ["worldGuild"] = "WorldPanel", ["peoplesGrid"] = "WorldPanel/guildCont/peopleGridObj" } },
 			new SceneObject("WorldPanel/guildCont/peopleGridObj", typeof(UIGrid)),
 			new SceneObject("WorldPanel/invNotice", typeof(InvNoticeUI)) { Inactive = true },
@@ -164,13 +181,20 @@ public static class GameStart
 			new SceneObject("WorldPanel/invNotice/noticeRecord", typeof(InvRecord)) { Inactive = true, Links = { ["noticeObject"] = "WorldPanel/invNotice" } },
 			new SceneObject("WorldPanel/invNotice/contObject", typeof(InvCont)) { Inactive = true, Links = { ["noticObject"] = "WorldPanel/invNotice" } },
 			new SceneObject("WorldPanel/invNotice/contObject/bjObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
-			new SceneObject("MyGuildPanel", typeof(MyGuildManage)) { Links = { ["guildRoot"] = "guild", ["world"] = "WorldPanel", ["areaObject"] = "guild/areaObj" } },
-			// the notice input (editNoticeInput) and its label, which shows what is typed
-			new SceneObject("MyGuildPanel/editNoticeInput", typeof(UIInput)),
-			new SceneObject("MyGuildPanel/editNoticeInput/label", typeof(UILabel)),
+			new SceneObject("MyGuildPanel", typeof(MyGuildManage)) { Links = { ["guildRoot"] = "guild", ["world"] = "WorldPanel", ["areaObject"] = "guild/areaObj",
+				["editNoticeInput"] = "MyGuildPanel/editNoticeObj/editNoticeInput", ["editNoticeInputText"] = "MyGuildPanel/editNoticeObj/editNoticeInputText",
+				["setNeedCup"] = "MyGuildPanel/editGuildNeedObj/setNeedCup", ["setNeedLevel"] = "MyGuildPanel/editGuildNeedObj/setNeedLevel",
+				["setArea"] = "MyGuildPanel/editGuildNeedObj/setArea" } },
 			new SceneObject("MyGuildPanel/peopleGridObj", typeof(UIGrid)),
 			// the leave prompts, the kick prompt and the notice and entry settings editors, opened by their buttons
 			.. new[] { "exitGuildTip1", "exitGuildTip2", "shotPeopleTipObj", "editNoticeObj", "editGuildNeedObj" }.Select(tip => new SceneObject("MyGuildPanel/" + tip) { Inactive = true }),
+			// the notice editor's input (editNoticeInput) with its label, which shows what is typed, and the prompt
+			// EditGuildNotice writes as it opens the editor
+			new SceneObject("MyGuildPanel/editNoticeObj/editNoticeInput", typeof(UIInput)),
+			new SceneObject("MyGuildPanel/editNoticeObj/editNoticeInput/label", typeof(UILabel)),
+			new SceneObject("MyGuildPanel/editNoticeObj/editNoticeInputText", typeof(UILabel)),
+			// the entry settings editor's figures, written by Update only while it is open
+			.. new[] { "setNeedCup", "setNeedLevel", "setArea" }.Select(label => new SceneObject("MyGuildPanel/editGuildNeedObj/" + label, typeof(UILabel))),
 			new SceneObject("MyGuildPanel/isSelectUI", typeof(IsChangeUI)) { Inactive = true }]);
 		UnityPlayer.RegisterScene("gameactivity", [
 			new SceneObject("GameActivityRoot", typeof(GameActivityRoot)),
