@@ -60,7 +60,10 @@ public static class GameStart
 				new SceneObject("Home3D/playerPrefab/effectBase/shengji") { Inactive = true },
 				.. Entries("Home3D/vTai", 5),
 				.. Entries("Home3D/vacancyPosion", 5),
-				.. Entries("Home3D/showDhList", 5, typeof(RobotShowDh)),
+				// the new robot's frames: UpRobotTeacherEvent opens its slot's frame, the talk's end lights both its parts
+				// (openTx), closeShowTx closes the frames
+				.. Closed(Entries("Home3D/showDhList", 5, typeof(RobotShowDh))),
+				.. Enumerable.Range(0, 5).SelectMany(i => new[] { "p1", "p2" }.Select(p => new SceneObject("Home3D/showDhList/" + i + "/" + p) { Inactive = true })),
 				new SceneObject("repairMan", typeof(RepairManager)),
 				.. Fade("bjScreenPanel"),
 				new SceneObject("HomeTotalLogic", typeof(HomeTotalLogic))]);
@@ -634,6 +637,8 @@ public static class GameStart
 			new SceneObject("Home3D/robotPosion"),
 			.. Slots(),
 			.. Entries("Home3D/taiList", 5, typeof(TaiLogic)),
+			// each stand's p1, opened when its lift moves (openP1) and closed by closP1 / upEnd
+			.. Enumerable.Range(0, 5).Select(i => new SceneObject("Home3D/taiList/" + i + "/p1") { Inactive = true }),
 			.. Entries("Home3D/ui", 5),
 			.. Entries("Home3D/fractionCueList", 5, typeof(FractionCue))];
 	}
