@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	// The values and objects the scene table and the views give the game where its code makes them certain, each
-	// driven the way its button, drag or tween reaches it.
+	// driven the way its button, drag or tween reaches it; and the rules of the screens they join.
 	public class JoinTests
 	{
 		static void Start(string scene, string server = "http://127.0.0.1:9/robot")
@@ -222,6 +222,25 @@ namespace Tests
 
 			Player.setInstanceNull();
 			Assert.Equal("0", Assert.Single(icons.GetComponent<AssembleIcon>().getAconList()).name);
+		}
+
+		[Fact]
+		public void TheWarPromptShowsItsRepairButtonAgainAfterAFullBagPrompt()
+		{
+			Start("logo");
+			Player player = BlankPlayer();
+			player.robotPlayer = Blank<RobotPlayer>();
+			player.robotPlayer.robotlist = new();
+			player.warPostionPlayer = new WarPostionPlayer();
+			// home keeps one prompt: first for a full bag, then for too few robots
+			GameObject prompt = View("UI/prefab/home/WarTishi");
+			WarTishi.isMax = true;
+			prompt.SendMessage("startDH");
+			WarTishi.isMax = false;
+			prompt.SendMessage("startDH");
+
+			Player.setInstanceNull();
+			Assert.True(prompt.GetComponent<WarTishi>().rmbButton.activeSelf);
 		}
 
 		[Fact]

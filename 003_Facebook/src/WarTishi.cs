@@ -57,6 +57,7 @@ public class WarTishi : MonoBehaviour
         else
         {
             robotList = Player.Instance.robotPlayer.robotlist;
+            UITool.OpenUI(rmbButton);
             if (type == 1)
             {
                 if (GameState.fightMode != GameState.FightMode.PVE)
