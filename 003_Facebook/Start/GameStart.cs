@@ -697,11 +697,11 @@ public static class GameStart
 	}
 
 	// a fade (StartBj) with its two tweens, off until the code plays them: the first's end calls startEnd, the
-	// second's endEnd (the screen's fade-out loads the next scene), or for the next robot's fade the second's end
-	// calls the screen's nextRobotLogic
+	// second's endEnd (the screen's fade-out loads the next scene), or for the next robot's fade (NextBj, closed
+	// until the screen's next opens it; its startEnd closes it again) the second's end calls the screen's nextRobotLogic
 	static SceneObject[] Fade(string path, string receiver = null, string end = null)
 	{
-		return [new SceneObject(path, typeof(StartBj)), new SceneObject(path + "/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)) { Disabled = true,
+		return [new SceneObject(path, receiver == null ? typeof(StartBj) : typeof(NextBj)) { Inactive = receiver != null }, new SceneObject(path + "/tweenBj", typeof(TweenAlpha), typeof(TweenAlpha)) { Disabled = true,
 			Values = { ["eventReceiver#1"] = path, ["callWhenFinished#1"] = "startEnd", ["eventReceiver#2"] = receiver ?? path, ["callWhenFinished#2"] = end ?? "endEnd" } }];
 	}
 
