@@ -478,11 +478,13 @@ public static class GameStart
 					new SceneObject("FightSceneManager/ui/black/blackScreen", typeof(UISprite)),
 					new SceneObject("FightSceneManager/ui/superUI", typeof(SuperUI), typeof(Animation)),
 					new SceneObject("FightSceneManager/ui/clickCross", typeof(ClickCross), typeof(Animation)),
-					new SceneObject("FightSceneManager/ui/teachUI", typeof(TeachUI)),
+					new SceneObject("FightSceneManager/ui/teachUI", typeof(TeachUI)) { Links = { ["xuliUI1"] = "FightSceneManager/ui/teachUI/xuliUI/xuliUI1", ["xuliUI2"] = "FightSceneManager/ui/teachUI/xuliUI/xuliUI2" } },
 					// the super's slide hints, one for each super ("Super1", "Super2"), opened by the tutorial's type 15 event
 					.. Closed(Entries("FightSceneManager/ui/teachUI/bsTeacher", 2)),
 					// the tutorial's other hints, each opened by its step
-					.. new[] { "xuliUI", "xuliUI1", "xuliUI2", "fangunUI", "breakUI", "bsAddUI", "clickUI" }.Select(hint => new SceneObject("FightSceneManager/ui/teachUI/" + hint) { Inactive = true }),
+					.. new[] { "xuliUI", "fangunUI", "breakUI", "bsAddUI", "clickUI" }.Select(hint => new SceneObject("FightSceneManager/ui/teachUI/" + hint) { Inactive = true }),
+					// the charge's press and release hints sit in xuliUI, which the charge's end (xuliTeacherEnd) closes alone
+					.. new[] { "xuliUI1", "xuliUI2" }.Select(hint => new SceneObject("FightSceneManager/ui/teachUI/xuliUI/" + hint) { Inactive = true }),
 					new SceneObject("FightSceneManager/ui/teachUI/centerLabel", typeof(UILabel), typeof(Animation)),
 					new SceneObject("FightSceneManager/ui/endUI", typeof(WarEndUI)),
 					// the end screen's three stars, each switched on by ShowStar
