@@ -244,6 +244,21 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheModuleBonusAddsEachModuleToItsOwnStat()
+		{
+			// an attack module and a life module (types 0 and 3), the bonus counting each in full
+			Robot robot = new Robot();
+			robot.bergMap[0] = new Berg { type = 0, value = 10 };
+			robot.bergMap[1] = new Berg { type = 3, value = 50 };
+			Actor actor = Blank<Actor>();
+			actor.robot = robot;
+			actor.buffers = new() { new Buffer { type = Buffer.BufferType.BERG_BUFF_UP, values = 100 } };
+
+			Assert.Equal(robot.Hp + 50, actor.Hp);
+			Assert.Equal(robot.Crit, actor.Crit);
+		}
+
+		[Fact]
 		public void AColourDroppedOnTheRobotSpendsTheColourPressed()
 		{
 			// the colour screen, which Logic opens on its second frame

@@ -195,7 +195,7 @@ public class Actor
 	{
 		get
 		{
-			int num = this.robot.Def + this.CountBergAdd(0);
+			int num = this.robot.Def + this.CountBergAdd(1);
 			if (this.actorController.debuffManager.IsOpen("crazytime"))
 			{
 				return (int)((float)num * this.robot.bossData.timeCrazyScale);
@@ -212,7 +212,7 @@ public class Actor
 	{
 		get
 		{
-			return this.robot.Hp + this.CountBergAdd(0);
+			return this.robot.Hp + this.CountBergAdd(3);
 		}
 	}
 
@@ -220,7 +220,7 @@ public class Actor
 	{
 		get
 		{
-			return this.robot.Crit + this.CountBergAdd(0);
+			return this.robot.Crit + this.CountBergAdd(2);
 		}
 	}
 
