@@ -12,7 +12,7 @@ using Xunit;
 namespace Tests
 {
 	// The values and objects the scene table and the views give the game where its code makes them certain, each
-	// driven the way its button, drag or tween reaches it; and the rules of the screens they join.
+	// driven the way its button, drag or tween reaches it; and rules of the game's own code that following them showed broken.
 	public class JoinTests
 	{
 		static void Start(string scene, string server = "http://127.0.0.1:9/robot")
