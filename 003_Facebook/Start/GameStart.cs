@@ -210,21 +210,15 @@ public static class GameStart
 			new SceneObject("GameActivityRoot/ChipsMission", typeof(ChipMissonNew)),
 			new SceneObject("GameActivityRoot/ChipsMission/warTishi", typeof(WarActivityUI)) { Inactive = true },
 			// the prompt's grow and shrink (AnimUILogic plays them); the shrink's end closes it
-			new SceneObject("GameActivityRoot/ChipsMission/warTishi/tweenObj", typeof(AnimUILogic)),
-			new SceneObject("GameActivityRoot/ChipsMission/warTishi/tweenObj", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
-				Values = { ["eventReceiver#2"] = "GameActivityRoot/ChipsMission/warTishi", ["callWhenFinished#2"] = "end" } },
+			.. Popup("GameActivityRoot/ChipsMission/warTishi/tweenObj", "GameActivityRoot/ChipsMission/warTishi", "end"),
 			new SceneObject("GameActivityRoot/CrystalMission", typeof(CrystalManager)),
 			// a label for each of the six crystal levels (SetButtonText)
 			.. Entries("GameActivityRoot/CrystalMission/levelLabels", 6),
 			new SceneObject("GameActivityRoot/CrystalMission/warTishi", typeof(WarActivityUI)) { Inactive = true },
-			new SceneObject("GameActivityRoot/CrystalMission/warTishi/tweenObj", typeof(AnimUILogic)),
-			new SceneObject("GameActivityRoot/CrystalMission/warTishi/tweenObj", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
-				Values = { ["eventReceiver#2"] = "GameActivityRoot/CrystalMission/warTishi", ["callWhenFinished#2"] = "end" } },
+			.. Popup("GameActivityRoot/CrystalMission/warTishi/tweenObj", "GameActivityRoot/CrystalMission/warTishi", "end"),
 			new SceneObject("GameActivityRoot/TreasureIsLand", typeof(TreasureLandManager)),
 			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi", typeof(WarActivityUI)) { Inactive = true },
-			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(AnimUILogic)),
-			new SceneObject("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
-				Values = { ["eventReceiver#2"] = "GameActivityRoot/TreasureIsLand/warTishi", ["callWhenFinished#2"] = "end" } }]);
+			.. Popup("GameActivityRoot/TreasureIsLand/warTishi/tweenObj", "GameActivityRoot/TreasureIsLand/warTishi", "end")]);
 		UnityPlayer.RegisterScene("PartRewardGame", [
 			.. Fade("bjScreenPanel"),
 			new SceneObject("PartsRewardLogic", typeof(PartsRewardLogic)) { Links = { ["reward2D"] = "PartReward2D" } },
@@ -264,9 +258,7 @@ public static class GameStart
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/off", typeof(TweenPosition)),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
 			// the sell prompt: the shrink's end closes it
-			new SceneObject("PartReward2D/rewardParts/rewardEnd/lossTishi", typeof(AnimUILogic)) { Inactive = true },
-			new SceneObject("PartReward2D/rewardParts/rewardEnd/lossTishi", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
-				Values = { ["eventReceiver#2"] = "PartReward2D/rewardParts/rewardEnd", ["callWhenFinished#2"] = "cancelLossTishClick" } },
+			.. Popup("PartReward2D/rewardParts/rewardEnd/lossTishi", "PartReward2D/rewardParts/rewardEnd", "cancelLossTishClick", closed: true),
 			.. Children("PartReward2D/rewardParts/rewardEnd/lossTishi", typeof(UILabel), "lossMoneyLabel", "lossExpLabel", "lossMoodLabel", "lossPartLabel"),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/lossTishi/lossPartSprite", typeof(UISprite)),
 			new SceneObject("PartReward2D/rewardParts/rewardEnd/renewObject", typeof(RenewUI)) { Inactive = true },
@@ -368,13 +360,11 @@ public static class GameStart
 			.. Closed(Entries("PveMission/expLabelList", 6, typeof(UILabel), typeof(moneyLabelUI), typeof(TweenPosition), typeof(TweenAlpha))),
 			new SceneObject("PveMission/pointCont", typeof(PointCont)) { Inactive = true, Links = { ["pveMisssion"] = "PveMission" } },
 			// each panel's grow and shrink (AnimUILogic plays them); the shrink's end closes it
-			new SceneObject("PveMission/pointCont/tweenObject", typeof(AnimUILogic)),
-			new SceneObject("PveMission/pointCont/tweenObject", typeof(TweenScale), typeof(TweenScale)) { Disabled = true, Values = { ["eventReceiver#2"] = "PveMission/pointCont", ["callWhenFinished#2"] = "endUI" } },
+			.. Popup("PveMission/pointCont/tweenObject", "PveMission/pointCont", "endUI"),
 			.. Entries("PveMission/pointCont/levelList", 3),
 			.. Entries("PveMission/pointCont/lockList", 3),
 			new SceneObject("PveMission/pointCont1", typeof(PointCont1)) { Inactive = true, Links = { ["pveMisssion"] = "PveMission", ["BossCont"] = "PveMission/BossCont" } },
-			new SceneObject("PveMission/pointCont1/tweenObject", typeof(AnimUILogic)),
-			new SceneObject("PveMission/pointCont1/tweenObject", typeof(TweenScale), typeof(TweenScale)) { Disabled = true, Values = { ["eventReceiver#2"] = "PveMission/pointCont1", ["callWhenFinished#2"] = "endUI" } },
+			.. Popup("PveMission/pointCont1/tweenObject", "PveMission/pointCont1", "endUI"),
 			.. Entries("PveMission/pointCont1/levelList", 3),
 			.. Entries("PveMission/pointCont1/lockList", 3),
 			.. Entries("PveMission/pointCont1/headlist", 5, typeof(PartsSkinCreator)),
@@ -384,14 +374,12 @@ public static class GameStart
 			new SceneObject("PveMission/pointCont1/isLet", typeof(IsLet)) { Inactive = true },
 			new SceneObject("PveMission/pointCont1/isLet/tweenObject", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 			new SceneObject("PveMission/wearTishi", typeof(WearTishi)) { Inactive = true },
-			new SceneObject("PveMission/wearTishi/tweenObj", typeof(AnimUILogic)),
-			new SceneObject("PveMission/wearTishi/tweenObj", typeof(TweenScale), typeof(TweenScale)) { Disabled = true, Values = { ["eventReceiver#2"] = "PveMission/wearTishi", ["callWhenFinished#2"] = "end" } },
+			.. Popup("PveMission/wearTishi/tweenObj", "PveMission/wearTishi", "end"),
 			new SceneObject("PveMission/setPvpFieldDialog", typeof(SetPvpFieldDialog)),
 			new SceneObject("PveMission/pveDiamondUI", typeof(PveDiamond)),
 			new SceneObject("PveMission/pveDiamondUI/buttonPrefab", typeof(PveDiamondButton)),
 			new SceneObject("PveMission/BossCont", typeof(BossContUI)) { Inactive = true, Links = { ["pointCont1"] = "PveMission/pointCont1" } },
-			new SceneObject("PveMission/BossCont/tweenObject", typeof(AnimUILogic)),
-			new SceneObject("PveMission/BossCont/tweenObject", typeof(TweenScale), typeof(TweenScale)) { Disabled = true, Values = { ["eventReceiver#2"] = "PveMission/BossCont", ["callWhenFinished#2"] = "endUI" } },
+			.. Popup("PveMission/BossCont/tweenObject", "PveMission/BossCont", "endUI"),
 			.. Fade("bjScreenPanel")]);
 		UnityPlayer.RegisterScene("eggWar", [
 			.. Fade("bjScreenPanel"),
@@ -410,9 +398,7 @@ public static class GameStart
 				["lossPartSprite"] = "egg2D/dhEnd/lossTishi/lossPartSprite" } },
 			new SceneObject("egg2D/dhEnd/partsQutily", typeof(UISprite), typeof(pIconUI)),
 			// the sell prompt: the shrink's end closes it
-			new SceneObject("egg2D/dhEnd/lossTishi", typeof(AnimUILogic)) { Inactive = true },
-			new SceneObject("egg2D/dhEnd/lossTishi", typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
-				Values = { ["eventReceiver#2"] = "egg2D/dhEnd", ["callWhenFinished#2"] = "cancelLossTishClick" } },
+			.. Popup("egg2D/dhEnd/lossTishi", "egg2D/dhEnd", "cancelLossTishClick", closed: true),
 			// the prompt's sale figures, written as sellClick opens it (as the draw's sell prompt holds its own)
 			.. Children("egg2D/dhEnd/lossTishi", typeof(UILabel), "lossMoneyLabel", "lossExpLabel", "lossMoodLabel", "lossPartLabel"),
 			new SceneObject("egg2D/dhEnd/lossTishi/lossPartSprite", typeof(UISprite)),
@@ -696,6 +682,14 @@ public static class GameStart
 				Values = { ["eventReceiver#1"] = "Home3D", ["callWhenFinished#1"] = "loadAssemble" } };
 		}
 		return slots;
+	}
+
+	// a popup's grow and shrink (AnimUILogic plays its two TweenScales, off until played): the shrink's end calls end
+	// on receiver
+	static SceneObject[] Popup(string path, string receiver, string end, bool closed = false)
+	{
+		return [new SceneObject(path, typeof(AnimUILogic)) { Inactive = closed }, new SceneObject(path, typeof(TweenScale), typeof(TweenScale)) { Disabled = true,
+			Values = { ["eventReceiver#2"] = receiver, ["callWhenFinished#2"] = end } }];
 	}
 
 	// a fade (StartBj) with its two tweens, off until the code plays them: the first's end calls startEnd, the
