@@ -50,6 +50,28 @@ namespace Tests
 			return player;
 		}
 
+		static GameServer Server()
+		{
+			GameServerSettings settings = GameServerSettings.Read(Path.Combine(AppContext.BaseDirectory, "settings.json"));
+			settings.port = 0;
+			GameServer server = new GameServer(settings);
+			server.Start();
+			return server;
+		}
+
+		// the first request of that command the server is sent, running frames until it comes
+		static byte[] Sent(GameServer server, short cmd)
+		{
+			byte[] sent = null;
+			for (Stopwatch watch = Stopwatch.StartNew(); sent == null && watch.Elapsed.TotalSeconds < 20; Thread.Sleep(5))
+			{
+				UnityPlayer.Frame();
+				lock (server.Received) sent = server.Received.Find(r => BinaryPrimitives.ReadInt16BigEndian(r.AsSpan(6)) == cmd);
+			}
+			server.Stop();
+			return sent;
+		}
+
 		// as NGUI delivers a drop: the dragged object let go over the target
 		static void Drop(GameObject item, GameObject onto)
 		{
@@ -183,10 +205,7 @@ namespace Tests
 		[Fact]
 		public void AUnionSearchSendsTheAreaOfTheRowPicked()
 		{
-			GameServerSettings settings = GameServerSettings.Read(Path.Combine(AppContext.BaseDirectory, "settings.json"));
-			settings.port = 0;
-			GameServer server = new GameServer(settings);
-			server.Start();
+			GameServer server = Server();
 			Start("gameguild", server.GameUrl);
 			BlankPlayer().myunion = new MyUnion();
 			// closed, as GuildRoot.Start leaves it for a player in no union
@@ -196,15 +215,38 @@ namespace Tests
 			world.areaObject.transform.Find("2").GetComponent<LangUi>().setSelet();
 			world.searchTopOkClick();
 
-			byte[] search = null;
-			for (Stopwatch watch = Stopwatch.StartNew(); search == null && watch.Elapsed.TotalSeconds < 20; Thread.Sleep(5))
-			{
-				UnityPlayer.Frame();
-				lock (server.Received) search = server.Received.Find(r => BinaryPrimitives.ReadInt16BigEndian(r.AsSpan(6)) == CmdID.CMD_UNION_SEARCH);
-			}
-			server.Stop();
+			byte[] search = Sent(server, CmdID.CMD_UNION_SEARCH);
 			Player.setInstanceNull();
 			Assert.EndsWith("0|0|French", Encoding.UTF8.GetString(search));
+		}
+
+		[Fact]
+		public void ATapStepEndsWhenItsButtonIsClickedAndNothingElse()
+		{
+			GameServer server = Server();
+			Start("logo", server.GameUrl);
+			Player player = BlankPlayer();
+			// a saved keep-out step on one button, ended by a tap (endIfType 1)
+			TeachEvent step = new TeachEvent { id = 0, type = 4, endIfType = 1, isSave = 1, eventContStr = "0|teachButton", reward = new[] { -1 } };
+			player.teachManage = Blank<TeachManage>();
+			player.teachManage.mainList = new() { step };
+			player.teachManage.eventList = new();
+			player.teachManage.teachMap = new() { { 0, step } };
+			GameObject button = new GameObject("teachButton");
+			button.AddComponent<BoxCollider>();
+			GameObject keepOut = GameObject.Find("netTotalLogic").GetComponent<TotalLogicUI>().keepOut;
+
+			step.teachStart();
+			UnityPlayer.Frame();
+			UICamera.Notify(keepOut.GetComponent<KeepOut>().colliderObject, "OnClick", null);
+			Assert.Equal(1, step.state);
+			UICamera.Notify(button, "OnClick", null);
+
+			byte[] teach = Sent(server, CmdID.CMD_TEACH);
+			Player.setInstanceNull();
+			Assert.Equal(2, step.state);
+			Assert.False(keepOut.activeSelf);
+			Assert.NotNull(teach);
 		}
 
 		[Fact]

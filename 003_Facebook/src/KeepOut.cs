@@ -155,6 +155,9 @@ public class KeepOut : MonoBehaviour
             }
         }
 
+        // A click on the open button ends the step, beside the button's own handler.
+        UIEventListener.Get(button).onClick += teachClick;
+
         leftTopPoint();
 
         initBoxCollider(0);
@@ -238,6 +241,22 @@ public class KeepOut : MonoBehaviour
             colliderList[i].center = new Vector3((buttonleftTop.x + w + buttonleftTop.x + w + 10000) / 2,
                                                 (buttonleftTop.y + buttonleftTop.y - 10000) / 2, 0);
             colliderList[i].size = new Vector3(10000, 10000, 0);
+        }
+    }
+
+    void teachClick(GameObject go)
+    {
+        Player.Instance.teachManage.TeachEnd(1);
+    }
+
+    /// <summary>
+    /// The keep-out closes with its step, so the button ends nothing more.
+    /// </summary>
+    void OnDisable()
+    {
+        if (button != null)
+        {
+            UIEventListener.Get(button).onClick -= teachClick;
         }
     }
 
