@@ -74,7 +74,8 @@ public static class GameStart
 			new SceneObject("RadarManage/redParticle") { Inactive = true }]);
 		foreach (string other in new[] { "otherPlayer", "otherPlayerNoon", "otherPlayerNight" })
 			UnityPlayer.RegisterScene(other, [
-				new SceneObject("OtherPlayer", typeof(OtherPlayer)),
+				new SceneObject("OtherPlayer", typeof(OtherPlayer)) { Links = { ["weaponBuffTipLabels"] = string.Join(", ", Enumerable.Range(0, 3).Select(i => "OtherPlayer/weaponBuffTips/" + i + "/label")),
+					["sameNameBuffTipLabel"] = "OtherPlayer/sameNameBuffTip/label", ["sameQualityBuffTipLabel"] = "OtherPlayer/sameQualityBuffTip/label" } },
 				new SceneObject("OtherPlayer/invUI", typeof(IniveUI)) { Inactive = true },
 				new SceneObject("OtherPlayer/tweenObj", typeof(AnimUILogic), typeof(TweenScale), typeof(TweenScale)),
 				.. Entries("OtherPlayer/expNumList", 3),
@@ -84,10 +85,11 @@ public static class GameStart
 				.. Entries("OtherPlayer/qualityList", 5, typeof(UISprite), typeof(pIconUI)),
 				.. Entries("OtherPlayer/weaponBuffBtns", 3),
 				.. Entries("OtherPlayer/weaponBuffs", 3),
-				// the buff tips, each opened by its button (it grows in and closes after 3 seconds)
+				// the buff tips, each opened by its button (it grows in and closes after 3 seconds), each with its text in it
 				.. Closed(Entries("OtherPlayer/weaponBuffTips", 3)),
 				.. new[] { "sameNameBuffTip", "sameQualityBuffTip" }.Select(tip => new SceneObject("OtherPlayer/" + tip) { Inactive = true }),
-				.. Entries("OtherPlayer/weaponBuffTipLabels", 3),
+				.. Each("OtherPlayer/weaponBuffTips", 3, "label", typeof(UILabel)),
+				.. new[] { "sameNameBuffTip", "sameQualityBuffTip" }.Select(tip => new SceneObject("OtherPlayer/" + tip + "/label", typeof(UILabel))),
 				.. Entries("OtherPlayer/rightLabel", 5),
 				.. Entries("OtherPlayer/bergSprits", 8),
 				.. Entries("OtherPlayer/bergLabels", 8),
@@ -172,10 +174,13 @@ public static class GameStart
 			.. new[] { "guild/syncLoadObj", "guild/CommonObj/tgUI/waitObj", "WorldPanel/viewSyncObj", "WorldPanel/setSyncLoading" }.Select(wait => new SceneObject(wait) { Inactive = true }),
 			// each area row's code, the string MyGuildManage.AreaNum turns into the row's number ("-1" the world, as
 			// WorldGuildManage starts), and its mark, entry i of selectList (setMyLanage closes them all, then the row opens
-			// its own); the marks sit in the rows, as the picker shows them from my union too, where WorldPanel is closed
+			// its own); the marks sit in the rows, as the picker shows them from my union too, where WorldPanel is closed.
+			// Each row's label shows the area's name, the key MyGuildManage.ShowArea gives for its code
 			.. new[] { "Chinese", "English", "French", "German", "Spanish", "Italian", "Russian", "Vietnamese", "Arabic", "Dutch", "Portuguese", "Japanese", "Korean", "Thai", "-1" }
-				.SelectMany((area, i) => (SceneObject[])[new SceneObject("guild/areaObj/" + i) { Values = { ["setTo"] = area, ["select"] = "guild/areaObj/" + i + "/select" } },
-					new SceneObject("guild/areaObj/" + i + "/select")]),
+				.Zip(new[] { "Lzh", "Len", "Lfra", "Lde", "Lspa", "Lit", "Lru", "LVit", "Lara", "LDutch", "LPt", "Ljp", "LKo", "LTai", "Lworld" })
+				.SelectMany((area, i) => (SceneObject[])[new SceneObject("guild/areaObj/" + i) { Values = { ["setTo"] = area.First, ["select"] = "guild/areaObj/" + i + "/select" } },
+					new SceneObject("guild/areaObj/" + i + "/select"),
+					new SceneObject("guild/areaObj/" + i + "/label", typeof(UILabel), typeof(UILocalize)) { Values = { ["key"] = area.Second } }]),
 			new SceneObject("WorldPanel/guildCont", typeof(GuildCont)) { Inactive = true, Links = { ["worldGuild"] = "WorldPanel", ["peoplesGrid"] = "WorldPanel/guildCont/peopleGridObj" } },
 			new SceneObject("WorldPanel/guildCont/peopleGridObj", typeof(UIGrid)),
 			new SceneObject("WorldPanel/invNotice", typeof(InvNoticeUI)) { Inactive = true },
@@ -764,6 +769,13 @@ public static class GameStart
 				Console.WriteLine("no active object at " + words[1]);
 				continue;
 			}
+			// a collider switched off (a locked point, the open tab, a disabled button) takes no touch
+			Collider hit = onObject ? target.GetComponent<Collider>() : null;
+			if ((words[0] == "click" || words[0] == "drag") && hit != null && !hit.enabled)
+			{
+				Console.WriteLine("collider switched off at " + words[1]);
+				continue;
+			}
 			switch (words[0])
 			{
 			case "run":
@@ -771,7 +783,7 @@ public static class GameStart
 				break;
 			case "click":
 				// a touch hits the object's collider (NGUI buttons carry one)
-				UICamera.lastHit = new RaycastHit { collider = target.GetComponent<Collider>() ?? target.AddComponent<BoxCollider>() };
+				UICamera.lastHit = new RaycastHit { collider = hit ?? target.AddComponent<BoxCollider>() };
 				UICamera.Notify(target, "OnPress", true);
 				UICamera.Notify(target, "OnPress", false);
 				UICamera.Notify(target, "OnClick", null);
@@ -796,11 +808,18 @@ public static class GameStart
 				// as NGUI delivers a drag: press, drag (held for a few frames, as a finger takes its time), then
 				// over the target the release and the drop of the dragged object on the target
 				GameObject onto = UnityPlayer.FindPath(words.Length > 2 ? words[2] : "");
-				UICamera.lastHit = new RaycastHit { collider = target.GetComponent<Collider>() ?? target.AddComponent<BoxCollider>() };
+				UICamera.lastHit = new RaycastHit { collider = hit ?? target.AddComponent<BoxCollider>() };
 				UICamera.Notify(target, "OnPress", true);
 				UICamera.Notify(target, "OnDrag", Vector2.zero);
 				UnityPlayer.RunFrames(6);
-				UICamera.lastHit = new RaycastHit { collider = onto == null ? null : onto.GetComponent<Collider>() ?? onto.AddComponent<BoxCollider>() };
+				// a target whose collider is off as the finger lifts (a slot is on only while a robot is held) takes no drop
+				Collider under = onto == null ? null : onto.GetComponent<Collider>();
+				if (under != null && !under.enabled)
+				{
+					Console.WriteLine("collider switched off at " + words[2]);
+					onto = null;
+				}
+				UICamera.lastHit = new RaycastHit { collider = onto == null ? null : under ?? onto.AddComponent<BoxCollider>() };
 				UICamera.Notify(target, "OnPress", false);
 				UICamera.Notify(onto, "OnDrop", target);
 				UnityPlayer.Frame();

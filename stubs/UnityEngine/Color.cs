@@ -1,6 +1,5 @@
 // Stands in for UnityEngine.Color (Unity engine): an RGBA colour with float channels 0..1, maths done for real.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -37,6 +36,5 @@ namespace UnityEngine
 		public bool Equals(Color other) { return this == other; }
 		public override bool Equals(object other) { return other is Color && Equals((Color)other); }
 		public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 }

@@ -2,7 +2,6 @@
 // Unity's conventions: left-handed axes (x right, y up, z forward), Euler angles applied z, then x, then y,
 // q * v rotates v, (a * b) * v == a * (b * v).
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -190,6 +189,5 @@ namespace UnityEngine
 		public bool Equals(Quaternion other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }
 		public override bool Equals(object other) { return other is Quaternion && Equals((Quaternion)other); }
 		public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 	}
 }

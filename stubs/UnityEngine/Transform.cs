@@ -1,13 +1,12 @@
 // Stands in for UnityEngine.Transform (Unity engine): the object tree (parent, children, Find) and
 // local/world position, rotation and scale, computed for real through the parents.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public enum Space { World = 0, Self = 1 }
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal readonly List<Transform> children = new List<Transform>();
 		Transform parentTf;
@@ -44,7 +43,6 @@ namespace UnityEngine
 		public Transform root { get { Transform t = this; while (t.parentTf != null) t = t.parentTf; return t; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		// "name" or "a/b/c" below this transform, inactive children included
 		public Transform Find(string name)

@@ -1,6 +1,5 @@
 // Stands in for UnityEngine.Vector2 (Unity engine): a 2D vector (screen points, touch positions), maths done for real.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -28,6 +27,5 @@ namespace UnityEngine
 		public bool Equals(Vector2 other) { return x.Equals(other.x) && y.Equals(other.y); }
 		public override bool Equals(object other) { return other is Vector2 && Equals((Vector2)other); }
 		public override int GetHashCode() { return HashCode.Combine(x, y); }
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
 	}
 }

@@ -1,6 +1,5 @@
 // Stands in for UnityEngine.Vector4 (Unity engine): a 4D vector (NGUI panel clip ranges), maths done for real.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
@@ -18,6 +17,5 @@ namespace UnityEngine
 		public bool Equals(Vector4 other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }
 		public override bool Equals(object other) { return other is Vector4 && Equals((Vector4)other); }
 		public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }
-		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
 	}
 }
