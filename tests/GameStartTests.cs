@@ -1,7 +1,5 @@
 using System;
 using System.Buffers.Binary;
-using System.Diagnostics;
-using System.IO;
 using System.Text;
 using UnityEngine;
 using Xunit;
@@ -15,34 +13,16 @@ namespace Tests
 	{
 		static GameServer StartServer(short bigVersion, string host = "127.0.0.1")
 		{
-			GameServerSettings settings = GameServerSettings.Read(Path.Combine(AppContext.BaseDirectory, "settings.json"));
-			settings.port = 0;
-			settings.bigVersion = bigVersion;
-			GameServer server = new GameServer(settings);
-			server.Start();
-			string data = Path.Combine(Path.GetTempPath(), "robot-game-test-" + Guid.NewGuid());
-			GameStart.Configure(new[] { "--server", server.GameUrl.Replace("127.0.0.1", host), "--data", data });
-			GameStart.RegisterScenes();
-			UnityPlayer.RealTime = false;
-			UnityPlayer.LoadScene("logo");
+			GameServer server = TestGame.Server(bigVersion);
+			TestGame.Load(server.GameUrl.Replace("127.0.0.1", host));
 			return server;
-		}
-
-		static void RunUntil(Func<bool> done)
-		{
-			Stopwatch watch = Stopwatch.StartNew();
-			while (!done() && watch.Elapsed.TotalSeconds < 20)
-			{
-				UnityPlayer.Frame();
-				System.Threading.Thread.Sleep(5);
-			}
 		}
 
 		[Fact]
 		public void LogoAsksTheServerForTheVersionThenStopsAtTheTableDownloadWithError16()
 		{
 			GameServer server = StartServer(1);
-			RunUntil(() => NetError.netError != 0);
+			TestGame.RunUntil(() => NetError.netError != 0);
 			server.Stop();
 
 			byte[] request = server.Received[0];
@@ -71,7 +51,7 @@ namespace Tests
 			GameServer server = StartServer((short)(GameSetting.BigVersion + 1));
 			GameObject dialog = ResourceLoader.instance.versonTishi;
 			dialog.SetActive(false);
-			RunUntil(() => dialog.activeSelf);
+			TestGame.RunUntil(() => dialog.activeSelf);
 			server.Stop();
 
 			Assert.True(dialog.activeSelf);
@@ -84,7 +64,7 @@ namespace Tests
 		public void AProductionServerNamingAnotherGameAddressGetsTheVersionRequestAgainThere()
 		{
 			GameServer server = StartServer(1, "localhost");
-			RunUntil(() => NetError.netError != 0);
+			TestGame.RunUntil(() => NetError.netError != 0);
 			server.Stop();
 
 			Assert.Equal(new Uri(server.GameUrl), GameSetting.uri);

@@ -1,11 +1,8 @@
 using System;
 using System.Buffers.Binary;
-using System.Diagnostics;
-using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Text;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -15,20 +12,6 @@ namespace Tests
 	// driven the way its button, drag or tween reaches it; and rules of the game's own code that following them showed broken.
 	public class JoinTests
 	{
-		static void Start(string scene, string server = "http://127.0.0.1:9/robot")
-		{
-			GameStart.Configure(new[] { "--server", server, "--data", Path.Combine(Path.GetTempPath(), "robot-game-test-" + Guid.NewGuid()) });
-			GameStart.RegisterScenes();
-			UnityPlayer.RealTime = false;
-			UnityPlayer.LoadScene("logo");
-			UnityPlayer.RunFrames(2);
-			if (scene != "logo")
-			{
-				UnityPlayer.LoadScene(scene);
-				UnityPlayer.Frame();
-			}
-		}
-
 		static GameObject View(string path)
 		{
 			GameObject view = (GameObject)UnityEngine.Object.Instantiate(Resources.Load(path));
@@ -50,24 +33,11 @@ namespace Tests
 			return player;
 		}
 
-		static GameServer Server()
-		{
-			GameServerSettings settings = GameServerSettings.Read(Path.Combine(AppContext.BaseDirectory, "settings.json"));
-			settings.port = 0;
-			GameServer server = new GameServer(settings);
-			server.Start();
-			return server;
-		}
-
 		// the first request of that command the server is sent, running frames until it comes
 		static byte[] Sent(GameServer server, short cmd)
 		{
 			byte[] sent = null;
-			for (Stopwatch watch = Stopwatch.StartNew(); sent == null && watch.Elapsed.TotalSeconds < 20; Thread.Sleep(5))
-			{
-				UnityPlayer.Frame();
-				lock (server.Received) sent = server.Received.Find(r => BinaryPrimitives.ReadInt16BigEndian(r.AsSpan(6)) == cmd);
-			}
+			TestGame.RunUntil(() => { lock (server.Received) sent = server.Received.Find(r => BinaryPrimitives.ReadInt16BigEndian(r.AsSpan(6)) == cmd); return sent != null; });
 			server.Stop();
 			return sent;
 		}
@@ -83,7 +53,7 @@ namespace Tests
 		[Fact]
 		public void AChatLanguageRowMakesItsLanguageTheTranslationTargetAndSavesIt()
 		{
-			Start("logo");
+			TestGame.Start("logo");
 			TalkNet.INSTANCE.to = "zh";
 			LanguageSet row = View("UI/prefab/home/SettingUI").transform.Find("setUI/list/2").GetComponent<LanguageSet>();
 
@@ -99,7 +69,7 @@ namespace Tests
 		[Fact]
 		public void TheDoneNoticeSlidesInAndOutByItselfAndFreesTheQueueForTheNext()
 		{
-			Start("logo");
+			TestGame.Start("logo");
 			GameObject total = GameObject.Find("netTotalLogic");
 			TotalLogic logic = total.GetComponent<TotalLogic>();
 			logic.addCjTishi(0, "first");
@@ -120,7 +90,7 @@ namespace Tests
 		[Fact]
 		public void ATalkBringsTheNextSpeakerOnceThePortraitSlidesOutAndClosesAfterTheLastLine()
 		{
-			Start("logo");
+			TestGame.Start("logo");
 			GameObject total = GameObject.Find("netTotalLogic");
 			total.SendMessage("openNoteachTalk", "0|first|1|second");
 			GameObject talk = total.GetComponent<TotalLogicUI>().talk;
@@ -142,7 +112,7 @@ namespace Tests
 		[Fact]
 		public void TappingTheDrawsChestLightsItsGlowThenShakesItOpen()
 		{
-			Start("PartRewardGame");
+			TestGame.Start("PartRewardGame");
 			GameObject chest = View("UIBJ/WarBox/Prefabs/baoxiang/baoxiangReward");
 
 			chest.SendMessage("clickLogic");
@@ -156,7 +126,7 @@ namespace Tests
 		[Fact]
 		public void APartDroppedOnTheDonationSlotStartsADonationOfOne()
 		{
-			Start("donateScene");
+			TestGame.Start("donateScene");
 			GameObject part = View("UI/prefab/assemble/Icon").transform.Find("assembelButton").gameObject;
 			Donate.usenum = 3;
 
@@ -168,7 +138,7 @@ namespace Tests
 		[Fact]
 		public void TheUnionSearchTakesTheNameTypedIntoItsInput()
 		{
-			Start("gameguild");
+			TestGame.Start("gameguild");
 			WorldGuildManage world = GameObject.Find("WorldPanel").GetComponent<WorldGuildManage>();
 			// closed as an earlier search's answer leaves it
 			world.loadingObj.SetActive(false);
@@ -183,7 +153,7 @@ namespace Tests
 		[Fact]
 		public void AnEggPopsOutOfAFoeWhoseHpFallsBelowItsMark()
 		{
-			Start("vo");
+			TestGame.Start("vo");
 			GameResources.fightDataBase = new FightDataBase();
 			Robot robot = new Robot();
 			robot.initBaseData(10, 10, 100, 10, 100);
@@ -205,8 +175,8 @@ namespace Tests
 		[Fact]
 		public void AUnionSearchSendsTheAreaOfTheRowPicked()
 		{
-			GameServer server = Server();
-			Start("gameguild", server.GameUrl);
+			GameServer server = TestGame.Server();
+			TestGame.Start("gameguild", server.GameUrl);
 			BlankPlayer().myunion = new MyUnion();
 			// closed, as GuildRoot.Start leaves it for a player in no union
 			GameObject.Find("MyGuildPanel").SetActive(false);
@@ -223,8 +193,8 @@ namespace Tests
 		[Fact]
 		public void ATapStepEndsWhenItsButtonIsClickedAndNothingElse()
 		{
-			GameServer server = Server();
-			Start("logo", server.GameUrl);
+			GameServer server = TestGame.Server();
+			TestGame.Start("logo", server.GameUrl);
 			Player player = BlankPlayer();
 			// a saved keep-out step on one button, ended by a tap (endIfType 1)
 			TeachEvent step = new TeachEvent { id = 0, type = 4, endIfType = 1, isSave = 1, eventContStr = "0|teachButton", reward = new[] { -1 } };
@@ -252,7 +222,7 @@ namespace Tests
 		[Fact]
 		public void ThePartListBuildsAButtonForEachPartOnceItHasSlidIn()
 		{
-			Start("assemble");
+			TestGame.Start("assemble");
 			BlankPlayer();
 			Parts head = new Parts { name = "Spear_head_iron", type = Constant.PartsTYPE.HEAD };
 			head.initNameList();
@@ -269,7 +239,7 @@ namespace Tests
 		[Fact]
 		public void TheWarPromptShowsItsRepairButtonAgainAfterAFullBagPrompt()
 		{
-			Start("logo");
+			TestGame.Start("logo");
 			Player player = BlankPlayer();
 			player.robotPlayer = Blank<RobotPlayer>();
 			player.robotPlayer.robotlist = new();
@@ -305,7 +275,7 @@ namespace Tests
 		{
 			// the colour screen, which Logic opens on its second frame
 			Logic.UiType = 2;
-			Start("assemble");
+			TestGame.Start("assemble");
 			Player player = BlankPlayer();
 			player.colorList = new() { new ColorRobot { type = 0, num = 2 }, new ColorRobot { type = 1, num = 2 } };
 			// the painting's achievement and task counts

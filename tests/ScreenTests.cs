@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -8,19 +6,10 @@ namespace Tests
 	// The persistent screens netTotalLogic carries over every scene: its error view and its tips; a screen's fade; a popup's close.
 	public class ScreenTests
 	{
-		static void StartLogo()
-		{
-			GameStart.Configure(new[] { "--server", "http://127.0.0.1:9/robot", "--data", Path.Combine(Path.GetTempPath(), "robot-game-test-" + Guid.NewGuid()) });
-			GameStart.RegisterScenes();
-			UnityPlayer.RealTime = false;
-			UnityPlayer.LoadScene("logo");
-			UnityPlayer.RunFrames(2);
-		}
-
 		[Fact]
 		public void AnErrorsDetailIsShownWithThatErrorOnly()
 		{
-			StartLogo();
+			TestGame.Start();
 			GameObject view = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("UI/prefab/ErrorTishi"));
 			UILabel label = view.GetComponent<ErrorTishi>().label;
 
@@ -43,7 +32,7 @@ namespace Tests
 		[Fact]
 		public void TheTipsNetTotalLogicMadeStayTheOnesFoundAfterAScenesOwnTipsUnload()
 		{
-			StartLogo();
+			TestGame.Start();
 			TipsLogic persistent = TipsLogic.getTipsLogic();
 			Assert.NotNull(persistent);
 
@@ -59,9 +48,7 @@ namespace Tests
 		[Fact]
 		public void AScreensFadeOutEndsByLoadingTheNextScreen()
 		{
-			StartLogo();
-			UnityPlayer.LoadScene("home");
-			UnityPlayer.Frame();
+			TestGame.Start("home");
 
 			GameObject.Find("bjScreenPanel").SendMessage("endDH");
 			UnityPlayer.RunFrames(60);
@@ -72,9 +59,7 @@ namespace Tests
 		[Fact]
 		public void APopupsCloseHidesItOnceItsShrinkEnds()
 		{
-			StartLogo();
-			UnityPlayer.LoadScene("pveMisson");
-			UnityPlayer.Frame();
+			TestGame.Start("pveMisson");
 			GameObject pointCont = GameObject.Find("PveMission").transform.Find("pointCont").gameObject;
 			pointCont.SetActive(true);
 
