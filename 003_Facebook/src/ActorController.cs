@@ -1374,9 +1374,9 @@ public class ActorController : MonoBehaviour
         int cir = atkActor.Crit;
 
         //暴击buff
-        if (actor.IsHasBuffer(Buffer.BufferType.CIRT_UP))
+        if (atkActor.IsHasBuffer(Buffer.BufferType.CIRT_UP))
         {
-            cir += (int)Mathf.Round(actor.refBufferValues[0]);
+            cir += (int)Mathf.Round(atkActor.refBufferValues[0]);
         }
         if(cir >1000)
         {
