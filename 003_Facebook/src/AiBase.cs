@@ -342,7 +342,7 @@ public abstract class AiBase : MonoBehaviour
             }
             if (actionTime > 0)
             {
-                actionTime -= Time.fixedDeltaTime;
+                actionTime -= Time.deltaTime;
             }
             else
             {
@@ -435,14 +435,14 @@ public abstract class AiBase : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts down by the fixed timestep on each call. When the timer expires, it stops any walk,
+    /// Counts down by the frame time on each call. When the timer expires, it stops any walk,
     /// cancels a charge preparation and picks again.
     /// </summary>
     private void ActionTime()
     {
         if (actionTime > 0)
         {
-            actionTime -= Time.fixedDeltaTime;
+            actionTime -= Time.deltaTime;
         }
         else
         {
