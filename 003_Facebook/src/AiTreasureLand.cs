@@ -111,10 +111,14 @@ public class AiTreasureLand : AiBase {
         }
         if (GameState.fightMode == GameState.FightMode.ACTIVITY_MONEY) {
             FightSceneManager.instance.moneyBosspath = newTrans;
-            DoMoneyBossMove(bossMoveSpeedScale);
+            iTween.MoveTo(gameObject, iTween.Hash("target", gameObject,
+                                        "path", newTrans, "speed", actor.robot.bossData.moveSpeed * bossMoveSpeedScale,
+                "orienttopath", true, "looktime", 0, "easetype", "linear", "oncomplete", "DoMoneyBossMoveNew"));
         } else if (GameState.fightMode == GameState.FightMode.ACTIVITY_EXP) {
             FightSceneManager.instance.expBosspath = newTrans;
-            DoExpBossMove(bossMoveSpeedScale);
+            iTween.MoveTo(gameObject, iTween.Hash("target", gameObject,
+                                        "path", newTrans, "speed", actor.robot.bossData.moveSpeed * bossMoveSpeedScale,
+                "orienttopath", true, "looktime", 0, "easetype", "linear", "oncomplete", "DoExpBossMoveNew"));
         }
     }
 }
