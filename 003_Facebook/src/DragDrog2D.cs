@@ -30,6 +30,11 @@ public class DragDrog2D : MonoBehaviour
 	/// </summary>
 	private void Drop ()
 	{	//位置还原		
+		if (mParent != null && DragDropRoot.root != null && mTrans.parent == DragDropRoot.root)
+		{
+			mTrans.parent = mParent;
+			NGUITools.MarkParentAsChanged(gameObject);
+		}
 		mTrans.localPosition = initPostion;
 		
 		//深度还原
