@@ -114,7 +114,7 @@ public class Egg2DUI : MonoBehaviour {
 		if(pvpWarEnd.eggMoneyType[eggRewardNum]==0)
 		{
 			//金币类型
-			if(Player.Instance.money<pvpWarEnd.eggMoneyNum[eggRewardNum])
+			if(!isAd && Player.Instance.money<pvpWarEnd.eggMoneyNum[eggRewardNum])
 			{
 				TipsLogic tipsLogic=TipsLogic.getTipsLogic();
 				tipsLogic.addTips(Localization.instance.Get("noMoney"));
@@ -123,7 +123,7 @@ public class Egg2DUI : MonoBehaviour {
 		}
 		else
 		{
-			if(Player.Instance.rmb<pvpWarEnd.eggMoneyNum[eggRewardNum])
+			if(!isAd && Player.Instance.rmb<pvpWarEnd.eggMoneyNum[eggRewardNum])
 			{
 				UITool.OpenUI(myMill);
 				myMill.SendMessage("init");
