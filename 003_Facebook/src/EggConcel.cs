@@ -136,7 +136,7 @@ public class EggConcel : MonoBehaviour {
 		}
 		// With 4 eggs and egg 1 selected the ring turns to (4-1)*90 = 270 degrees.
 		float toObjectY=(eggNum-selectNum)*ScaleNumList[eggNum-1];
-		myTween.from=gameObject.transform.localPosition;
+		myTween.from=gameObject.transform.localEulerAngles;
 		myTween.to=new Vector3(0,toObjectY,0);
 		TweenRotation.MyStart(myTween, -1);
 	}
