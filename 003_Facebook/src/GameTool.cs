@@ -312,7 +312,8 @@ public class GameTool
 		{
 			int left = int.Parse(strs[0]);
 			int right = int.Parse(strs[1]);
-			float res = left + ((float)right)/Mathf.Pow(10,strs[1].Length);
+			float frac = ((float)right)/Mathf.Pow(10,strs[1].Length);
+			float res = strs[0].Trim().StartsWith("-") ? left - frac : left + frac;
 			return res;
 		}
 		else
@@ -342,6 +343,7 @@ public class GameTool
 		else
 		{
 			icon = tf.gameObject;
+			icon.SetActive(true);
 		}
 		
 		// When hidden, the parent is switched off too and the icon is still returned.
