@@ -86,6 +86,15 @@ public class HUDHp : MonoBehaviour
 		ent.show = true;
 	}
 	
+	void OnEnable ()
+	{
+		for (int i = 0; i < mList.Count; ++i)
+		{
+			Entry ent = mList[i];
+			if (ent.hp != null) ent.hp.enabled = true;
+		}
+	}
+	
 	void OnDisable ()
 	{
 		int i = mList.Count;
