@@ -799,7 +799,7 @@ public class Home : MonoBehaviour
 
         // The pointing hand shows once, at level 4, for the first career task, only after the task
         // hint has grown to full size; handOnce stops repeats.
-        if (Player.Instance.levelHome == 4 && Player.Instance.isTeacherTask == false && handOnce==0 && Player.Instance.taskManage.getCurrentMap().id ==0)
+        if (Player.Instance.levelHome == 4 && Player.Instance.isTeacherTask == false && handOnce==0 && Player.Instance.taskManage.getCurrentMap() != null && Player.Instance.taskManage.getCurrentMap().id ==0)
         {
             if (taskTishi.transform.localScale.x >= 1)
             {
