@@ -39,6 +39,7 @@ public class InitGoodsPanel : MonoBehaviour
     public UILabel buffTipLabel;
 
     private string path;
+    private bool redownloaded;
     /// <summary>
     /// The image cache folder lives under persistentDataPath so cached pictures survive restarts;
     /// files in it are named by the URL's hash code.
@@ -347,18 +348,26 @@ public class InitGoodsPanel : MonoBehaviour
         texture.mainTexture = image;
         texture.width = image.width;
         texture.height = image.height;
-        // Images narrower than 100 pixels are treated as failed downloads and fetched again, with
-        // no retry limit.
+        // Images narrower than 100 pixels are treated as failed downloads and fetched again once.
         if (texture.width == 8 || texture.width < 100)
         {
-            Debug.Log("redownload " + url);
-            StartCoroutine(DownloadImage(url, texture, imgVersion));
+            if (!redownloaded)
+            {
+                redownloaded = true;
+                Debug.Log("redownload " + url);
+                StartCoroutine(DownloadImage(url, texture, imgVersion));
+            }
+            else
+            {
+                redownloaded = false;
+            }
             yield break;
             
         }
         UITool.CloseUI(loadingLabel.gameObject);
         UITool.CloseUI(contLabel.gameObject);
         UITool.OpenUI(texture.gameObject);
+        redownloaded = false;
         PlayerPrefs.SetInt("goodimage" + url, imgVersion);
     }
 
