@@ -181,17 +181,21 @@ public class Let3DManage : MonoBehaviour {
 		for (int i = 0;i<robotPosion.Length ;i++){
 			
 			BoxCollider collider = robotPosion[i].gameObject.GetComponent<BoxCollider>();
-			// Indexes robotList and robotAnim by mySelect. If fewer than five robots exist,
-			// selecting an empty slot throws.
+			// Indexes robotList and robotAnim by mySelect. An empty slot has no robot to
+			// animate.
 			if (i == mySelect){
 				collider.enabled = true;
-				standName = UITool.getActoerName(robotList[i]);
-				robotAnim[i].PlayAnim(standName);
+				if (i < robotAnim.Count){
+					standName = UITool.getActoerName(robotList[i]);
+					robotAnim[i].PlayAnim(standName);
+				}
 			}
 			
 		}
 	
-		let2D.SendMessage("OpenRobotUI",mySelect);
+		if (mySelect < robotList.Count){
+			let2D.SendMessage("OpenRobotUI",mySelect);
+		}
 		
 		let2D.SendMessage("openDragTishi");
 	}
