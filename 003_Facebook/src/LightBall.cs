@@ -15,10 +15,12 @@ public class LightBall : MonoBehaviour
     private AttackData attack;
     private float startTime;
     private bool droped;
+    private string soundOwner;
     // Use this for initialization
     void Awake()
     {
-        AudioManager.PlaySoundLoop("Sound8_leiguangqiu", actor.name, "a");
+        soundOwner = actor.name;
+        AudioManager.PlaySoundLoop("Sound8_leiguangqiu", soundOwner, "a");
         attack = actor.actor.attackDatas[attackData];
         // Uses GameState.CurrentTime to match GetTimePass, while other effects use Time.time.
         startTime = GameState.CurrentTime;
@@ -70,6 +72,6 @@ public class LightBall : MonoBehaviour
 
 
         AudioManager.PlaySoundOnce("Sound6_zadibaopo");
-        AudioManager.StopSound("Sound8_leiguangqiu", actor.name, "a");
+        AudioManager.StopSound("Sound8_leiguangqiu", soundOwner, "a");
     }
 }
