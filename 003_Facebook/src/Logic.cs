@@ -181,9 +181,9 @@ public class Logic : MonoBehaviour
             Player.Instance.tipsState.isNewColor = false;
             if (!TeacherData.isUpdageTeach)
             {
-                // The upgrade screen (3) picks HEAD without building the part list; the other
-                // screens open on the head slot.
-                if (selectUI != 3)
+                // The upgrade (3) and energy (5) screens pick HEAD without building the part list;
+                // the other screens open on the head slot.
+                if (selectUI != 3 && selectUI != 5)
                 {
                     addHead();
                 }
