@@ -78,7 +78,7 @@ public class PartRewardUI : MonoBehaviour {
         if (!TeacherData.isRewarOk())
         {
             //提交教程
-            TeacherData.isUpdageTeach = true;
+            TeacherData.isUpdageTeach = false;
             // myinit reruns the screen, so the tutorial draw starts at once here instead of
             // waiting for Update.
             rmbRewardClick(0);
