@@ -78,7 +78,10 @@ public class PartSkinLoader : MonoBehaviour
 		{
 			foreach (WWW disposeWWW in disposeWWWs)
 			{
-				disposeWWW.assetBundle.Unload(true);
+				if (disposeWWW.isDone && disposeWWW.assetBundle != null)
+				{
+					disposeWWW.assetBundle.Unload(true);
+				}
 			}
 			disposeWWWs.Clear();
 		}
@@ -346,7 +349,9 @@ public class PartSkinLoader : MonoBehaviour
 								loaded=true;
 							}else{
 								Caching.CleanNamedCache(resPath);
-								assetBundle.Unload(true);
+								if(assetBundle!=null){
+									assetBundle.Unload(true);
+								}
 								assets.Remove(part.name);
 							}
 						}else{
@@ -390,7 +395,7 @@ public class PartSkinLoader : MonoBehaviour
 			gPrefab = playerRobotMap[part.name];
 		}
 		
-		if (gPrefab != null && parentObject != null)
+		if (gPrefab != null)
 		{
 			// LOAD_PLAYER only caches the prefab and never creates an object.
 			if(type==UseType.LOAD_PLAYER){
