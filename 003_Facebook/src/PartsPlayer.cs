@@ -421,9 +421,9 @@ public class PartsPlayer
             {
                 if (mparts.partsNum <= 1)
                 {
-                    // List.Remove uses reference equality, so this only drops the entry when parts
-                    // is the same object as the stored stack.
-                    list.Remove(parts);
+                    // List.Remove uses reference equality, so the stored stack object found by id
+                    // is the one dropped.
+                    list.Remove(mparts);
                 }
                 else
                 {
@@ -488,7 +488,7 @@ public class PartsPlayer
             {
                 if (mparts.partsNum <= num)
                 {
-                    list.Remove(parts);
+                    list.Remove(mparts);
                 }
                 else
                 {
