@@ -324,12 +324,14 @@ public class RobotPlayer
 			List<Buffer> arml = atklist [i].getTeamBufferList ();
 			for (int j = 0; j < arml.Count; j++) {
 				// Id 48 is swapped for a team buff that bufferDataManage picks from every team
-				// buff id the squad carries, duplicates included. Dictionary.Add throws if the
-				// picked id is already a key.
+				// buff id the squad carries, duplicates included. A picked id that is already a
+				// key is not added again.
 				if(arml[j].id==48){
 					int bid=Player.Instance.bufferDataManage.getTeamList(bufferIdHaving);
 					Buffer bb=Player.Instance.bufferDataManage.addBuffer(bid , false,0,5);
-					dic.Add(bid,bb);
+					if (!dic.ContainsKey (bid)) {
+						dic.Add(bid,bb);
+					}
 					
 				}else if (!dic.ContainsKey (arml [j].id)) {
 					dic.Add (arml [j].id, arml [j]);
