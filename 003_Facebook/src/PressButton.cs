@@ -17,6 +17,7 @@ public class PressButton : MonoBehaviour {
     // 判断是否按下
     bool isPress = false;
 
+    [SerializeField]
     GameObject hire;
 
     public int num;
