@@ -283,7 +283,11 @@ public class PveMission : MonoBehaviour
 	}
 	
 	public void aconClick(){
-		selectId = UITool.selectButtomNum (missionButton);
+		int clickedId = UITool.selectButtomNum (missionButton);
+		if (clickedId < 0) {
+			return;
+		}
+		selectId = clickedId;
 		changeMission ();
 	}
 
@@ -359,7 +363,11 @@ public class PveMission : MonoBehaviour
 	
 	//金币按钮的功能
 	public void clickMoney(){
-		selectId = UITool.selectButtomNum (moneyButton);
+		int clickedId = UITool.selectButtomNum (moneyButton);
+		if (clickedId < 0) {
+			return;
+		}
+		selectId = clickedId;
 		Mission mis = pointManage.getMission (selectId);
         //取得类型
 		int type = mis.getMoneyType ();
