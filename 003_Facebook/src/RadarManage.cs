@@ -204,8 +204,9 @@ public class RadarManage : MonoBehaviour
 				RadarManage.levelName = "otherPlayerNight";
 				HomeRobotManager.screenTime = 2;
 			}
+		} else {
+			RadarManage.levelName = name;
 		}
-		RadarManage.levelName = name;
 		RadarManage.isLoad = myIsLoad;
 		RadarManage.count = 0;
         RadarManage.isSendMessage = false;
