@@ -492,7 +492,7 @@ public class RankUI : MonoBehaviour
                     if (rankDatas.Count > endIndex)
                     {
                         GameObject mObjectb = NGUITools.AddChild(gridObject, temp2);
-                        mObjectb.name = i.ToString();
+                        mObjectb.name = (i * 2 + 1).ToString();
                         mObjectb.SendMessage("init", 1);
                         rankObjects.Add(mObjectb);
                     }
