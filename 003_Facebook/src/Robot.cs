@@ -380,6 +380,8 @@ public class Robot
                                 }else{
                                     buffer = bufferDataManage.addBuffer(parts.bufferId[i], true, 0, parts.getTypeToInt());
                                 }
+                            }else{
+                                buffer = bufferDataManage.addBuffer(parts.bufferId[i], true, 0, parts.getTypeToInt());
                             }
 
                         }
