@@ -962,15 +962,16 @@ public class SuperSkillManager : MonoBehaviour
         {
             return;
         }
+        ActorController defender = hitedActor;
 
         End();
 
 
 
         attackActor.ChangeState("Stand");
-        if (hitedActor != null)
+        if (defender != null)
         {
-            hitedActor.ChangeState("Stand");
+            defender.ChangeState("Stand");
         }
     }
     #endregion  controller
