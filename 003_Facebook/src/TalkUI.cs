@@ -157,6 +157,10 @@ public class TalkUI : MonoBehaviour {
             iTween.MoveTo(headDog, iTween.Hash("x", 170, "easetype", iTween.EaseType.easeInOutBack, "time", 0.5f,
                                                           "islocal", true, "oncomplete", "startTalkDh", "oncompletetarget", this.gameObject));
         }
+        else if (!NGUITools.GetActive(headGril))
+        {
+            startTalkDh();
+        }
         else
         {
             headGril.transform.localPosition = grilPostion;
@@ -188,6 +192,11 @@ public class TalkUI : MonoBehaviour {
             TweenPosition friendsToPanel = headDog.GetComponent<TweenPosition>();
             // Reverses the tween; talkEnd is presumably wired to run when it finishes.
             TweenPosition.MyStart(friendsToPanel, -1);
+        }
+        else if (!NGUITools.GetActive(headGril))
+        {
+            talkEnd();
+            return;
         }
         else
         {
