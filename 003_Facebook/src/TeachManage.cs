@@ -15,6 +15,7 @@ public class TeachManage
     public static bool isTeachStart = true;
     public string evStateStrList = string.Empty;
     private int nextId;
+    private int changedId;
     public TeachManage()
     {
         // Loaded when the object is built, so the XML asset must be available at that point.
@@ -108,8 +109,8 @@ public class TeachManage
 	}
 
 	/// <summary>
-	/// id is passed by value, so the changes made here do not reach the caller's id in
-	/// loadTeachState.
+	/// id is passed by value; the adjusted id is kept in changedId, which loadTeachState reads
+	/// back.
 	/// </summary>
 	public void initchange(int id)
 	{
@@ -129,6 +130,7 @@ public class TeachManage
                 }
             }
         }
+        changedId = id;
         if (GameSetting.BigVersion == 16)
         {
             if (Player.Instance.levelHome > 13)
@@ -150,6 +152,7 @@ public class TeachManage
     public void loadTeachState(int id)
     {
 		initchange(id);		
+		id = changedId;
         if (id >= mainList.Count - 1)
         {
             id = mainList.Count - 1;
