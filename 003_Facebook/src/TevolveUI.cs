@@ -695,8 +695,9 @@ public class TevolveUI : MonoBehaviour {
 							
 							isEvolveRmb=false;
 
-							Player.Instance.achieveGame.achieveNum.addPartsNumTev(nParts.getActorQualityToInt());
 						}
+
+						Player.Instance.achieveGame.achieveNum.addPartsNumTev(nParts.getActorQualityToInt());
 
 					}
 					else
@@ -824,6 +825,7 @@ public class TevolveUI : MonoBehaviour {
 	public void cancelClickBackKey()
 	{
 		UITool.CloseUI(rmbUI);
+		isEvolveRmb=false;
 	}
 
 	public void ShowMyPart()
