@@ -101,7 +101,10 @@ public class TopMenu : MonoBehaviour
 		else {
 			UITool.CloseUI (unionObject);
 			UITool.CloseUI(objectList[4]);
-			UITool.OpenUI(objectList[2]);
+			if (!TeachManage.isTeachStart || TeacherData.isUpdateOpen())
+			{
+				UITool.OpenUI(objectList[2]);
+			}
 			if (Player.Instance.robotPlayer.selectRobot.isEmptyInRobot())
 			{
 				UITool.CloseUI(fbshareBtn);
