@@ -366,7 +366,7 @@ public class TotalLogic : MonoBehaviour {
         WWW www = new WWW(Player.Instance.facebook.url);
         yield return www;
         // Dropped if the load state was reset while the request was running.
-        if (www.isDone && isLoadMessageOk) {
+        if (www.isDone && string.IsNullOrEmpty(www.error) && isLoadMessageOk) {
             string pictureurl = MainClass.GetInstence().GetPictureUrlFromJson(www.text);
             StartCoroutine(DownloadUserPicture(pictureurl));  
         } 
@@ -375,7 +375,7 @@ public class TotalLogic : MonoBehaviour {
     private IEnumerator DownloadUserPicture(string url) {
         WWW www = new WWW(url);
         yield return www;
-        if (www.isDone && isLoadMessageOk) {
+        if (www.isDone && string.IsNullOrEmpty(www.error) && isLoadMessageOk) {
             byte[] userPictureBytes = www.bytes;
             Player.Instance.facebook.photo = userPictureBytes;
             //发送图片
