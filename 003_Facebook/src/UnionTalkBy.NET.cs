@@ -126,14 +126,18 @@ public class TalkNet
     }
 
     /// <summary>
-    /// Expects exactly three fields split by ":@:"; with fewer fields an IndexOutOfRangeException
-    /// is thrown. For duplicate ids the first entry wins.
+    /// Expects exactly three fields split by ":@:"; an entry with fewer fields is skipped.
+    /// For duplicate ids the first entry wins.
     /// </summary>
     private void addMap(String t)
     {
         // Text that itself contains ":@:" splits into extra fields, and only the first three are
         // used.
         String[] strArr = regex1.Split(t);
+        if (strArr.Length < 3)
+        {
+            return;
+        }
         TranTalk talk = new TranTalk();
         talk.id = strArr[0];
         talk.language = strArr[1];
