@@ -224,6 +224,7 @@ public class WarUI : MonoBehaviour
 
                 break;
             case GameState.FightMode.ACTIVITY_CHIP:
+            case GameState.FightMode.ACTIVITY_CRYSTAL:
                 UITool.OpenUI(chipLevelLabel.gameObject);
                 break;
             default:
