@@ -193,6 +193,7 @@ public class XMLTools<T> :MonoBehaviour
 			return;
 		}
 		
+		this.data = data;
 		ttt = new Thread(Save);
 		ttt.Start();
 	}
