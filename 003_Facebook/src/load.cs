@@ -390,13 +390,13 @@ public class Load:MonoBehaviour{
 				}
 			}else{
 				if(levelName.Equals("home")||levelName.Equals("homeNoon")||levelName.Equals("homeNight")){
-					// Offline branch: count 2 has no handler, so only the states shown here run.
+					// Offline branch: once the robot parts are loaded it goes on to count 3.
 					if(count==0){													//演示
 						count=1;
 						PartSkinLoader.instance.LoadRobotParts();
 					}else if(count==1){
 						if(PartSkinLoader.instance.isRobotAllLoad()){
-							count=2;
+							count=3;
 						}
 					}else if(count==3){												
 						Player.Instance.achieveGame.completeAchieve();
