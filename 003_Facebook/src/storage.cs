@@ -705,9 +705,9 @@ public class Storage : MonoBehaviour {
 	}
 	
 	public void CancelRent(){
-		// The check only requires a positive gem balance, not rentCancelGem. With no gems, the
+		// The check requires a gem balance of at least rentCancelGem. With too few gems, the
 		// mill is opened instead.
-		if (Player.Instance.rmb > 0) {
+		if (Player.Instance.rmb >= GameResources.fightDataBase.rentCancelGem) {
 			Player.Instance.addRmb(-GameResources.fightDataBase.rentCancelGem, "CANCEL_RENTORDER_COST");
 			DoCancelRent();
 			HireMessage.INSTANCE.SendCancelHire(robotId - Player.Instance.robotPlayer.robotlist.Count,Player.Instance.rmb,false);
@@ -761,6 +761,10 @@ public class Storage : MonoBehaviour {
 	
 	public void GetRentedMoney(){
 		// Charges the skip cost first; it is 0 once the wait has passed.
+		if (Player.Instance.rmb < GetRentOverRmb(robot)) {
+			millClick();
+			return;
+		}
 		Player.Instance.addRmb(-GetRentOverRmb(robot),"GAIN_RENT");
 		Player.Instance.addMoney(robot.hireGetMoney);
 		int hireMoney = robot.hireGetMoney;
