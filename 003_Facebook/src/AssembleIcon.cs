@@ -393,7 +393,12 @@ public class AssembleIcon : MonoBehaviour {
 	
     public void aconPress()
     {
-        myselect = UITool.selectButtomNum(aconList);
+        int pressed = UITool.selectButtomNum(aconList);
+        if (pressed < 0)
+        {
+            return;
+        }
+        myselect = pressed;
         pressTime = Time.realtimeSinceStartup;
         pressPosition = aconList[myselect].transform.position;
 		
