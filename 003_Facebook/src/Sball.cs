@@ -13,6 +13,7 @@ public class Sball : MonoBehaviour {
 
 	private bool d;
 	private string id;
+	private string soundOwner;
 	void Awake () {
 		id = "a"+Time.time.ToString();
 		attack = actor.actor.attackDatas[attackData];
@@ -20,7 +21,8 @@ public class Sball : MonoBehaviour {
 		startPoint = transform.position;
 		transform.localScale = Vector3.one * actor.actor.scale;
 		GameTool.RescaleParticleSystem(gameObject,actor.actor.scale);
-		AudioManager.PlaySoundLoop("Sound8_leiguangqiu",actor.name,id);
+		soundOwner = actor.name;
+		AudioManager.PlaySoundLoop("Sound8_leiguangqiu",soundOwner,id);
 		iTween.MoveBy(gameObject,iTween.Hash("x",d ? attack.range2 / 2 : - attack.range2 / 2,"speed",attack.range1,"easetype",iTween.EaseType.easeInOutSine,"oncomplete","ChangeDirect"));
 	}
 	
@@ -70,7 +72,7 @@ public class Sball : MonoBehaviour {
 	}
 
 	void DestoryBall(){
-		AudioManager.StopSound("Sound8_leiguangqiu",actor.name,id);
+		AudioManager.StopSound("Sound8_leiguangqiu",soundOwner,id);
 		Destroy(gameObject);
 	}
 }
