@@ -57,9 +57,18 @@ public class ChipsMissionResponse : GameResponse
 	protected override void DecodeBody(IGameInput input)
 	{
 		bool isOk = input.GetBoolean();
-		// On failure nothing is read, so no activity entry is added and loading progress is not
-		// advanced.
-		if (!isOk) return;
+		// On failure nothing is read and no activity entry is added, but a pending load step (of the
+		// logo or of a scene load) still moves on.
+		if (!isOk)
+		{
+			if (Load.isSendMessage)
+			{
+				Load.count++;
+				Load.isSendMessage = false;
+			}
+			LogoLogic.startLoadScenes = false;
+			return;
+		}
 
 		//活动开启的等级 
 		int needLv = input.GetInt();
