@@ -138,8 +138,7 @@ public class Let3DManage : MonoBehaviour {
 		// Each slot is 72 degrees apart, which is 360 divided by 5. mySelect 2 gives (5-2)*72 =
 		// 216.
 		float z = ((5-mySelect)*72);
-		// Sets the tween's from value to localPosition, not to the current rotation.
-		myTween.from = gameObject.transform.localPosition;
+		myTween.from = tweenObject.transform.localEulerAngles;
 		myTween.to = new Vector3(0,z,0);
 		TweenRotation.MyStart(myTween,-1);
 		
