@@ -107,6 +107,14 @@ namespace Tests
 			talk.SendMessage("clickTalk");
 			UnityPlayer.RunFrames(40);
 			Assert.False(talk.activeSelf);
+
+			// a line with no portrait (-1) shows its bubble at once, and its tap brings the next line
+			total.SendMessage("openNoteachTalk", "-1|third|1|fourth");
+			UnityPlayer.RunFrames(40);
+			Assert.True(ui.talkBj.activeSelf);
+			talk.SendMessage("clickTalk");
+			UnityPlayer.RunFrames(40);
+			Assert.Equal("fourth", ui.talkLabel.text);
 		}
 
 		[Fact]
@@ -308,6 +316,45 @@ namespace Tests
 			Assert.Equal(1, player.colorList[1].num);
 			Assert.Equal(2, player.colorList[0].num);
 			Assert.Equal(1, head.colorType);
+		}
+
+		[Fact]
+		public void ASavedTranslationWhoseTextHoldsTheEntrySeparatorStillLoadsTheOthers()
+		{
+			TestGame.Start("logo");
+			PlayerPrefs.SetString("talkLan", "7:@:de:@:a@##@b@##@8:@:en:@:c");
+			TalkNet.INSTANCE.tranTalkMap.Clear();
+			TalkNet.INSTANCE.getTranTalk();
+			Assert.Equal("a", TalkNet.INSTANCE.tranTalkMap["7"].tranTalk);
+			Assert.Equal("c", TalkNet.INSTANCE.tranTalkMap["8"].tranTalk);
+			TalkNet.INSTANCE.tranTalkMap.Clear();
+		}
+
+		[Fact]
+		public void AnAttackersCritBuffMakesItsOwnHitsCrit()
+		{
+			TestGame.Start("vo");
+			GameResources.fightDataBase = new FightDataBase();
+			GameResources.animBaseDatas = new() { ["gun"] = new AnimBaseData() };
+			if (FightSceneManager.instance == null) FightSceneManager.instance = new GameObject("fsm").AddComponent<FightSceneManager>();
+			FightSceneManager.instance.fightEffects = new();
+			ActorController Make(string name)
+			{
+				Robot robot = new Robot();
+				robot.initBaseData(10, 10, 100, 0, 100);   // no crit of its own
+				ActorController controller = new GameObject(name).AddComponent<ActorController>();
+				controller.actor = new Actor("gun", robot);
+				controller.actor.actorController = controller;
+				controller.playerCenter = controller.transform;
+				controller.debuffManager = new DebuffManager(controller);
+				return controller;
+			}
+			ActorController attacker = Make("attacker"), defender = Make("defender");
+			attacker.actor.buffers = new() { new Buffer { type = Buffer.BufferType.CIRT_UP, values = 1000 } };
+			object[] hit = { 100, 1f, false, attacker.actor, new AttackData() };
+			typeof(ActorController).GetMethod("Damage", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(defender, hit);
+			GameResources.fightDataBase = null;
+			Assert.True((bool)hit[2]);
 		}
 	}
 }
