@@ -21,55 +21,55 @@ public class FieldWater : FieldEffect
 		this.waterPools = new List<WaterPool>();
 		// waterPoints is split into groups by '$', each group into points by '#', and each point
 		// into "x,y" by ','. Every point needs two parseable floats or Start throws.
-		string[] array = GameResources.fightDataBase.waterPoints.Split(new char[]
+		string[] groupStrs = GameResources.fightDataBase.waterPoints.Split(new char[]
 		{
 			'$'
 		});
-		float[][][] array2 = new float[array.Length][][];
-		int num = 0;
-		foreach (string str in array)
+		float[][][] points = new float[groupStrs.Length][][];
+		int groupIndex = 0;
+		foreach (string groupStr in groupStrs)
 		{
-			string[] array3 = str.Split(new char[]
+			string[] pointStrs = groupStr.Split(new char[]
 			{
 				'#'
 			});
-			array2[num] = new float[array3.Length][];
-			int num2 = 0;
-			foreach (string str2 in array3)
+			points[groupIndex] = new float[pointStrs.Length][];
+			int pointIndex = 0;
+			foreach (string pointStr in pointStrs)
 			{
-				string[] array4 = str2.Split(new char[]
+				string[] xy = pointStr.Split(new char[]
 				{
 					','
 				});
-				array2[num][num2] = new float[2];
-				array2[num][num2][0] = float.Parse(array4[0]);
-				array2[num][num2][1] = float.Parse(array4[1]);
-				num2++;
+				points[groupIndex][pointIndex] = new float[2];
+				points[groupIndex][pointIndex][0] = float.Parse(xy[0]);
+				points[groupIndex][pointIndex][1] = float.Parse(xy[1]);
+				pointIndex++;
 			}
-			num++;
+			groupIndex++;
 		}
 		// Only the second group places pools, so waterPoints needs at least two groups.
-		foreach (float[] array5 in array2[1])
+		foreach (float[] point in points[1])
 		{
-			float num3 = array5[0];
-			float num4 = array5[1];
-			WaterPool component = UnityEngine.Object.Instantiate(this.waterPoolPrefab) as WaterPool;
+			float x = point[0];
+			float z = point[1];
+			WaterPool pool = UnityEngine.Object.Instantiate(this.waterPoolPrefab) as WaterPool;
 			this.scale = UnityEngine.Random.Range(this.minScale, this.maxScale);
 			// Range is scaled before the placement maths below, so the scaled radius is what is
 			// kept inside the field.
-			component.Range *= this.scale;
+			pool.Range *= this.scale;
 			// Coordinates are percentages of the field range minus the pool radius. For example,
 			// range 40, pool Range 5 and value 50 give 17.5.
-			num3 = (GameState.BATTLEFIELD_RANGE - component.Range) * num3 / 100f;
-			num4 = (GameState.BATTLEFIELD_RANGE - component.Range) * num4 / 100f;
-			// After the parse loop, num equals the group count, so the height is 0.1 plus 0.001
-			// per group plus one.
-			component.transform.position = new Vector3(num3, 0.1f + 0.001f * (float)(num + 1), num4);
-			component.transform.Rotate(Vector3.forward, (float)UnityEngine.Random.Range(0, 360));
-			component.transform.parent = base.transform;
-			component.transform.localScale *= this.scale;
-			GameTool.RescaleParticleSystem(component.gameObject, this.scale);
-			this.waterPools.Add(component);
+			x = (GameState.BATTLEFIELD_RANGE - pool.Range) * x / 100f;
+			z = (GameState.BATTLEFIELD_RANGE - pool.Range) * z / 100f;
+			// After the parse loop, groupIndex equals the group count, so the height is 0.1 plus
+			// 0.001 per group plus one.
+			pool.transform.position = new Vector3(x, 0.1f + 0.001f * (groupIndex + 1), z);
+			pool.transform.Rotate(Vector3.forward, UnityEngine.Random.Range(0, 360));
+			pool.transform.parent = base.transform;
+			pool.transform.localScale *= this.scale;
+			GameTool.RescaleParticleSystem(pool.gameObject, this.scale);
+			this.waterPools.Add(pool);
 		}
 	}
 
@@ -93,8 +93,8 @@ public class FieldWater : FieldEffect
 		foreach (WaterPool pool in this.waterPools)
 		{
 			// The fighter centre is flattened to y 0, but the pool keeps its small height.
-			float num = Vector3.Distance(GameTool.PositionY0(actorController.playerCenter.position), pool.transform.position);
-			if (num < pool.Range)
+			float distance = Vector3.Distance(GameTool.PositionY0(actorController.playerCenter.position), pool.transform.position);
+			if (distance < pool.Range)
 			{
 				actorController.debuffManager.AddArgs("humb", new object[]
 				{
