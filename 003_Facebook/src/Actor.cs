@@ -810,11 +810,10 @@ public class Actor
 		if (!this.isPlayer && GameState.fightMode == GameState.FightMode.ACTIVITY_MONEY)
 		{
 			EffectManager.instance.SetEffect("jinbi", this.actorController.playerCenter.position, Quaternion.identity, 2f, this.actorController.transform);
-			float num = (float)(this.totalHp - this.currentHp);
-			float num2 = (float)this.totalHp;
+			float lostHp = this.totalHp - this.currentHp;
 			// Example: total 1000, current 250 and bossMoney 200 show 150.
-			float num3 = (num / num2 * (float)TreasureLandManager.bossMoney);
-			FightSceneManager.instance.ui.warUI.updateMoneyRobotRealTo((int)num3);
+			float money = lostHp / this.totalHp * TreasureLandManager.bossMoney;
+			FightSceneManager.instance.ui.warUI.updateMoneyRobotRealTo((int)money);
 		}
 		if (this.IsHasBuffer(Buffer.BufferType.CRAZY_HP, new float[0]))
 		{
