@@ -474,8 +474,7 @@ public class IconCont : MonoBehaviour
 			int sameQualityNum = qualityData.sameQualityNum;
 			
 			sameNameBuffer = Player.Instance.bufferDataManage.getSameNameBuffer(parts.getActorName());
-			int num3 = sameNameBuffer.id;
-			this.sameNameString = Player.Instance.bufferDataManage.getSameNameBufferCont(num3);
+			this.sameNameString = Player.Instance.bufferDataManage.getSameNameBufferCont(sameNameBuffer.id);
 		}
 		UITool.CloseUI(this.useExpObject);
 		UITool.OpenUI(this.myname.gameObject);
@@ -526,22 +525,22 @@ public class IconCont : MonoBehaviour
 			list = parts.getDataFration();
 		}
 		// Only the first three stat slots are shown, even when more stat types are listed.
-		int num4 = list.Count;
-		if (num4 > 3)
+		int shownCount = list.Count;
+		if (shownCount > 3)
 		{
-			num4 = 3;
+			shownCount = 3;
 		}
 		for (int k = 0; k < this.proPertyList.Count; k++)
 		{
 			UITool.CloseUI(this.proPertyList[k].gameObject);
 		}
-		for (int l = 0; l < num4; l++)
+		for (int l = 0; l < shownCount; l++)
 		{
 			UITool.OpenUI(this.proPertyList[l].gameObject);
 		}
 		// Reset per call so the first compared stat fills same1 and the second fills same2.
 		this.isSame1Haved = false;
-		for (int m = 0; m < num4; m++)
+		for (int m = 0; m < shownCount; m++)
 		{
 			// Stat codes: 1 atk, 2 def, 3 hp, 4 crit, 100 power; any other code is shown as a
 			// buff.
@@ -556,9 +555,7 @@ public class IconCont : MonoBehaviour
 				
 				if (this.partSameLevelObj != null)
 				{
-					string icon = "attack";
-					int num5 = parts.getSameLevelNum(0);
-					this.ChangeSameLabel((float)num5, icon, parts);
+					this.ChangeSameLabel(parts.getSameLevelNum(0), "attack", parts);
 				}
 			}
 			else
@@ -574,9 +571,7 @@ public class IconCont : MonoBehaviour
 					
 					if (this.partSameLevelObj != null)
 					{
-						string icon2 = "def";
-						int num6 = parts.getSameLevelNum(1);
-						this.ChangeSameLabel((float)num6, icon2, parts);
+						this.ChangeSameLabel(parts.getSameLevelNum(1), "def", parts);
 						continue;
 					}
 					continue;
@@ -592,9 +587,7 @@ public class IconCont : MonoBehaviour
 					
 					if (this.partSameLevelObj != null)
 					{
-						string icon3 = "hp";
-						int num7 = parts.getSameLevelNum(2);
-						this.ChangeSameLabel((float)num7, icon3, parts);
+						this.ChangeSameLabel(parts.getSameLevelNum(2), "hp", parts);
 						continue;
 					}
 					continue;
@@ -606,15 +599,12 @@ public class IconCont : MonoBehaviour
 					this.proPertyIconList[m].width = 16;
 					this.proPertyIconList[m].height = 22;
 					// crit is stored in tenths of a percent: 125 shows as "12.5%".
-					float num8 = (float)parts.crit / 10f;
-					this.proPertyNumList[m].text = num8+"%";
+					this.proPertyNumList[m].text = parts.crit / 10f + "%";
                     this.proPertyNumList[m].fontSize = 18;
 					
 					if (this.partSameLevelObj != null)
 					{
-						string icon4 = "cril";
-						float num9 = (float)parts.getSameLevelNum(3) / 10f;
-						this.ChangeSameLabel(num9, icon4, parts);
+						this.ChangeSameLabel(parts.getSameLevelNum(3) / 10f, "cril", parts);
 						continue;
 					}
 					continue;
@@ -637,10 +627,7 @@ public class IconCont : MonoBehaviour
 					
 					if (this.partSameLevelObj != null)
 					{
-						string icon5 = "fraction";
-						
-						int num10 = parts.getSameLevelNum(100);
-						this.ChangeSameLabel((float)num10, icon5, parts);
+						this.ChangeSameLabel(parts.getSameLevelNum(100), "fraction", parts);
 						continue;
 					}
 					continue;
