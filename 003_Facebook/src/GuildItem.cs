@@ -105,13 +105,13 @@ public class GuildItem : MonoBehaviour
     /// </summary>
     private void InitIcons(string str)
     {
-        string[] array = str.Split(new char[]
+        string[] spriteNames = str.Split(new char[]
         {
             '|'
         });
         for (int i = 0; i < this.icons.Length; i++)
         {
-            this.icons[i].spriteName = array[i];
+            this.icons[i].spriteName = spriteNames[i];
         }
     }
 

@@ -340,22 +340,22 @@ public class OtherPlayer : MonoBehaviour
         this.lossCupNum.text = "-" + this.data.lossCupNum;
         // moneyRobot and expNum are '|'-separated lists that must have at least three entries, or
         // indexing 1 and 2 throws.
-        int[] array = GameTool.SplitString(this.data.moneyRobot, '|');
-        if (array != null && array.Length > 0)
+        int[] moneyNums = GameTool.SplitString(this.data.moneyRobot, '|');
+        if (moneyNums != null && moneyNums.Length > 0)
         {
-            this.oneMoneyNum.text = UITool.getLongToString(array[0]);
-            this.twoMoneyNum.text = UITool.getLongToString(array[1]);
-            this.threeMoneyNum.text = UITool.getLongToString(array[2]);
+            this.oneMoneyNum.text = UITool.getLongToString(moneyNums[0]);
+            this.twoMoneyNum.text = UITool.getLongToString(moneyNums[1]);
+            this.threeMoneyNum.text = UITool.getLongToString(moneyNums[2]);
         }
         if (this.data.expNum != null && this.data.expNum != string.Empty)
         {
-            string[] array2 = this.data.expNum.Split(new char[]
+            string[] expNums = this.data.expNum.Split(new char[]
 			{
 				'|'
 			});
-            this.expNumList[0].text = UITool.getLongToString(int.Parse(array2[0]));
-            this.expNumList[1].text = UITool.getLongToString(int.Parse(array2[1]));
-            this.expNumList[2].text = UITool.getLongToString(int.Parse(array2[2]));
+            this.expNumList[0].text = UITool.getLongToString(int.Parse(expNums[0]));
+            this.expNumList[1].text = UITool.getLongToString(int.Parse(expNums[1]));
+            this.expNumList[2].text = UITool.getLongToString(int.Parse(expNums[2]));
         }
         this.bergNum.text = "+" + this.data.bergNum;
         this.chipNum.text = "+" + this.data.moodNum;
@@ -558,14 +558,13 @@ public class OtherPlayer : MonoBehaviour
     {
         Robot robot = this.robotList[index];
         UITool.OpenUI(this.robotState);
-        string @string = Localization.instance.Get("pvprobotstatetitle");
-        this.stateTitle.text = string.Format(@string, (index + 1).ToString());
+        string format = Localization.instance.Get("pvprobotstatetitle");
+        this.stateTitle.text = string.Format(format, (index + 1).ToString());
         UITool.setLabelText(this.contList[0], robot.Atk.ToString());
         UITool.setLabelText(this.contList[1], robot.Def.ToString());
         UITool.setLabelText(this.contList[2], robot.Hp.ToString());
         // Crit is stored in tenths of a percent: 125 shows as 12.5%.
-        float num = (float)robot.Crit / 10f;
-        UITool.setLabelText(this.contList[3], num + "%");
+        UITool.setLabelText(this.contList[3], robot.Crit / 10f + "%");
         this.qualityList[0].SendMessage("init", robot.getParts(Constant.PartsTYPE.HEAD));
         this.qualityList[1].SendMessage("init", robot.getParts(Constant.PartsTYPE.ARM));
         this.qualityList[2].SendMessage("init", robot.getParts(Constant.PartsTYPE.BODY));
@@ -870,13 +869,13 @@ public class OtherPlayer : MonoBehaviour
     /// </summary>
     private void InitIcons(string str)
     {
-        string[] array = str.Split(new char[]
+        string[] spriteNames = str.Split(new char[]
 		{
 			'|'
 		});
         for (int i = 0; i < this.icons.Length; i++)
         {
-            this.icons[i].spriteName = array[i];
+            this.icons[i].spriteName = spriteNames[i];
             this.icons[i].SpritWH();
         }
     }
