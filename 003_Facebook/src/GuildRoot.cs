@@ -94,9 +94,9 @@ public class GuildRoot : MonoBehaviour
             if (GameUnionWarManager.instance.IsRestState)
             {
                 // "-1" means the war-end panel has not been shown during the current rest period.
-                string @string = PlayerPrefs.GetString("warEndUI", "-1");
+                string warEndShown = PlayerPrefs.GetString("warEndUI", "-1");
                 this.day = DateTime.Now.DayOfYear;
-                if (@string.Equals("-1"))
+                if (warEndShown.Equals("-1"))
                 {
                     UITool.OpenUI(this.warEndUI);
                     // The day is only stored as a marker; any value other than "-1" keeps the

@@ -235,9 +235,9 @@ public class GuildTalkItem : MonoBehaviour
                     // clicked.
                     this.talkBackground.height = this.talkMessage.height + 45;
                     // Line count from label height: 3 lines gives a center y of 5 - 20 = -15.
-                    int num = this.talkMessage.height / this.talkMessage.fontSize;
-                    float num2 = 5f + (float)(num - 1) * -10f;
-                    base.gameObject.GetComponent<BoxCollider>().center = new Vector3(0f, num2, 0f);
+                    int lineCount = this.talkMessage.height / this.talkMessage.fontSize;
+                    float centerY = 5f + (lineCount - 1) * -10f;
+                    base.gameObject.GetComponent<BoxCollider>().center = new Vector3(0f, centerY, 0f);
                     base.gameObject.GetComponent<BoxCollider>().size = new Vector3((float)this.talkBackground.width, (float)this.talkBackground.height, 0f);
                     break;
                 }

@@ -83,18 +83,18 @@ public class WarStatusList : MonoBehaviour
     {
         // GetComponentsInChildren includes the root itself, so it is skipped and only rows are
         // destroyed.
-        foreach (Transform transform in this.logItemRoot.GetComponentsInChildren<Transform>())
+        foreach (Transform row in this.logItemRoot.GetComponentsInChildren<Transform>())
         {
-            if (transform.gameObject != this.logItemRoot)
+            if (row.gameObject != this.logItemRoot)
             {
-				UnityEngine.Object.Destroy(transform.gameObject);
+				UnityEngine.Object.Destroy(row.gameObject);
             }
         }
-        foreach (Transform transform2 in this.rankItemRoot.GetComponentsInChildren<Transform>())
+        foreach (Transform row in this.rankItemRoot.GetComponentsInChildren<Transform>())
         {
-            if (transform2.gameObject != this.rankItemRoot)
+            if (row.gameObject != this.rankItemRoot)
             {
-				UnityEngine.Object.Destroy(transform2.gameObject);
+				UnityEngine.Object.Destroy(row.gameObject);
             }
         }
     }
