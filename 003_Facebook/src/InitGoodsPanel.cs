@@ -39,7 +39,6 @@ public class InitGoodsPanel : MonoBehaviour
     public UILabel buffTipLabel;
 
     private string path;
-    private bool redownloaded;
     /// <summary>
     /// The image cache folder lives under persistentDataPath so cached pictures survive restarts;
     /// files in it are named by the URL's hash code.
@@ -336,7 +335,7 @@ public class InitGoodsPanel : MonoBehaviour
     /// The file is written before the size check, so a bad download is still cached; the stored
     /// version is set only after a picture of usable size is shown.
     /// </summary>
-    IEnumerator DownloadImage(string url, UITexture texture, int imgVersion)
+    IEnumerator DownloadImage(string url, UITexture texture, int imgVersion, bool redownloaded = false)
     {
         Debug.Log("downloading new image:" + url);
         WWW www = new WWW(url);
@@ -353,13 +352,8 @@ public class InitGoodsPanel : MonoBehaviour
         {
             if (!redownloaded)
             {
-                redownloaded = true;
                 Debug.Log("redownload " + url);
-                StartCoroutine(DownloadImage(url, texture, imgVersion));
-            }
-            else
-            {
-                redownloaded = false;
+                StartCoroutine(DownloadImage(url, texture, imgVersion, true));
             }
             yield break;
             
@@ -367,7 +361,6 @@ public class InitGoodsPanel : MonoBehaviour
         UITool.CloseUI(loadingLabel.gameObject);
         UITool.CloseUI(contLabel.gameObject);
         UITool.OpenUI(texture.gameObject);
-        redownloaded = false;
         PlayerPrefs.SetInt("goodimage" + url, imgVersion);
     }
 
