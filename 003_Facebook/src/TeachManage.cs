@@ -15,7 +15,6 @@ public class TeachManage
     public static bool isTeachStart = true;
     public string evStateStrList = string.Empty;
     private int nextId;
-    private int changedId;
     public TeachManage()
     {
         // Loaded when the object is built, so the XML asset must be available at that point.
@@ -109,10 +108,9 @@ public class TeachManage
 	}
 
 	/// <summary>
-	/// id is passed by value; the adjusted id is kept in changedId, which loadTeachState reads
-	/// back.
+	/// Returns the id adjusted for the saved version and home level; loadTeachState goes on with it.
 	/// </summary>
-	public void initchange(int id)
+	public int initchange(int id)
 	{
         if (GameSetting.BigVersion == 14)
         {
@@ -130,7 +128,6 @@ public class TeachManage
                 }
             }
         }
-        changedId = id;
         if (GameSetting.BigVersion == 16)
         {
             if (Player.Instance.levelHome > 13)
@@ -145,14 +142,14 @@ public class TeachManage
 
             }
         }
+        return id;
 	}
 
 
     //加载记录
     public void loadTeachState(int id)
     {
-		initchange(id);		
-		id = changedId;
+		id = initchange(id);		
         if (id >= mainList.Count - 1)
         {
             id = mainList.Count - 1;
