@@ -349,9 +349,6 @@ public class PartSkinLoader : MonoBehaviour
 								loaded=true;
 							}else{
 								Caching.CleanNamedCache(resPath);
-								if(assetBundle!=null){
-									assetBundle.Unload(true);
-								}
 								assets.Remove(part.name);
 							}
 						}else{
