@@ -323,7 +323,8 @@ public class PartSkinLoader : MonoBehaviour
 				assetBundle=assets[part.name];
 			}else{
 				bool loaded=false;
-				// Retries until a bundle is obtained; a lasting download error loops forever.
+				bool retried=false;
+				// Retries once with the cache cleaned; a second failure leaves the part without a bundle.
 				while(!loaded){
 					loaded=true;
 					Debug.Log("start down load "+resPath);
@@ -335,7 +336,8 @@ public class PartSkinLoader : MonoBehaviour
 					yield return wwwDate;
 					Debug.Log("down load end "+resPath);
 					if(wwwDate.error!=null || wwwDate.assetBundle==null){
-						loaded=false;
+						loaded=retried;
+						retried=true;
 						// With this error a bundle of the same name is already loaded, so the one
 						// in assets is used.
 						if(wwwDate.error==null || !wwwDate.error.Equals("Cannot load cached AssetBundle. A file of the same name is already loaded from another AssetBundle.")){
