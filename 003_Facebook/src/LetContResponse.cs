@@ -58,7 +58,7 @@ public class LetContResponse : GameResponse
 				addQuality = input.GetInt();
 			//属性
 				int bufflen = input.GetInt();
-				// Zero-length values reuse the previous part's array.
+				bufferValues = null;
 				if(bufflen > 0){
 					bufferValues = null;
 					bufferValues = new int[bufflen];

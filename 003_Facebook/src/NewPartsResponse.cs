@@ -44,7 +44,7 @@ public class NewPartsResponse : GameResponse
 
 			//属性
 				int bufflen = input.GetInt();
-				// When bufflen is zero, the previous part's values are kept and passed on again.
+				bufferValues = null;
 				if(bufflen > 0){
 					bufferValues = null;
 					bufferValues = new int[bufflen];

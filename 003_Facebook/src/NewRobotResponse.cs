@@ -51,7 +51,7 @@ public class NewRobotResponse : GameResponse
 	                color = input.GetInt();	//颜色
 				//属性
 					int bufflen = input.GetInt();
-					// Zero-length values reuse the previous part's array, as in NewPartsResponse.
+					bufferValues = null;
 					if(bufflen > 0){
 						bufferValues = null;
 						bufferValues = new int[bufflen];
