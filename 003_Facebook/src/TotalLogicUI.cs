@@ -238,7 +238,6 @@ public class TotalLogicUI : MonoBehaviour {
     //账号绑定
     public void openFaceBookLogin() {
         UITool.OpenUI(faceBookLogin);
-        faceBookLogin.SendMessage("openRename");
     }
 
     public void openFacebookLoginRename() {
