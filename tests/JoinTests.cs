@@ -20,12 +20,12 @@ namespace Tests
 		}
 
 		// what the data tables would make (they cannot be read), blank but for what a test gives it
-		static T Blank<T>()
+		internal static T Blank<T>()
 		{
 			return (T)RuntimeHelpers.GetUninitializedObject(typeof(T));
 		}
 
-		static Player BlankPlayer()
+		internal static Player BlankPlayer()
 		{
 			Player player = Blank<Player>();
 			typeof(Player).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, player);
@@ -225,6 +225,30 @@ namespace Tests
 			Assert.Equal(2, step.state);
 			Assert.False(keepOut.activeSelf);
 			Assert.NotNull(teach);
+		}
+
+		[Fact]
+		public void TheAccountBindingOpensTheLoginPanelAndLeavesTheRenameClosed()
+		{
+			TestGame.Start("logo");
+			BlankPlayer();
+			TotalLogicUI ui = GameObject.Find("netTotalLogic").GetComponent<TotalLogicUI>();
+			ui.openFaceBookLogin();
+			LoginLogic login = ui.faceBookLogin.GetComponent<LoginLogic>();
+			Player.setInstanceNull();
+			Assert.True(login.login.activeInHierarchy);
+			Assert.False(login.rename.activeSelf);
+		}
+
+		[Fact]
+		public void APartThatFailsToDownloadEndsItsLoadSoTheQueuedLoadsGoOn()
+		{
+			TestGame.Start("logo");
+			GameSetting.downloadUrl = "file://" + System.IO.Path.Combine(System.IO.Path.GetTempPath(), "no-bundles-" + Guid.NewGuid());
+			Parts head = new Parts { name = "Spear_head_iron" };
+			PartSkinLoader.instance.LoadPartSkin(PartSkinLoader.UseType.ALONE, null, null, head);
+			UnityPlayer.RunFrames(10);
+			Assert.True(PartSkinLoader.instance.AllPartsLoaded);
 		}
 
 		[Fact]
